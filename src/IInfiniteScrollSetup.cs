@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public interface IInfiniteScrollSetup
+{
+	void OnPostSetupItems();
+
+	/// <summary>
+	/// Called when obj is reassigned to show the item at the given index.
+	/// </summary>
+	void OnUpdateItem(int itemCount, GameObject obj);
+}

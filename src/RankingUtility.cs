@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Declares no members, so it adds no behavior.
+/// </summary>
+public class RankingUtility {
+	
+}

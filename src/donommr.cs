@@ -1,0 +1,18 @@
+using UnityEngine;
+
+[System.Serializable]
+public class donommr
+{
+    public int ste;
+    public int num;
+    public bool aki;
+    /// <summary>
+    /// Plain field copy with no checks.
+    /// </summary>
+    public donommr(int sts,int nmn,bool aan)
+    {
+        ste = sts;
+        num = nmn;
+        aki = aan;
+    }
+}

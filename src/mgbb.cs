@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class mgbb : MonoBehaviour
+{
+    public float speed;
+    public GameObject guard;
+    float gp;
+    int min;    //移動方向決める
+    void OnEnable()
+    {
+        // Bullets drift toward the centre: spawned on the left they move right, otherwise left.
+        if(transform.position.x < 0){
+            min = 1;
+        }else{
+            min = -1;
+        }
+        gp = 0;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // While paused, the object stays frozen in place.
+        if(Time.timeScale >0)
+        {
+            //かけ算で二乗にする
+            gp -= Time.deltaTime * .008f;
+            transform.position += new Vector3(speed * Time.deltaTime * .16f * min, gp);
+        }
+    }
+    void OnTriggerEnter2D(Collider2D c){
+        if(c.gameObject.tag == "soul" || c.gameObject.tag == "player"){
+            ObjectPool.instance.GetGameObject(guard, transform.position, transform.rotation);
+            ObjectPool.instance.ReleaseGameObject(gameObject);
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+using System.Collections;
+
+public class obj_gene : MonoBehaviour {
+
+	public GameObject mainback;
+	public GameObject ply;
+	public float gp;
+	private float dist;
+	bool ok;
+	// Use this for initialization
+
+	void Start(){
+		ok=true;
+		StartCoroutine ("Gene");
+	}
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	IEnumerator Gene()
+	{
+		while(true)
+		{
+			// Spawns one piece whenever the player's height is an exact multiple of 2.56; ok
+			// blocks a second spawn until a frame at another height resets it.
+			if(ply.transform.position.y%2.56f==0&&ok)
+			{
+
+				for(int i=0;i<1;i++)
+				{
+					ObjectPool.instance.GetGameObject(mainback,this.transform.position, this.transform.rotation);
+									ok=false;
+									yield return null;}
+
+			}else{
+					ok=true;
+					yield return null;
+				}
+			}
+	}
+
+}
