@@ -18,6 +18,12 @@ public static class TransformExtensions
         self.rotation = Quaternion.AngleAxis(angle - diff, Vector3.forward);
     }
 
+    /// <summary>True when the object no longer exists or is inactive.</summary>
+    public static bool ExistorActive(this GameObject self)
+    {
+        return self == null || !self.activeInHierarchy;
+    }
+
     private static float GetForwardDiffPoint(Vector2 forward)
     {
         if (forward.Equals(Vector2.up))

@@ -43,3 +43,17 @@ public class enemyDataBase : MonoBehaviour {
     public GameObject krmst, krmst_big;
     public List<enemydeta> ene = new List<enemydeta>();
 }
+
+/// <summary>
+/// Names of the entries of enemyDataBase.ene that the stage generator spawns by name; each value is
+/// the entry's index in that list.
+/// </summary>
+public enum enemy_type {
+    zonbii,
+    pakkuman,
+    gumin,
+    kabunma,
+    weirdDarkness,
+    atFieldMatadaha,
+    nooto
+}

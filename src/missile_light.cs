@@ -1,12 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-[System.Serializable]
-public class metal_spr {
-
-    public Sprite[] sss;
-}
-
 public class missile_light : MonoBehaviour {
 
     float xp;
