@@ -75,6 +75,8 @@ public class GameScene
         Set(pause, "bgc", bgm.GetComponent<bgm_changer>());
         wall = system.AddComponent<wall_eta>();
         wall.enabled = false;
+        Set(wall, "stcng", 10);
+        Set(wall, "chngnum", 3);
         Art(wall);
         tutorial = system.AddComponent<tutorial>();
         tutorial.enabled = false;

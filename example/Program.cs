@@ -15,7 +15,7 @@ public static class Program
         PlayerPrefs.SetInt("tutorial", -1);
         var s = GameScene.Build();
         var centre = new Vector2(Screen.width / 2f, Screen.height / 2f);
-        Console.WriteLine(" t(s)  dist  HP      heat   karma  chain  level  time");
+        Console.WriteLine(" t(s)  dist  HP      heat   karma  chain  level  time      shaft pieces");
         for (int sec = 1; sec <= 30; sec++)
         {
             for (int f = 0; f < 60; f++)
@@ -32,9 +32,18 @@ public static class Program
                 }
                 EngineHost.Step();
             }
-            Console.WriteLine($"{sec,5} {als.dstc,5} {als.plrhp,3}/{als.plrhp_max,-3} {als.sp,6:F2} {als.alkrm,6} {als.combo,6} {als.lvl,6}  {s.timer.GetComponent<UnityEngine.UI.Text>().text}");
+            Console.WriteLine($"{sec,5} {als.dstc,5} {als.plrhp,3}/{als.plrhp_max,-3} {als.sp,6:F2} {als.alkrm,6} {als.combo,6} {als.lvl,6}  {s.timer.GetComponent<UnityEngine.UI.Text>().text}  {Pieces()}");
         }
         Console.WriteLine(EngineHost.errors.Count == 0 ? "no script errors" : EngineHost.errors.Count + " script errors");
         return 0;
+    }
+
+    /// <summary>How many pieces the stage generator has placed through the pool and are still out.</summary>
+    static int Pieces()
+    {
+        int n = 0;
+        foreach (var list in ObjectPool.instance.pooledGameObjects.Values)
+            foreach (var go in list) if (go && go.activeInHierarchy) n++;
+        return n;
     }
 }
