@@ -75,8 +75,8 @@ public class skill_slotet : MonoBehaviour {
         pane.raycastTarget = false;
         pane.color = new Vector4(0, 0, 0, 0);
         // sltnp is the current slot count. Slots from sltnp up to 10 are drawn faded as not yet
-        // bought. With 11 images, this starting value leaves none faded.
-        sltnp = 15;
+        // bought.
+        sltnp = PlayerPrefs.GetInt("slotnum", 3);
         // Price grows by 1000 per slot. For example, at 5 slots it costs 3000.
         kakaku = 1000 * (sltnp - 2);
         slims = new Image[11];
@@ -137,7 +137,7 @@ public class skill_slotet : MonoBehaviour {
             {
                 slims[sltnp].color = new Vector4(col.x, col.y, col.z, 1f);
                 als.alkrm -= kakaku;
-                PlayerPrefs.SetInt("karma", sltnp);
+                PlayerPrefs.SetInt("karma", als.alkrm);
                 // Saved after the increment, so a reload sees the new slot count. The price is
                 // then recalculated for the next slot.
                 sltnp++;

@@ -18,6 +18,17 @@ public static class MenuShopScene
         return m;
     }
 
+    /// <summary>The menu's starter: it loads the settings and the karma into als. Its mover field
+    /// holds a mover the scene keeps asleep.</summary>
+    public static starter Starter()
+    {
+        var go = Obj("system", "system");
+        var st = go.AddComponent<starter>();
+        st.mvv = Prefab("btncr_game", typeof(mover)).GetComponent<mover>();
+        Art(st);
+        return st;
+    }
+
     /// <summary>The sound test page: its play button carries an Image and a Button.</summary>
     public static bgm_test SoundTest()
     {
