@@ -93,3 +93,74 @@ public class SkillSlotTests : TestBase
         Assert.Equal(popup, pop.GetComponent<Text>().text);
     }
 }
+
+public class MemoryTreeTests : TestBase
+{
+    static MenuShopScene.Tree Page(int karma, System.Type nodeList = null)
+    {
+        PlayerPrefs.SetInt("karma", karma);
+        PlayerPrefs.SetInt("language", 2);
+        MenuShopScene.Starter();
+        var t = MenuShopScene.MemoryTree(nodeList ?? typeof(ItemControllerLimited));
+        Open("menu");
+        EngineHost.Step(2);
+        t.tree.gameObject.SetActive(true);
+        EngineHost.Step(2);
+        return t;
+    }
+
+    static void Click(Button b) => b.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(Vector2.zero));
+
+    static Button Entry(MenuShopScene.Tree t, int i) => Get<Button[]>(t.tree, "btns")[i];
+
+    // J10: holding buy unlocks the chosen memory's next level for its price and saves the level
+    // and the karma left; the node list then opens the new memory's image.
+    [Theory]
+    [InlineData(typeof(ItemControllerLimited))]
+    [InlineData(typeof(itemControllerLimited_ach))]
+    public void HoldingBuyUnlocksTheNextMemoryAndItsImage(System.Type nodeList)
+    {
+        PlayerPrefs.SetInt("adblz", 2);
+        var t = Page(1000, nodeList);
+        Click(Entry(t, 1));
+        EngineHost.Run(0.5f);
+        t.tree.lockKaijyo(true);
+        t.tree.Nagaoshi(true);
+        EngineHost.Run(2.2f);
+        t.tree.Nagaoshi(false);
+
+        Assert.Equal(3, PlayerPrefs.GetInt("adblz"));
+        Assert.Equal(700, PlayerPrefs.GetInt("karma"));
+        Assert.Equal(700, als.alkrm);
+
+        t.tree.DragEnd();
+        EngineHost.Step(2);
+        // Nodes 5-9 are memory 1's levels: 7 (level 3) is open now, 8 is still locked.
+        var list = t.nodes.transform;
+        Assert.Equal("mini1_2", list.FindChild("node7").FindChild("img").GetComponent<Image>().sprite.name);
+        Assert.Same(t.tree.kagi, list.FindChild("node8").FindChild("img").GetComponent<Image>().sprite);
+        Click(list.FindChild("node7").GetComponent<Button>());
+        Assert.Equal("img1_2", Get<Image>(t.tree, "scrn").sprite.name);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    // Without the price in karma the "not enough" popup shows and nothing is taken.
+    [Fact]
+    public void ShortKarmaShowsThePopupAndTakesNothing()
+    {
+        PlayerPrefs.SetInt("adblz", 2);
+        var t = Page(200);
+        Click(Entry(t, 1));
+        EngineHost.Run(0.5f);
+        t.tree.lockKaijyo(true);
+        t.tree.Nagaoshi(true);
+        EngineHost.Run(2.2f);
+        t.tree.Nagaoshi(false);
+
+        Assert.Equal(2, PlayerPrefs.GetInt("adblz"));
+        Assert.Equal(200, PlayerPrefs.GetInt("karma"));
+        var pop = Get<GameObject>(t.tree, "trmsn");
+        Assert.True(pop.activeSelf);
+        Assert.Equal("Not enough karma!", pop.GetComponent<Text>().text);
+    }
+}
