@@ -164,3 +164,56 @@ public class MemoryTreeTests : TestBase
         Assert.Equal("Not enough karma!", pop.GetComponent<Text>().text);
     }
 }
+
+public class SoulColourTests : TestBase
+{
+    static void Click(Button b) => b.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(Vector2.zero));
+
+    static Button Colour(MenuShopScene.Tree t, int i) => t.colours.sc_cont.transform.GetChild(i).GetComponent<Button>();
+
+    static MenuShopScene.Tree Panel(int karma, int maxlv)
+    {
+        PlayerPrefs.SetInt("karma", karma);
+        PlayerPrefs.SetInt("maxlv", maxlv);
+        MenuShopScene.Starter();
+        var t = MenuShopScene.MemoryTree(typeof(ItemControllerLimited));
+        Open("menu");
+        EngineHost.Step(2);
+        t.tree.gameObject.SetActive(true);
+        EngineHost.Step(2);
+        Click(Get<Button[]>(t.tree, "btns")[4]);
+        EngineHost.Run(0.5f);
+        return t;
+    }
+
+    // J11: a locked colour whose best level is reached is unlocked for its price, the karma left
+    // saved; a click selects an owned colour and saves "soulcolor"; a run then takes its stats.
+    [Fact]
+    public void UnlockedColourIsSelectedAndGivesItsStatsInARun()
+    {
+        var t = Panel(800, 12);
+        Click(Colour(t, 1));
+        EngineHost.Step();
+        Assert.True(Get<GameObject>(t.colours, "activer").activeSelf);
+        t.colours.lockKaijyo(true);
+        t.colours.Nagaoshi(true);
+        EngineHost.Run(2.2f);
+        t.colours.Nagaoshi(false);
+        EngineHost.Run(5f);
+
+        Assert.Equal(1, PlayerPrefs.GetInt("sc_1"));
+        Assert.Equal(300, PlayerPrefs.GetInt("karma"));
+        Assert.Equal(1, PlayerPrefs.GetInt("soulcolor"));
+        Click(Colour(t, 0));
+        Assert.Equal(0, PlayerPrefs.GetInt("soulcolor"));
+        Click(Colour(t, 1));
+        Assert.Equal(1, PlayerPrefs.GetInt("soulcolor"));
+
+        EngineHost.sceneBuilder = scene => { MenuShopScene.Colours(Obj("system", "system", typeof(soul_color)), 3); Open(scene); };
+        UnityEngine.SceneManagement.SceneManager.LoadScene("game");
+        EngineHost.Step(2);
+        Assert.Equal(2, als.akp);
+        Assert.Equal(0.1f, als.knkp);
+        Assert.Empty(EngineHost.errors);
+    }
+}
