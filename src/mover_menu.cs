@@ -184,8 +184,8 @@ public class mover_menu : EventTrigger {
 				
             frick = true;
             als.tkl = true;
-            ps.spnmuki = (int)(10 * Mathf.Sign(als.pow.x));
-            ps.spncnt = 24;
+            als.spnmuki = (int)(10 * Mathf.Sign(als.pow.x));
+            als.spncnt = 24;
 			als.atk = false;
 
         }
@@ -193,8 +193,8 @@ public class mover_menu : EventTrigger {
 			&& (vec <= maxd) && (vec >= mind) && (timer <= tend) && (als.atk == false)) {
 				als.tkl = true;
 				frick = true;
-				ps.spnmuki = (int)(10 * Mathf.Sign(als.pow.x));
-				ps.spncnt = 24;
+				als.spnmuki = (int)(10 * Mathf.Sign(als.pow.x));
+				als.spncnt = 24;
 				
 		} 
 		dwn = false;
@@ -225,8 +225,8 @@ public class mover_menu : EventTrigger {
             // Spin direction moves one step per drag event toward the push sign, held within -10
             // to 10.
             pls += (int) Mathf.Sign(als.pow.x);
-            ps.spnmuki = Mathf.Clamp(pls, -10, 10);
-            pls = ps.spnmuki;
+            als.spnmuki = Mathf.Clamp(pls, -10, 10);
+            pls = als.spnmuki;
 			rec.position= han + cp;
 			kani.speed = vec * (640 / camsize) / 100 + 1;
 		} 

@@ -151,4 +151,44 @@ public static class MenuShopScene
         Set(ich, "mem", m);
         return t;
     }
+
+    /// <summary>The menu's practice figure and the touch area steering it.</summary>
+    public class Practice
+    {
+        public practice figure;
+        public GameObject soul;
+        public mover_menu touch;
+    }
+
+    public static Practice PracticeFigure()
+    {
+        var p = new Practice();
+        var cam = Obj("Main Camera", "MainCamera", typeof(Camera)).GetComponent<Camera>();
+        cam.orthographicSize = 2.56f;
+        cam.transform.position = new Vector3(0, 0, -10);
+        Obj("system", "system", typeof(soul_color));
+        Obj("bgmmanager", "bgmmanager", typeof(AudioSource));
+        var keys = Obj("keys", "keys", typeof(RectTransform), typeof(Animator));
+        Child(keys, "key", typeof(RectTransform));
+        Child(keys, "core", typeof(RectTransform));
+
+        var body = Obj("practice", "player", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(BoxCollider2D));
+        p.soul = Child(body, "soul", typeof(SpriteRenderer), typeof(CircleCollider2D));
+        p.soul.tag = "soul";
+        p.figure = body.AddComponent<practice>();
+        p.figure.soul = p.soul;
+        p.figure.cam = cam;
+        p.figure.gmax = 1.5f;
+        Set(p.figure, "isEnable", true);
+        p.figure.blaze = Prefab("blaze", typeof(SpriteRenderer));
+        Child(p.figure.blaze, "awa", typeof(SpriteRenderer));
+        p.figure.tkb = Prefab("tackle", typeof(SpriteRenderer));
+        Art(p.figure);
+
+        // The touch area; its inspector gives it every action.
+        var pad = Obj("btncr", "btncr", typeof(RectTransform));
+        p.touch = pad.AddComponent<mover_menu>();
+        p.touch.acter = 100;
+        return p;
+    }
 }

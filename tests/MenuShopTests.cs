@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using UnityEngine.EventSystems;
 using static SceneKit;
 
 public class SoundTestTests : TestBase
@@ -214,6 +215,49 @@ public class SoulColourTests : TestBase
         EngineHost.Step(2);
         Assert.Equal(2, als.akp);
         Assert.Equal(0.1f, als.knkp);
+        Assert.Empty(EngineHost.errors);
+    }
+}
+
+public class PracticeFigureTests : TestBase
+{
+    static readonly Vector2 centre = new Vector2(Screen.width / 2f, Screen.height / 2f);
+    static PointerEventData At(float dx, float dy) => new PointerEventData(centre + new Vector2(dx, dy));
+
+    static int Frame(practice f) => int.Parse(f.GetComponent<SpriteRenderer>().sprite.name.Substring(4));
+
+    // J14: a drag aims the soul, a tap attacks with a blaze, a flick pulls the figure after its
+    // soul and spins it.
+    [Fact]
+    public void TouchAimsAttacksAndPulls()
+    {
+        var p = MenuShopScene.PracticeFigure();
+        Open("menu");
+        EngineHost.Step(2);
+        var m = p.touch;
+
+        m.OnPointerDown(At(0, 0)); m.OnBeginDrag(At(0, 0));
+        for (int i = 1; i <= 20; i++) { m.OnDrag(At(10 * i, 0)); EngineHost.Step(); }
+        Assert.True(p.soul.transform.position.x < p.figure.transform.position.x - 0.1f);
+        m.OnPointerUp(At(200, 0)); m.OnEndDrag(At(200, 0));
+        EngineHost.Run(1f);
+
+        m.OnPointerDown(At(0, 0)); EngineHost.Step(); m.OnPointerUp(At(0, 0));
+        EngineHost.Step(3);
+        Assert.True(ObjectPool.instance.pooledGameObjects["blaze"][0].activeSelf);
+        EngineHost.Run(1f);
+
+        var x = p.figure.transform.position.x;
+        m.OnPointerDown(At(0, 0)); m.OnBeginDrag(At(0, 0));
+        m.OnDrag(At(-40, -60)); EngineHost.Step(); m.OnDrag(At(-80, -120));
+        m.OnPointerUp(At(-80, -120)); m.OnEndDrag(At(-80, -120));
+        EngineHost.Run(0.3f);
+        Assert.True(als.tkl);
+        Assert.True(p.figure.transform.position.x > x + 0.15f);
+        // Once the pull ends the figure spins on the fast rows (56 and up).
+        EngineHost.Run(0.7f);
+        Assert.False(als.tkl);
+        Assert.True(Frame(p.figure) >= 56);
         Assert.Empty(EngineHost.errors);
     }
 }
