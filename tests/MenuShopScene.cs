@@ -8,6 +8,9 @@ using static SceneKit;
 /// </summary>
 public static class MenuShopScene
 {
+    /// <summary>A click as the event system delivers it.</summary>
+    public static void Click(Button b) => b.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(Vector2.zero));
+
     /// <summary>The music manager with n tracks of 100 s.</summary>
     public static bgm_manager Music(int n)
     {
@@ -149,6 +152,18 @@ public static class MenuShopScene
         m.dnm.Clear();
         var ich = ui.AddComponent<memory_ichiran>();
         Set(ich, "mem", m);
+        return t;
+    }
+
+    /// <summary>The menu with its starter, then the memory tree page opened.</summary>
+    public static Tree OpenMemoryTree(System.Type nodeList)
+    {
+        Starter();
+        var t = MemoryTree(nodeList);
+        Open("menu");
+        EngineHost.Step(2);
+        t.tree.gameObject.SetActive(true);
+        EngineHost.Step(2);
         return t;
     }
 

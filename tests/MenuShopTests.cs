@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 using UnityEngine.EventSystems;
 using static SceneKit;
+using static MenuShopScene;
 
 public class SoundTestTests : TestBase
 {
@@ -101,16 +102,8 @@ public class MemoryTreeTests : TestBase
     {
         PlayerPrefs.SetInt("karma", karma);
         PlayerPrefs.SetInt("language", 2);
-        MenuShopScene.Starter();
-        var t = MenuShopScene.MemoryTree(nodeList ?? typeof(ItemControllerLimited));
-        Open("menu");
-        EngineHost.Step(2);
-        t.tree.gameObject.SetActive(true);
-        EngineHost.Step(2);
-        return t;
+        return OpenMemoryTree(nodeList ?? typeof(ItemControllerLimited));
     }
-
-    static void Click(Button b) => b.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(Vector2.zero));
 
     static Button Entry(MenuShopScene.Tree t, int i) => Get<Button[]>(t.tree, "btns")[i];
 
@@ -168,20 +161,13 @@ public class MemoryTreeTests : TestBase
 
 public class SoulColourTests : TestBase
 {
-    static void Click(Button b) => b.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(Vector2.zero));
-
     static Button Colour(MenuShopScene.Tree t, int i) => t.colours.sc_cont.transform.GetChild(i).GetComponent<Button>();
 
     static MenuShopScene.Tree Panel(int karma, int maxlv)
     {
         PlayerPrefs.SetInt("karma", karma);
         PlayerPrefs.SetInt("maxlv", maxlv);
-        MenuShopScene.Starter();
-        var t = MenuShopScene.MemoryTree(typeof(ItemControllerLimited));
-        Open("menu");
-        EngineHost.Step(2);
-        t.tree.gameObject.SetActive(true);
-        EngineHost.Step(2);
+        var t = OpenMemoryTree(typeof(ItemControllerLimited));
         Click(Get<Button[]>(t.tree, "btns")[4]);
         EngineHost.Run(0.5f);
         return t;
