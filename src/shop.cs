@@ -191,8 +191,8 @@ public class shop : MonoBehaviour {
 		bar.SetActive(true);
 	}
 	public void KyotuDisable(){
-		Back.SetActive(true);
-		bar.SetActive(true);
+		Back.SetActive(false);
+		bar.SetActive(false);
 	}
 	
 	

@@ -7,8 +7,10 @@ using static SceneKit;
 /// </summary>
 public static class ScreenScene
 {
+    /// <summary>A normal run (not the tutorial) with the screens wired.</summary>
     public static GameScene Build()
     {
+        PlayerPrefs.SetInt("tutorial", -1);
         var s = GameScene.Build(false);
         var sounds = Obj("btn_sounds", null, typeof(AudioSource), typeof(button_sounds)).GetComponent<button_sounds>();
         var blast = Prefab("manpukublz", typeof(ParticleSystem), typeof(CircleCollider2D), typeof(manpukublz));
@@ -18,6 +20,7 @@ public static class ScreenScene
         Set(s.pray, "shp", s.shop); s.pray.mv = s.mover; Set(s.pray, "btsnd", sounds);
         Open("game");
         Set(s.pray, "setm", se_tarminal.setmnl);
+        Set(s.uitexs, "setl", se_tarminal.setmnl);
         return s;
     }
 }

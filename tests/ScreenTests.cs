@@ -9,7 +9,6 @@ public class ScreenTests : TestBase
     [Fact]
     public void EatingToFullOpensThePickerAndTheChosenSkillIsOwned()
     {
-        PlayerPrefs.SetInt("tutorial", -1);
         PlayerPrefs.SetInt("sklst", 17);  // eatmax 3: one tribe-0 meal fills it
         var s = ScreenScene.Build();
         for (int i = 0; i < s.skills.sk.Count; i++) s.skills.sk[i].power = 0.5f;
@@ -41,6 +40,46 @@ public class ScreenTests : TestBase
         Assert.Equal(0, als.eatnum);
         Assert.Equal(5, als.eatmax);
         Assert.Equal(1f, Time.timeScale);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    // J24: the soul touching the offering opens the shop with three different items; buying one
+    // takes its price and applies it, too little karma takes nothing, and closing lets time run.
+    [Fact]
+    public void OfferingOpensTheShopAndBuyingTakesKarmaAndSellsOut()
+    {
+        var s = ScreenScene.Build();
+        foreach (var d in s.shopObj.GetComponent<shop_database>().sd) { d.ID = 6; d.ste = 2; d.nedan = 300; }
+        var off = Obj("offering", null, typeof(SpriteRenderer), typeof(ParticleSystem), typeof(offering));
+        off.GetComponent<offering>().prs = off.GetComponent<ParticleSystem>();
+        Open("game");
+        EngineHost.Step(2);
+
+        off.SendMessage("OnTriggerEnter2D", s.soulObj.GetComponent<Collider2D>());
+        EngineHost.Run(0.5f);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(s.shopObj.GetComponent<Animator>().GetBool("shop"));
+        var offered = Get<int[]>(s.shop, "selnum");
+        Assert.Equal(3, new System.Collections.Generic.HashSet<int>(offered).Count);
+
+        als.krmnum = 500;
+        float max = als.plrhp_max;
+        s.shop.sk_b(0);
+        s.shop.Buy_act();
+        Assert.Equal(500 - s.shopObj.GetComponent<shop_database>().sd[offered[0]].nedan, als.krmnum);
+        Assert.Equal(max + 2, als.plrhp_max);
+        Assert.True(Get<bool[]>(s.shop, "buyed")[0]);
+        s.shop.sk_b_side(1);
+        s.shop.Buy_act();
+        Assert.Equal(500 - s.shopObj.GetComponent<shop_database>().sd[offered[0]].nedan, als.krmnum);
+        Assert.False(Get<bool[]>(s.shop, "buyed")[1]);
+
+        s.shop.CloseBurron();
+        Assert.False(s.shopObj.GetComponent<Animator>().GetBool("shop"));
+        s.shopObj.SendMessage("Disabler_sh");
+        EngineHost.Step(2);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(s.shop.Back.activeSelf);
         Assert.Empty(EngineHost.errors);
     }
 }
