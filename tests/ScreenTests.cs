@@ -82,4 +82,55 @@ public class ScreenTests : TestBase
         Assert.False(s.shop.Back.activeSelf);
         Assert.Empty(EngineHost.errors);
     }
+
+    // The prayer shrine with its table: row r (bet 100 * (r + 1)) gives stat x by r + 1 in every slot.
+    static GameObject Shrine(GameScene s, int stat)
+    {
+        for (int r = 0; r < s.pray.pra.Count; r++)
+            s.pray.pra[r].ste = new[] { new Vector2(stat, r + 1), new Vector2(stat, r + 1), new Vector2(stat, r + 1), new Vector2(stat, r + 1) };
+        var shrine = Obj("prayer", null, typeof(SpriteRenderer), typeof(prayer));
+        Open("game");
+        EngineHost.Step(2);
+        shrine.SendMessage("OnTriggerEnter2D", s.soulObj.GetComponent<Collider2D>());
+        EngineHost.Run(1.5f);
+        return shrine;
+    }
+
+    // J25: the soul touching the prayer opens the shrine; the bet steps by 100 up to 400, the
+    // prayer takes it and applies the drawn boost, and the shrine closes with time running again.
+    [Fact]
+    public void PrayerTakesTheBetAndAppliesTheDrawnBoost()
+    {
+        var s = ScreenScene.Build();
+        als.krmnum = 450;
+        Shrine(s, 2);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(s.shopObj.GetComponent<Animator>().GetBool("pray"));
+
+        for (int i = 0; i < 5; i++) s.pray.SideButton(1);
+        Assert.Equal("#400/400", s.pray.nedan.text);
+        s.pray.GetPray();
+        Assert.Equal(50, als.krmnum);
+        Assert.Equal(4, als.ap);
+        EngineHost.Run(1f);
+        Assert.False(s.shopObj.GetComponent<Animator>().GetBool("pray"));
+
+        s.shopObj.SendMessage("Disabler_pr");
+        EngineHost.Step(2);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    // J25: a health boost at full health raises the maximum by one and refills (GetPray's rule).
+    [Fact]
+    public void HealthPrayerAtFullHealthRaisesTheMaximum()
+    {
+        var s = ScreenScene.Build();
+        als.krmnum = 100;
+        Shrine(s, 0);
+        s.pray.SideButton(1);
+        s.pray.GetPray();
+        Assert.Equal(7f, als.plrhp_max);
+        Assert.Equal(7f, als.plrhp);
+    }
 }
