@@ -232,7 +232,7 @@ public class pray_sys : MonoBehaviour
             Steact(a, 3);
         }
 
-        // Runs after Steact, which already caps health at plrhp_max.
+        // Runs after Steact: health over the maximum raises the maximum by one and refills.
         if(als.plrhp>als.plrhp_max)
         {
             als.plrhp_max++;
@@ -248,11 +248,6 @@ public class pray_sys : MonoBehaviour
         if (pra[dore].ste[ptn].x == 0)
         {
             als.plrhp += (int)pra[dore].ste[ptn].y;
-            // Health gain is capped at the current maximum here.
-            if(als.plrhp>als.plrhp_max)
-            {
-                als.plrhp = als.plrhp_max;
-            }
         }
         else if (pra[dore].ste[ptn].x == 1)
         {
