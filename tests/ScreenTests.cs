@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using static SceneKit;
 
@@ -132,5 +133,79 @@ public class ScreenTests : TestBase
         s.pray.GetPray();
         Assert.Equal(7f, als.plrhp_max);
         Assert.Equal(7f, als.plrhp);
+    }
+
+    static void Press(string button, int frames = 2)
+    {
+        UnitySampleAssets.CrossPlatformInput.CrossPlatformInputManager.SetButtonUp(button);
+        EngineHost.Step(frames);
+    }
+
+    // J27: "pause" stops time and "res" resumes it; while alive "ret"/"bac" ask first (c_tex), "c_x"
+    // and "c_cls" cancel, and "c_o" confirms: the menu loads.
+    [Fact]
+    public void PauseButtonsStopResumeAndConfirmBeforeLeaving()
+    {
+        var s = ScreenScene.Build();
+        var ask = Obj("c_tex", null, typeof(RectTransform), typeof(Text), typeof(c_tex)).GetComponent<c_tex>();
+        ask.tex = ask.GetComponent<Text>();
+        var menu = Obj("pause_menu", null, typeof(RectTransform), typeof(Animator), typeof(pause_texact)).GetComponent<pause_texact>();
+        Open("game");
+        EngineHost.Step(2);
+        string loaded = null;
+        EngineHost.sceneBuilder = n => loaded = n;
+
+        Press("pause");
+        Assert.Equal(0f, Time.timeScale);
+        Press("res");
+        Assert.Equal(1f, Time.timeScale);
+
+        Press("pause");
+        Press("ret");
+        Assert.Equal("やりなおす?", ask.tex.text);
+        EngineHost.Run(0.5f);
+        Assert.Same(menu.ff[1], menu.texs[1].font);
+        Press("c_x");
+        Press("c_cls");
+        Assert.Same(menu.ff[0], menu.texs[1].font);
+        Press("c_o");
+        EngineHost.Run(1.5f);
+        Assert.Null(loaded);
+
+        Press("pause");
+        Press("bac");
+        Assert.Equal("タイトルにもどる?", ask.tex.text);
+        Press("c_o");
+        EngineHost.Run(1.2f);
+        Assert.Equal("menu", loaded);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    // J27: Escape opens the pause menu through android_back_game and a second Escape closes it.
+    [Fact]
+    public void EscapeOpensAndClosesThePauseMenu()
+    {
+        var s = ScreenScene.Build();
+        var panel = Obj("pause_panel", null, typeof(RectTransform), typeof(Animator), typeof(panelmover)).GetComponent<panelmover>();
+        Set(s.pause, "anim", panel.GetComponent<Animator>());
+        var back = Obj("back_key", null).AddComponent<android_back_game>();
+        Set(back, "pan", panel); Set(back, "btss", Object.FindObjectOfType<button_sounds>());
+        Art(back);
+        Open("game");
+        EngineHost.Step(2);
+
+        Input.PressKey(KeyCode.Escape);
+        EngineHost.Step(2);
+        Assert.True(s.pause.pnow);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(panel.animator.GetBool("open"));
+
+        Input.PressKey(KeyCode.Escape);
+        EngineHost.Step(2);
+        Assert.False(s.pause.pnow);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(panel.animator.GetBool("open"));
+        Assert.Empty(EngineHost.errors);
     }
 }
