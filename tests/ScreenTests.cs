@@ -27,7 +27,7 @@ public class ScreenTests : TestBase
 
         Assert.Equal(0f, Time.timeScale);
         Assert.True(s.shopObj.GetComponent<Animator>().GetBool("open"));
-        Assert.NotNull(GameObject.Find("manpukublz"));
+        Assert.True(ObjectPool.instance.pooledGameObjects["manpukublz"][0].activeSelf);
         var offered = Get<int[]>(s.skills, "selnum");
         Assert.Equal(3, new System.Collections.Generic.HashSet<int>(offered).Count);
 
