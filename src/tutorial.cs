@@ -355,10 +355,7 @@ public class tutorial : MonoBehaviour {
     void tutoOb(float posi,string animname)
     {
         GameObject tutooob = ObjectPool.instance.GetGameObject(tutoob, this.transform.position + new Vector3(posi * 0.34f+0.51f, (we.nps-1)*-0.64f-2.56f, 0), this.transform.rotation);
-		// This reassigns anmi to the marker's Animator, so later uiact and close calls play on
-		// this marker until another assignment.
-		anmi=tutooob.GetComponent<Animator>();
-		anmi.Play("Base Layer."+animname, -1, 0f);
+		tutooob.GetComponent<Animator>().Play("Base Layer."+animname, -1, 0f);
     }
 	void NoiseObject(float posi)
 	{
