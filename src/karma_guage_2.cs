@@ -38,7 +38,7 @@ public class karma_guage_2 : MonoBehaviour
     public void TextBug()
     {
         act = true;
-        gahc.act = false;
+        gahc.act = true;
         sksel.bugact = true;
     }
 
