@@ -19,7 +19,7 @@ public class blaze_funnel : MonoBehaviour
     {
         for(int j=0;j<funs.Length;j++){
             //2 * π * 角度 / 360度
-            Gp(j * (360 / funs.Length), als.rngp + als.skl_n[0] + 120f);
+            funs[j].transform.localPosition = Gp(j * (360 / funs.Length), als.rngp + als.skl_n[0] + 120f);
             funs[j].SetActive(true);
         }
     }

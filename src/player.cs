@@ -786,7 +786,7 @@ public class player : MonoBehaviour {
                     ObjectPool.instance.GetGameObject(blaze, soul.transform.position, soul.transform.rotation);
                     dr = 0;
                 }
-            } else if (als.haahaa || als.sp < als.spmax * 0.95f) {
+            } else if (als.haahaa || als.sp >= als.spmax * 0.95f) {
                 for (int k = 0; k < 1; k++) {
                     ObjectPool.instance.GetGameObject(huhatu, soul.transform.position, soul.transform.rotation);
                     dr = als.agvp;
@@ -896,7 +896,7 @@ public class player : MonoBehaviour {
                     maxer = 29; miner = 26;
                     akubi++;
                 }
-                if (als.pow.x == 0 || als.pow.y == 0) {
+                if (als.pow.x == 0 && als.pow.y == 0) {
                     taore++;
                 }else if(als.pow.x != 0 || als.pow.y != 0){
                     taore = 0;
