@@ -30,6 +30,7 @@ public class GameScene
     public wall_eta wall;
     public tutorial tutorial;
     public GameObject blazePrefab;
+    public se_tarminal se;
 
     public static GameScene Build(bool open = true)
     {
@@ -46,7 +47,7 @@ public class GameScene
         cam = camObj.GetComponent<Camera>();
         cam.orthographicSize = 2.56f;
         Obj("Respawn", "Respawn");
-        Obj("se_tarminal", "se_tarminal", typeof(AudioSource), typeof(se_tarminal));
+        se = Obj("se_tarminal", "se_tarminal", typeof(AudioSource), typeof(se_tarminal)).GetComponent<se_tarminal>();
 
         // Music: bgm_changer plays bgm_manager's tracks on its AudioSource.
         bgm = Obj("bgmmanager", "bgmmanager", typeof(AudioSource), typeof(bgm_manager), typeof(bgm_changer));
@@ -100,6 +101,7 @@ public class GameScene
         // HUD.
         hud = Obj("hud", null, typeof(RectTransform));
         uitexs = Add<uitexs>(Child(hud, "uitexs", typeof(RectTransform)));
+        Set(uitexs, "setl", se);
         var hg = Child(hud, "heat", typeof(RectTransform));
         hg.tag = "hg";
         heat = Add<guage_actheat>(hg);
@@ -122,6 +124,7 @@ public class GameScene
         Set(player, "utx", uitexs);
         Set(player, "gah", heat);
         Set(player, "gkr", ammo);
+        Set(player, "seta", se);
         Art(player);
         camObj.GetComponent<camerasys>().plr = playerObj;
         Set(camObj.GetComponent<camerasys>(), "don", 1f);

@@ -21,7 +21,7 @@ public class guage_actkarma : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        als.blt_n += 5;
+        als.blt_n = 5;
         als.blt_max = als.blt_n;
         gu = new GameObject[als.blt_n];
         img = new Image[als.blt_n];

@@ -116,7 +116,7 @@ public class uitexs : MonoBehaviour {
 	/// motocol.
 	/// </summary>
 	void LateGuage(){
-		te [0].color = new Vector4 (223f / 255f, motocol*124f/255f+124f/255f, motocol*124f/255f+131f/255f, 1);
+		if (als.plrhp > 1) te [0].color = new Vector4 (223f / 255f, motocol*124f/255f+124f/255f, motocol*124f/255f+131f/255f, 1);
 		shs_tm += Time.deltaTime*6;
 		// The -0.5 waits about a twelfth of a second before the lagging bar starts to shrink.
 		shsx = Mathf.SmoothStep(atok, 615.1f * (als.plrhp / als.plrhp_max)*1, shs_tm-0.5f);
