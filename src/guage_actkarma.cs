@@ -17,7 +17,7 @@ public class guage_actkarma : MonoBehaviour
     public GameObject charge;
     public Transform icon_p;
     /// <summary>
-    /// Adds 5 to the ammo count and makes one icon for each round. The max is set to the new total.
+    /// Sets the ammo count to 5 and makes one icon for each round. The max is set to the same.
     /// </summary>
     void Awake()
     {
