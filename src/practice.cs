@@ -804,7 +804,7 @@ public class practice : MonoBehaviour {
                     dr = 0;
                 }
             }
-            else if (als.haahaa || als.sp < als.spmax * 0.95f) {
+            else if (als.haahaa || als.sp >= als.spmax * 0.95f) {
                 for (int i = 0; i < 1; i++) {
                     ObjectPool.instance.GetGameObject(huhatu,soul.transform.position,soul.transform.rotation);
                     dr = als.agvp;
@@ -927,7 +927,7 @@ public class practice : MonoBehaviour {
                     akubi++;
 
                 }
-                if (als.pow.x == 0 || als.pow.y == 0) {
+                if (als.pow.x == 0 && als.pow.y == 0) {
                     taore++;
                 }
                 else if (als.pow.x != 0 || als.pow.y != 0) {

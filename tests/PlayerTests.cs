@@ -117,4 +117,57 @@ public class PlayerTests : TestBase
         Assert.Equal(r, f.funs[4].transform.localPosition.magnitude, 3);
         Assert.True(f.funs[4].transform.localPosition.y > r * 0.9f);
     }
+
+    // The menu's practice figure: mover_menu on btncr steering practice on the player object.
+    static (mover_menu, practice) Practice()
+    {
+        var cam = Obj("Main Camera", "MainCamera", typeof(Camera), typeof(camerasys));
+        cam.GetComponent<Camera>().orthographicSize = 2.56f;
+        Obj("system", "system", typeof(soul_color));
+        Obj("bgmmanager", "bgmmanager", typeof(AudioSource), typeof(bgm_manager), typeof(bgm_changer));
+        var keys = Obj("keys", "keys", typeof(RectTransform), typeof(Animator));
+        Child(keys, "key", typeof(RectTransform));
+        Child(keys, "core", typeof(RectTransform));
+        var mv = Obj("btncr", "btncr", typeof(RectTransform), typeof(mover_menu)).GetComponent<mover_menu>();
+        mv.acter = 2;
+        var pl = Obj("player", "player", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(BoxCollider2D));
+        var soul = Child(pl, "soul", typeof(SpriteRenderer), typeof(CircleCollider2D));
+        soul.tag = "soul";
+        var pr = pl.AddComponent<practice>();
+        Set(pr, "soul", soul);
+        pr.cam = cam.GetComponent<Camera>();
+        Art(pr);
+        cam.GetComponent<camerasys>().plr = pl;
+        Open("menu");
+        EngineHost.Step(2);
+        return (mv, pr);
+    }
+
+    // The practice figure's attack at the heat limit gives the puff too (practice.cs:807).
+    [Fact]
+    public void APracticeAttackAtTheHeatLimitGivesThePuff()
+    {
+        var (mv, _) = Practice();
+        mv.OnPointerDown(At(0, 0));
+        EngineHost.Step(2);
+        als.sp = als.spmax;
+        mv.OnPointerUp(At(0, 0));
+        EngineHost.Step(1);
+        Assert.Equal(1, Active("huhatu"));
+    }
+
+    // The practice figure moving on the ground is not idle either (practice.cs:930).
+    [Fact]
+    public void ThePracticeFigureMovingOnTheGroundIsNotIdle()
+    {
+        var (mv, pr) = Practice();
+        Set(pr, "isEnable", false);
+        Set(pr, "isHit", new RaycastHit2D { collider = pr.GetComponent<BoxCollider2D>() });
+        mv.OnPointerDown(At(0, 0));
+        mv.OnBeginDrag(At(0, 0));
+        for (int i = 0; i < 12; i++) { mv.OnDrag(At(100, 0)); EngineHost.Step(1); }
+        EngineHost.Run(4);
+        Assert.NotEqual(0f, als.pow.x);
+        Assert.Equal(0, record.sleep);
+    }
 }
