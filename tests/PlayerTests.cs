@@ -29,7 +29,8 @@ public class PlayerTests : TestBase
         ObjectPool.instance.pooledGameObjects.TryGetValue(pooled, out var l) ? l.FindAll(g => g.activeSelf).Count : 0;
 
     // J18: a drag aims the soul, its quick release is a flick that pulls the body, a tap attacks
-    // with the soul colour's blaze and heats up, heat recovers, the body falls, a hit costs HP.
+    // with the soul colour's blaze and heats up, heat recovers, the body falls and meets a wall,
+    // a hit costs HP and starts the blink.
     [Fact]
     public void DragAimsFlickPullsTapAttacksAndAHitCostsHp()
     {
@@ -62,6 +63,11 @@ public class PlayerTests : TestBase
         EngineHost.Run(3);
         Assert.True(als.sp < heat + 0.2f);
         Assert.True(body.position.y < y - 1f);
+
+        var wall = new GameObject("wall") { tag = "wall" };
+        s.playerObj.SendMessage("OnCollisionStay2D", new Collision2D(wall.AddComponent<BoxCollider2D>()));
+        EngineHost.Step(1);
+        Assert.False(s.player.move);
 
         var enemy = new GameObject("enemy") { tag = "enemy" };
         s.playerObj.SendMessage("OnTriggerEnter2D", enemy.AddComponent<BoxCollider2D>());
