@@ -17,11 +17,11 @@ public class guage_actkarma : MonoBehaviour
     public GameObject charge;
     public Transform icon_p;
     /// <summary>
-    /// Adds 5 to the ammo count and makes one icon for each round. The max is set to the new total.
+    /// Sets the ammo count to 5 and makes one icon for each round. The max is set to the same.
     /// </summary>
     void Awake()
     {
-        als.blt_n += 5;
+        als.blt_n = 5;
         als.blt_max = als.blt_n;
         gu = new GameObject[als.blt_n];
         img = new Image[als.blt_n];
