@@ -23,3 +23,57 @@ public class OpeningTests : TestBase
         Assert.Equal(1, PlayerPrefs.GetInt("opening"));
     }
 }
+
+public class TitleTests : TestBase
+{
+    // J2: the title fades in (booler), the first-run questions save "language" and "tutorial",
+    // the title fades out and the fader loads the opening.
+    [Fact]
+    public void FirstRunAnswersAreSavedAndTheOpeningLoads()
+    {
+        var fad = MenuScene.Fader();
+        var ttl = MenuScene.Title(MenuScene.Starter());
+        var h = MenuScene.Hatena(MenuScene.Sounds(), fad, ttl);
+        SceneKit.Open("menu");
+        EngineHost.Step();
+        ttl.booler();
+        EngineHost.Run(0.6f);
+        Assert.Equal(1f, ttl.cv.alpha, 1);
+        Assert.True(ttl.cv.interactable);
+
+        h.LangKakuni();
+        h.TutorNot(true);
+        Assert.Equal(2, PlayerPrefs.GetInt("language"));
+        Assert.Equal(2, als.word);
+        Assert.True(h.GetComponent<Animator>().GetBool("help"));
+        h.TutorNot(false);
+        Assert.Equal(0, PlayerPrefs.GetInt("tutorial"));
+        EngineHost.Run(0.5f);
+        Assert.True(ttl.cv.alpha <= 0);
+        EngineHost.Run(0.6f);
+
+        Assert.Empty(EngineHost.errors);
+        Assert.Equal("opening", Application.loadedLevelName);
+    }
+
+    // J2: button "game" fades the title out; a returning player (opening seen) goes straight to the game.
+    [Fact]
+    public void GameButtonFadesOutAndAReturningPlayerStartsTheGame()
+    {
+        PlayerPrefs.SetInt("opening", 1);
+        var fad = MenuScene.Fader();
+        var ttl = MenuScene.Title(MenuScene.Starter());
+        var h = MenuScene.Hatena(MenuScene.Sounds(), fad, ttl);
+        SceneKit.Open("menu");
+        ttl.booler();
+        EngineHost.Run(1);
+        CrossPlatformInputManager.SetButtonUp("game");
+        h.TutKakuni();
+        EngineHost.Run(0.6f);
+        Assert.True(ttl.cv.alpha <= 0);
+        EngineHost.Run(0.5f);
+
+        Assert.Empty(EngineHost.errors);
+        Assert.Equal("game", Application.loadedLevelName);
+    }
+}
