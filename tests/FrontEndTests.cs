@@ -77,3 +77,43 @@ public class TitleTests : TestBase
         Assert.Equal("game", Application.loadedLevelName);
     }
 }
+
+public class MenuTests : TestBase
+{
+    // J3: a row built by InfiniteScroll calls menuact.ButtonAct; its page fades in with its title,
+    // while an entry whose help is not yet seen opens the help pop-up first; page buttons choose
+    // ps[num] and "m_back" fades back to the list.
+    [Fact]
+    public void RowsAndPageButtonsShowThePageWithItsTitle()
+    {
+        var bts = MenuScene.Sounds();
+        var hel = MenuScene.Hatena(bts);
+        var entries = new MenuContents[8];
+        for (int i = 0; i < 8; i++) entries[i] = new MenuContents("page" + i, null, i + 1, i == 2);
+        var m = MenuScene.Menu(bts, hel, MenuScene.Back(bts), entries);
+        SceneKit.Open("menu");
+        EngineHost.Step();
+        var rows = GameObject.Find("list").GetComponentsInChildren<Button>();
+
+        rows[2].OnPointerClick(null);
+        EngineHost.Run(0.5f);
+        Assert.True(hel.GetComponent<Animator>().GetBool("open"));
+        Assert.Equal("menu", m.title.text);
+        rows[3].OnPointerClick(null);
+        EngineHost.Run(0.5f);
+        Assert.Equal("page3", m.title.text);
+        Assert.Equal(1f, m.cvs[1].alpha);
+        Assert.True(m.ps[4].activeSelf);
+
+        CrossPlatformInputManager.SetButtonUp("m_back");
+        EngineHost.Run(0.5f);
+        Assert.Equal(1f, m.cvs[0].alpha);
+        Assert.False(m.ps[4].activeSelf);
+        CrossPlatformInputManager.SetButtonUp("config");
+        CrossPlatformInputManager.SetButtonUp("acting");
+        EngineHost.Run(0.5f);
+        Assert.Equal("setting", m.title.text);
+        Assert.True(m.ps[0].activeSelf);
+        Assert.Empty(EngineHost.errors);
+    }
+}

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using static SceneKit;
 
 /// <summary>The "menu" scene's parts the front-end jobs use: plain objects, inspector values, blank art.</summary>
@@ -38,5 +39,38 @@ public static class MenuScene
         Set(t, "str", str);
         Art(t);
         return t;
+    }
+
+    /// <summary>The back-key master with its quit dialog (android_back_key's "mini").</summary>
+    public static android_back_master Back(button_sounds btsd)
+    {
+        var go = Obj("back", null, typeof(android_back_key));
+        var b = go.AddComponent<android_back_master>();
+        Set(b, "btsd", btsd);
+        return b;
+    }
+
+    /// <summary>
+    /// The main menu: menuact over its two canvas groups and pages, and menunode's InfiniteScroll
+    /// list (rows with a button, a "bt" icon and a "tex" label) holding the entries given.
+    /// </summary>
+    public static menuact Menu(button_sounds bts, hatena hel, android_back_master adm, params MenuContents[] entries)
+    {
+        var list = Child(Obj("scroll", null, typeof(ScrollRect)), "list", typeof(RectTransform));
+        var row = Child(list, "row", typeof(RectTransform), typeof(Image), typeof(Button));
+        Child(row, "bt", typeof(RectTransform), typeof(Image));
+        Child(row, "tex", typeof(RectTransform), typeof(Text));
+        list.AddComponent<InfiniteScroll>().itemPrototype = (RectTransform)row.transform;
+        var mne = list.AddComponent<menunode>();
+        mne.me.AddRange(entries);
+        var m = Obj("menu", null, typeof(Animator)).AddComponent<menuact>();
+        Set(mne, "mna", m);
+        Set(mne, "bsss", bts);
+        Set(m, "mne", mne);
+        Set(m, "btnss", bts);
+        Set(m, "hel", hel);
+        Set(m, "adm", adm);
+        Art(m);
+        return m;
     }
 }
