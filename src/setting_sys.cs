@@ -192,8 +192,7 @@ public class setting_sys : MonoBehaviour
             on_off_ln.alignment = TextAnchor.UpperLeft;
         }
 
-        // Flips between 1 and 2; the slider value read next frame will overwrite this unless it is
-        // kept in sync.
+        // Flips between 1 and 2; the slider is kept in sync, as its value is read back next frame.
         if (CrossPlatformInputManager.GetButtonUp("lang"))
         {
             if (als.word != 1)
@@ -206,6 +205,7 @@ public class setting_sys : MonoBehaviour
                 als.word = 2;
 
             }
+            lngg.value = als.word;
         }
 
         if (tnm >= 0)

@@ -117,3 +117,41 @@ public class MenuTests : TestBase
         Assert.Empty(EngineHost.errors);
     }
 }
+
+public class SettingsTests : TestBase
+{
+    // J4: slider values reach als and the mixer, "lang" toggles the language and "m_c" saves all.
+    [Fact]
+    public void SlidersReachAlsAndTheMixerAndTheSaveButtonStoresThem()
+    {
+        PlayerPrefs.SetInt("language", 2);
+        PlayerPrefs.SetFloat("BGMmax", -10f);
+        var mixer = new UnityEngine.Audio.AudioMixer();
+        var s = MenuScene.Settings(mixer);
+        SceneKit.Open("menu");
+        EngineHost.Step();
+        Assert.Equal(-10f, s.BGMer.value);
+
+        s.BGMer.value = -20f;
+        s.SEer.value = -30f;
+        s.Shad.value = -1f;
+        s.rvs.value = 1f;
+        s.tuto.value = -1f;
+        CrossPlatformInputManager.SetButtonUp("lang");
+        EngineHost.Step(3);
+        Assert.Equal(-20f, als.bgmmax);
+        Assert.True(mixer.GetFloat("SE", out var se) && se == -30f);
+        Assert.Equal(1, als.word);
+        Assert.Equal("jpn", s.lang.text);
+        CrossPlatformInputManager.SetButtonUp("m_c");
+        EngineHost.Step(2);
+
+        Assert.Equal(-20f, PlayerPrefs.GetFloat("BGMmax"));
+        Assert.Equal(-30f, PlayerPrefs.GetFloat("SEmax"));
+        Assert.Equal(-1f, PlayerPrefs.GetFloat("Shader_"));
+        Assert.Equal(1, PlayerPrefs.GetInt("sakasa"));
+        Assert.Equal(-1, PlayerPrefs.GetInt("tutorial"));
+        Assert.Equal(1, PlayerPrefs.GetInt("language"));
+        Assert.Empty(EngineHost.errors);
+    }
+}

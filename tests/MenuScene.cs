@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.Audio;
 using static SceneKit;
 
 /// <summary>The "menu" scene's parts the front-end jobs use: plain objects, inspector values, blank art.</summary>
@@ -72,5 +73,20 @@ public static class MenuScene
         Set(m, "adm", adm);
         Art(m);
         return m;
+    }
+
+    /// <summary>The settings page: its sliders over the ranges the scene gives them, and the mixer.</summary>
+    public static setting_sys Settings(AudioMixer mixer)
+    {
+        var s = Obj("setting").AddComponent<setting_sys>();
+        Set(s, "mixer", mixer);
+        Art(s);
+        foreach (var (sl, min, max) in new[] { (s.BGMer, -80f, 0f), (s.SEer, -80f, 0f), (s.QUAer, 0f, 1f), (s.Shad, -1f, 0f), (s.rvs, 0f, 1f), (s.lngg, 1f, 2f), (s.tuto, -1f, 0f) })
+        {
+            sl.minValue = min;
+            sl.maxValue = max;
+            sl.wholeNumbers = sl != s.BGMer && sl != s.SEer && sl != s.QUAer;
+        }
+        return s;
     }
 }
