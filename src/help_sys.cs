@@ -163,16 +163,17 @@ public class help_sys : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Closes the guide and stores the "helped" flag once the last page is reached. The paging
-    /// below still runs in that same call.
+    /// Closes the guide and stores the "helped" flag when pressed on the last line of the last
+    /// page; the paging below does not run in that call.
     /// </summary>
     public void Bt_r()
     {
-        if(nowp>=pagenum&&wp[nowp]>=tenum)
+        if(nowp>=pagenum&&wp[nowp]-1<=tenum)
         {
             men.HelpCloser();
             PlayerPrefs.SetInt("helped", 1);
             mne.Helped();
+            return;
         }
         if (nowp == 7)
         {

@@ -155,3 +155,33 @@ public class SettingsTests : TestBase
         Assert.Empty(EngineHost.errors);
     }
 }
+
+public class HelpTests : TestBase
+{
+    // J5: Bt_r steps through every line of every page in the chosen language; the press after the
+    // last line closes the guide and saves "helped".
+    [Fact]
+    public void GuideStepsEveryLineThenClosesAndSavesHelped()
+    {
+        PlayerPrefs.SetInt("language", 2);
+        als.word = 2;
+        var bts = MenuScene.Sounds();
+        var m = MenuScene.Menu(bts, MenuScene.Hatena(bts), MenuScene.Back(bts));
+        var g = MenuScene.Guide(m);
+        SceneKit.Open("menu");
+        CrossPlatformInputManager.SetButtonUp("help");
+        CrossPlatformInputManager.SetButtonUp("acting");
+        EngineHost.Step(2);
+
+        var shown = new System.Collections.Generic.List<string>();
+        for (int i = 0; i < 17; i++) { g.Bt_r(); EngineHost.Step(); shown.Add(g.tbs.text); }
+        Assert.Equal("e1.0 e1.1 e2.0 e2.1 e2.2 e3.0 e4.0 e4.1 e5.0 e5.1 e5.2 e6.0 e7.0 e7.1 e8.0 e8.1 e8.2", string.Join(" ", shown));
+        Assert.Equal(0, PlayerPrefs.GetInt("helped"));
+        g.Bt_r();
+        Assert.Equal(1, PlayerPrefs.GetInt("helped"));
+        EngineHost.Run(0.5f);
+        Assert.Equal("menu", m.title.text);
+        Assert.False(m.ps[1].activeSelf);
+        Assert.Empty(EngineHost.errors);
+    }
+}

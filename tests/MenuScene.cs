@@ -64,6 +64,7 @@ public static class MenuScene
         list.AddComponent<InfiniteScroll>().itemPrototype = (RectTransform)row.transform;
         var mne = list.AddComponent<menunode>();
         mne.me.AddRange(entries);
+        for (int i = entries.Length; i < 8; i++) mne.me.Add(new MenuContents("page" + i, null, i, false));
         var m = Obj("menu", null, typeof(Animator)).AddComponent<menuact>();
         Set(mne, "mna", m);
         Set(mne, "bsss", bts);
@@ -72,6 +73,7 @@ public static class MenuScene
         Set(m, "hel", hel);
         Set(m, "adm", adm);
         Art(m);
+        foreach (var p in m.ps) p.SetActive(false);
         return m;
     }
 
@@ -88,5 +90,23 @@ public static class MenuScene
             sl.wholeNumbers = sl != s.BGMer && sl != s.SEer && sl != s.QUAer;
         }
         return s;
+    }
+
+    /// <summary>The help guide on the help page (ps[1]): nine pages, page i holding i % 3 + 1 lines.</summary>
+    public static help_sys Guide(menuact m)
+    {
+        var g = m.ps[1].AddComponent<help_sys>();
+        for (int p = 0; p < 9; p++)
+        {
+            var ja = new string[p % 3 + 1];
+            var en = new string[ja.Length];
+            for (int l = 0; l < ja.Length; l++) { ja[l] = "j" + p + "." + l; en[l] = "e" + p + "." + l; }
+            g.tete.Add(new help_sys.TextBoxer(ja, en, 0));
+        }
+        g.pagenum = 8;
+        g.men = m;
+        Set(g, "mne", Get<menunode>(m, "mne"));
+        Art(g);
+        return g;
     }
 }
