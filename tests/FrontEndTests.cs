@@ -185,3 +185,37 @@ public class HelpTests : TestBase
         Assert.Empty(EngineHost.errors);
     }
 }
+
+public class DeleteTests : TestBase
+{
+    // J6: each "del_y" steps the prompts; at the fourth all saved data is gone and the menu reloads.
+    [Fact]
+    public void FourthYesDeletesAllSavedDataAndReloadsTheMenu()
+    {
+        PlayerPrefs.SetInt("alive", 3);
+        PlayerPrefs.SetFloat("timeattack", 90f);
+        als.word = 2;
+        string loaded = null;
+        EngineHost.sceneBuilder = n => loaded = n;
+        var d = SceneKit.Obj("delete").AddComponent<deleter>();
+        d.fel = MenuScene.Fader();
+        SceneKit.Art(d);
+        SceneKit.Open("menu");
+        var texts = new System.Collections.Generic.List<string>();
+        for (int i = 0; i < 4; i++)
+        {
+            EngineHost.Step();
+            texts.Add(d.tex.text);
+            CrossPlatformInputManager.SetButtonUp("del_y");
+        }
+        Assert.Equal(new[] { "Do you want \nto delete save data?", "Really?", "This operation can not\n be undone.", "Push the button." }, texts);
+        Assert.True(PlayerPrefs.HasKey("alive"));
+        EngineHost.Step();
+        Assert.Equal("deleted.", d.tex.text);
+        Assert.False(PlayerPrefs.HasKey("alive") || PlayerPrefs.HasKey("timeattack"));
+        EngineHost.Run(1.1f);
+
+        Assert.Equal("menu", loaded);
+        Assert.Empty(EngineHost.errors);
+    }
+}
