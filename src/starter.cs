@@ -60,7 +60,7 @@ public class starter : MonoBehaviour
         als.semax = PlayerPrefs.GetFloat("SEmax");
         als.qua = PlayerPrefs.GetFloat("Quamax");
         als.word = PlayerPrefs.GetInt("language");
-        als.alkrm = 2000000000;
+        als.alkrm = PlayerPrefs.GetInt("karma");
         als.sakasa = PlayerPrefs.GetInt("sakasa");
         als.adhp = PlayerPrefs.GetInt("adhp");
         als.adblz = PlayerPrefs.GetInt("adblz");

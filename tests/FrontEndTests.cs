@@ -219,3 +219,27 @@ public class DeleteTests : TestBase
         Assert.Empty(EngineHost.errors);
     }
 }
+
+public class RecordTests : TestBase
+{
+    // J7: in "menu" record.Awake shows the saved stats (the best time as mm:ss:cc); krmnum the karma.
+    [Fact]
+    public void MenuShowsSavedStatsAndKarma()
+    {
+        PlayerPrefs.SetFloat("timeattack", 125.5f);
+        PlayerPrefs.SetInt("death", 7);
+        PlayerPrefs.SetInt("alive", 2);
+        PlayerPrefs.SetInt("karma", 1234);
+        var go = MenuScene.Starter().gameObject;
+        var r = go.AddComponent<record>();
+        SceneKit.Set(r, "saves", new[] { "timeattack", "death", "alive" });
+        SceneKit.Art(r);
+        var k = SceneKit.Add<krmnum>(go);
+        SceneKit.Open("menu");
+        EngineHost.Step();
+
+        Assert.Equal("02:05:50\n7\n2\n", SceneKit.Get<Text>(r, "tex").text);
+        Assert.Equal(":1234", k.tex.text);
+        Assert.Empty(EngineHost.errors);
+    }
+}
