@@ -243,3 +243,50 @@ public class RecordTests : TestBase
         Assert.Empty(EngineHost.errors);
     }
 }
+
+public class AchievementTests : TestBase
+{
+    // J8: one node per acvData, achieved or locked from the saved values; a click shows title,
+    // text and progress in the chosen language.
+    [Fact]
+    public void NodesShowSavedStateAndAClickShowsTheDetails()
+    {
+        PlayerPrefs.SetInt("kills", 10);
+        PlayerPrefs.SetInt("death", 3);
+        PlayerPrefs.SetFloat("timeattack", 125.5f);
+        als.word = 2;
+        var node = SceneKit.Prefab("node", typeof(RectTransform), typeof(Image), typeof(Button));
+        SceneKit.Child(node, "img", typeof(RectTransform), typeof(Image));
+        var go = SceneKit.Obj("achieve");
+        var detail = SceneKit.Child(go, "detail");
+        foreach (var n in new[] { "title", "tex", "seika" }) SceneKit.Child(detail, n, typeof(Text));
+        var a = go.AddComponent<achvementer>();
+        a.ac.Add(new acvData("t0", "killer", "kills", "f0", "kill 10", 10, false));
+        a.ac.Add(new acvData("t1", "dier", "death", "f1", "die 10", 10, false));
+        a.ac.Add(new acvData("t2", "fast", "timeattack", "f2", "under 5 min", 300, true));
+        var bts = MenuScene.Sounds();
+        a.hhh = MenuScene.Hatena(bts);
+        var adm = MenuScene.Back(bts);
+        SceneKit.Set(a, "node", node);
+        SceneKit.Set(a, "hobj", detail);
+        SceneKit.Set(a, "adm", adm);
+        SceneKit.Art(a);
+        SceneKit.Open("menu");
+        EngineHost.Step();
+
+        var nodes = SceneKit.Get<RectTransform>(a, "irel").GetComponentsInChildren<Button>();
+        Assert.Equal(3, nodes.Length);
+        var hatena = SceneKit.Get<Sprite>(a, "hatena");
+        Assert.Equal(new[] { false, true, false }, System.Array.ConvertAll(nodes, b => b.transform.FindChild("img").GetComponent<Image>().sprite == hatena));
+        nodes[1].OnPointerClick(null);
+        Assert.Equal("XXXXXXXXX", detail.transform.FindChild("title").GetComponent<Text>().text);
+        Assert.Equal("3/10", detail.transform.FindChild("seika").GetComponent<Text>().text);
+        nodes[2].OnPointerClick(null);
+        Assert.Equal("fast", detail.transform.FindChild("title").GetComponent<Text>().text);
+        Assert.Equal("under 5 min", detail.transform.FindChild("tex").GetComponent<Text>().text);
+        Assert.Equal("02:05:50", detail.transform.FindChild("seika").GetComponent<Text>().text);
+        Assert.True(a.hhh.GetComponent<Animator>().GetBool("open"));
+        Assert.Equal(6, SceneKit.Get<int>(adm, "now"));
+        Assert.Empty(EngineHost.errors);
+    }
+}
