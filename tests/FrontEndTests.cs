@@ -290,3 +290,27 @@ public class AchievementTests : TestBase
         Assert.Empty(EngineHost.errors);
     }
 }
+
+public class EncyclopediaTests : TestBase
+{
+    // J9: zukancontroller.Start builds 22 entries; a click releases that entry's "zukanN" button.
+    [Fact]
+    public void TwentyTwoEntriesAndAClickReleasesItsButton()
+    {
+        var entry = SceneKit.Prefab("entry", typeof(RectTransform), typeof(Image), typeof(Button), typeof(ButtonHandler));
+        var z = SceneKit.Obj("zukan", null, typeof(RectTransform)).AddComponent<zukancontroller>();
+        SceneKit.Set(z, "prefab", entry.transform);
+        SceneKit.Art(z);
+        SceneKit.Open("menu");
+        EngineHost.Step();
+
+        var entries = z.GetComponentsInChildren<Button>();
+        Assert.Equal(22, entries.Length);
+        Assert.Equal(z.sss[5], entries[5].GetComponent<Image>().sprite);
+        entries[5].OnPointerClick(null);
+        EngineHost.Step();
+        Assert.True(CrossPlatformInputManager.GetButtonUp("zukan5"));
+        Assert.False(CrossPlatformInputManager.GetButtonUp("zukan21"));
+        Assert.Empty(EngineHost.errors);
+    }
+}
