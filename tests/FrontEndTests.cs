@@ -314,3 +314,46 @@ public class EncyclopediaTests : TestBase
         Assert.Empty(EngineHost.errors);
     }
 }
+
+public class BackKeyTests : TestBase
+{
+    // J15: Escape closes the page NowPage recorded, then the menu panel (saving the settings),
+    // then toggles the quit dialog on the menu itself.
+    [Fact]
+    public void EscapeClosesTheTopPageThenTogglesTheQuitDialog()
+    {
+        var bts = MenuScene.Sounds();
+        var adm = MenuScene.Back(bts);
+        var m = MenuScene.Menu(bts, MenuScene.Hatena(bts), adm);
+        var pam = SceneKit.Obj("panel", null, typeof(Animator), typeof(panelmover)).GetComponent<panelmover>();
+        var set = MenuScene.Settings(new UnityEngine.Audio.AudioMixer());
+        SceneKit.Set(adm, "mea", m);
+        SceneKit.Set(adm, "pam", pam);
+        SceneKit.Set(adm, "setsy", set);
+        SceneKit.Open("menu");
+        EngineHost.Step();
+        pam.animator.SetBool("open", true);
+        GameObject.Find("list").GetComponentsInChildren<Button>()[3].OnPointerClick(null);
+        EngineHost.Run(0.5f);
+        Assert.Equal(1f, m.cvs[1].alpha);
+        var quit = adm.GetComponent<android_back_key>().anim;
+
+        Input.PressKey(KeyCode.Escape);
+        EngineHost.Run(0.5f);
+        Assert.Equal("menu", m.title.text);
+        Assert.Equal(1f, m.cvs[0].alpha);
+        Assert.True(pam.animator.GetBool("open"));
+        Input.PressKey(KeyCode.Escape);
+        EngineHost.Step();
+        Assert.False(pam.animator.GetBool("open"));
+        Assert.True(PlayerPrefs.HasKey("BGMmax"));
+        Assert.False(quit.GetBool("open"));
+        Input.PressKey(KeyCode.Escape);
+        EngineHost.Step();
+        Assert.True(quit.GetBool("open"));
+        Input.PressKey(KeyCode.Escape);
+        EngineHost.Step();
+        Assert.False(quit.GetBool("open"));
+        Assert.Empty(EngineHost.errors);
+    }
+}
