@@ -357,3 +357,28 @@ public class BackKeyTests : TestBase
         Assert.Empty(EngineHost.errors);
     }
 }
+
+public class ShareTests : TestBase
+{
+    // J16: "shr" takes the screenshot and, in "game", shares the chosen language's hashtag with it.
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void ShareButtonTakesAScreenshotAndSharesIt(int word)
+    {
+        als.word = word;
+        int before = SocialConnector.shared.Count;
+        SceneKit.Obj("share", null, typeof(tweetsys));
+        SceneKit.Open("game");
+        CrossPlatformInputManager.SetButtonUp("shr");
+        EngineHost.Step();
+        Assert.Equal(new[] { "image.png" }, Application.screenshots);
+        EngineHost.Run(1.1f);
+
+        Assert.Equal(before + 1, SocialConnector.shared.Count);
+        var (text, tag, image) = SocialConnector.shared[before];
+        Assert.Equal(Application.persistentDataPath + "/image.png", image);
+        Assert.StartsWith("#", tag);
+        Assert.Equal(word == 2, System.Linq.Enumerable.All(tag, c => c < 128));
+    }
+}
