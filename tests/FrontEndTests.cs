@@ -158,8 +158,8 @@ public class SettingsTests : TestBase
 
 public class HelpTests : TestBase
 {
-    // J5: Bt_r steps through every line of every page in the chosen language; the press after the
-    // last line closes the guide and saves "helped".
+    // J5: Bt_l/Bt_r step lines and pages in the chosen language; every line of the last page shows,
+    // then the next press closes the guide and saves "helped".
     [Fact]
     public void GuideStepsEveryLineThenClosesAndSavesHelped()
     {
@@ -173,6 +173,9 @@ public class HelpTests : TestBase
         CrossPlatformInputManager.SetButtonUp("acting");
         EngineHost.Step(2);
 
+        g.Bt_r(); g.Bt_r(); g.Bt_l(); g.Bt_l();
+        EngineHost.Step();
+        Assert.Equal("e0.0", g.tbs.text);
         var shown = new System.Collections.Generic.List<string>();
         for (int i = 0; i < 17; i++) { g.Bt_r(); EngineHost.Step(); shown.Add(g.tbs.text); }
         Assert.Equal("e1.0 e1.1 e2.0 e2.1 e2.2 e3.0 e4.0 e4.1 e5.0 e5.1 e5.2 e6.0 e7.0 e7.1 e8.0 e8.1 e8.2", string.Join(" ", shown));
