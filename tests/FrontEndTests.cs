@@ -68,10 +68,11 @@ public class TitleTests : TestBase
         ttl.booler();
         EngineHost.Run(1);
         CrossPlatformInputManager.SetButtonUp("game");
-        h.TutKakuni();
         EngineHost.Run(0.6f);
         Assert.True(ttl.cv.alpha <= 0);
-        EngineHost.Run(0.5f);
+        Assert.True(fad.animator.GetBool("touch"));
+        h.TutKakuni();
+        EngineHost.Run(1.1f);
 
         Assert.Empty(EngineHost.errors);
         Assert.Equal("game", Application.loadedLevelName);
