@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -26,17 +27,19 @@ public class BossTests : TestBase
         Assert.Same(b.s.tracks.bs[5].oto, music.clip);
 
         bool laser = false; float dive = 0;
-        for (int i = 0; i < 60 * 40; i++)
+        var spawned = new System.Collections.Generic.HashSet<string>();
+        var patterns = new[] { "bullet", "missile", "ene_pop", b.s.enemies.ene[33].prf.name };
+        // The patterns are drawn at random: play on until each has come, for at most 90 s.
+        for (int i = 0; i < 60 * 90 && (i < 60 * 40 || patterns.Any(k => !spawned.Contains(k))); i++)
         {
             EngineHost.Step();
             laser |= laz[0].activeSelf;
             dive = Mathf.Max(dive, body.transform.localPosition.y);
+            spawned.UnionWith(ObjectPool.instance.pooledGameObjects.Keys);
         }
-        var pool = ObjectPool.instance.pooledGameObjects;
         Assert.True(laser);
         Assert.True(dive > 2f);
-        Assert.True(pool.ContainsKey("bullet") && pool.ContainsKey("missile") && pool.ContainsKey("ene_pop"));
-        Assert.True(pool.ContainsKey(b.s.enemies.ene[33].prf.name));
+        Assert.Empty(patterns.Where(k => !spawned.Contains(k)));
 
         b.Hit(b.s.soulObj);
         EngineHost.Step();
@@ -50,6 +53,7 @@ public class BossTests : TestBase
         Assert.True(Get<GameObject[]>(b.bm, "hands")[0].activeSelf);
         Assert.Same(b.bm.body_2, body.GetComponent<SpriteRenderer>().sprite);
 
+        als.bsapr = true; // the boss alert came: the distance holds
         als.dstc = 1234;
         while (Get<int>(b.bm, "hp") > 0) { b.Hit(b.s.soulObj); EngineHost.Run(1.5f); }
         Assert.Equal(1, PlayerPrefs.GetInt("boss_defeated"));
