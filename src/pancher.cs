@@ -23,6 +23,7 @@ public class pancher : MonoBehaviour
 	{
 	 adsc = GetComponent<AudioSource> ();
 	 bxd = pch.GetComponent<BoxCollider2D> ();
+	 pct = pch.transform;
 	}
 
 
