@@ -1,0 +1,28 @@
+using UnityEngine;
+using Xunit;
+
+public class StageTests : TestBase
+{
+    // J19: as the player falls, wall_eta lays walls below through the pool, the level rises with
+    // depth up to the boss alert, and a piece that leaves the screen goes back to the pool.
+    [Fact]
+    public void FallingBuildsTheShaftRaisesTheLevelAndReleasesPieces()
+    {
+        PlayerPrefs.SetInt("tutorial", -1);
+        var s = GameScene.Build();
+        EngineHost.Run(25f);
+
+        var pool = ObjectPool.instance.pooledGameObjects;
+        Assert.True(pool["prb2"].Count > 10);
+        Assert.True(pool["prb2"][pool["prb2"].Count - 1].transform.position.y < -10f);
+        Assert.Equal(4, als.lvl);
+        Assert.True(als.bsapr);
+        Assert.True(pool["aleart"][0].activeSelf);
+        Assert.Empty(EngineHost.errors);
+
+        var piece = pool["prb2"][0];
+        var area = new GameObject("destroyarea").AddComponent<destroyarea>();
+        area.SendMessage("OnTriggerExit2D", piece.AddComponent<BoxCollider2D>());
+        Assert.False(piece.activeSelf);
+    }
+}
