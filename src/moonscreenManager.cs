@@ -13,9 +13,8 @@ public class moonscreenManager : MonoBehaviour{
 
 	void OnEnable () {
         spriteSize = GetComponent<SpriteRenderer>().bounds.size;
-        // An object tagged exactly "Maincamera" must exist when this is enabled, or the lookup
-        // throws.
-        cam=GameObject.FindGameObjectWithTag("Maincamera").GetComponent<Camera>();
+        // An object tagged "MainCamera" must exist when this is enabled, or the lookup throws.
+        cam=GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
         
 	}
 	

@@ -9,7 +9,9 @@ public class StageTests : TestBase
     public void FallingBuildsTheShaftRaisesTheLevelAndReleasesPieces()
     {
         PlayerPrefs.SetInt("tutorial", -1);
-        var s = GameScene.Build();
+        var s = GameScene.Build(false);
+        var moon = SceneKit.Obj("moon", null, typeof(SpriteRenderer), typeof(moonscreenManager));
+        SceneKit.Open("game");
         EngineHost.Run(25f);
 
         var pool = ObjectPool.instance.pooledGameObjects;
@@ -19,6 +21,7 @@ public class StageTests : TestBase
         Assert.True(als.bsapr);
         Assert.True(pool["aleart"][0].activeSelf);
         Assert.Empty(EngineHost.errors);
+        Assert.True(moon.transform.position.y < -200f);   // the background layer scrolls at speed 10
 
         var piece = pool["prb2"][0];
         var area = new GameObject("destroyarea").AddComponent<destroyarea>();
