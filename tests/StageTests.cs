@@ -10,6 +10,8 @@ public class StageTests : TestBase
     {
         PlayerPrefs.SetInt("tutorial", -1);
         var s = GameScene.Build(false);
+        SceneKit.Set(s.wall, "stcng", 0);    // a stage step at every section
+        SceneKit.Set(s.wall, "chngnum", 0);
         var moon = SceneKit.Obj("moon", null, typeof(SpriteRenderer), typeof(moonscreenManager));
         SceneKit.Open("game");
         EngineHost.Run(25f);
