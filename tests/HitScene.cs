@@ -1,0 +1,35 @@
+using UnityEngine;
+using static SceneKit;
+
+/// <summary>
+/// Hit and reward parts for the "game" scene: karma stone prefabs that fly to the player, an
+/// enemy with its enemy_hp, and the colliders (tag and name) that strike it.
+/// </summary>
+public static class HitScene
+{
+    /// <summary>A karma stone prefab (stone_particle with its itemin), worth getp karma.</summary>
+    public static GameObject Stone(string name, int getp)
+    {
+        var pf = Prefab(name, typeof(SpriteRenderer), typeof(CircleCollider2D), typeof(ParticleSystem), typeof(itemin), typeof(stone_particle));
+        pf.GetComponent<stone_particle>().getp = getp;
+        pf.GetComponent<itemin>().speed = 3;
+        return pf;
+    }
+
+    /// <summary>A bat from the pool, carrying enemy_hp for enemy table entry 0.</summary>
+    public static enemy_hp Enemy(int maxhp)
+    {
+        var pf = StageScene.Enemy(typeof(bat));
+        EngineHost.Prefab("_", _ => { var hp = pf.AddComponent<enemy_hp>(); hp.maxhp = maxhp; hp.mynum = 0; hp.mnb = pf.GetComponent<bat>(); hp.ice_block = Prefab("ice_block", typeof(SpriteRenderer), typeof(ice_block)); Art(hp); });
+        var enemy = ObjectPool.instance.GetGameObject(pf, new Vector3(0, -1, 0), Quaternion.identity);
+        EngineHost.Step(1);
+        return enemy.GetComponent<enemy_hp>();
+    }
+
+    /// <summary>Delivers a trigger from an object with this tag and name, as the physics would.</summary>
+    public static void Hit(GameObject target, string tag, string name)
+    {
+        var c = new GameObject(name) { tag = tag }.AddComponent<CircleCollider2D>();
+        target.SendMessage("OnTriggerEnter2D", c);
+    }
+}
