@@ -20,10 +20,17 @@ public static class HitScene
     public static enemy_hp Enemy(int maxhp)
     {
         var pf = StageScene.Enemy(typeof(bat));
-        EngineHost.Prefab("_", _ => { var hp = pf.AddComponent<enemy_hp>(); hp.maxhp = maxhp; hp.mynum = 0; hp.mnb = pf.GetComponent<bat>(); hp.ice_block = Prefab("ice_block", typeof(SpriteRenderer), typeof(ice_block)); Art(hp); });
+        EngineHost.Prefab("_", _ => { var hp = pf.AddComponent<enemy_hp>(); hp.maxhp = maxhp; hp.mynum = 0; hp.mnb = pf.GetComponent<bat>(); hp.ice_block = IceBlock(); Art(hp); });
         var enemy = ObjectPool.instance.GetGameObject(pf, new Vector3(0, -1, 0), Quaternion.identity);
         EngineHost.Step(1);
         return enemy.GetComponent<enemy_hp>();
+    }
+
+    /// <summary>The ice block prefab; its shatter effect is a prefab of its own.</summary>
+    static GameObject IceBlock()
+    {
+        var icc = Prefab("ice_effect", typeof(SpriteRenderer));
+        return EngineHost.Prefab("ice_block", go => { go.AddComponent<SpriteRenderer>(); go.AddComponent<ice_block>().icc = icc; Art(go.GetComponent<ice_block>()); });
     }
 
     /// <summary>Delivers a trigger from an object with this tag and name, as the physics would.</summary>

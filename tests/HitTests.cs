@@ -37,4 +37,43 @@ public class HitTests : TestBase
         Assert.False(stone.activeSelf);
         Assert.Empty(EngineHost.errors);
     }
+
+    // Damage by attack kind: tkl 3+ap (5+ap on ice, then the ice breaks for 3+ap more), uturibi
+    // and hadow 2, bubble barrier and boxbreak 1, any other attack akp+ap; blaze_ice freezes the
+    // enemy in an ice block that stops its behaviour and thaws after 3 s for 3+ap.
+    [Fact]
+    public void DamageByAttackKindAndFreezing()
+    {
+        StageScene.Still();
+        var hp = Enemy(100);
+        var bat = hp.GetComponent<bat>();
+        als.akp = 3; als.ap = 1; als.lvl = 0;
+        Hit(hp.gameObject, "eneactiver", "eneactiver");
+
+        int[] after = { 96, 94, 92, 91, 90, 86 };
+        string[] kinds = { "tkl", "uturibi", "hadow", "bubble_barrier", "boxbreak", "blaze" };
+        for (int i = 0; i < kinds.Length; i++)
+        {
+            Hit(hp.gameObject, "atk", kinds[i]);
+            Assert.Equal(after[i], hp.hp);
+        }
+
+        Hit(hp.gameObject, "atk", "blaze_ice");
+        EngineHost.Step(1);
+        var ice = Object.FindObjectOfType<ice_block>();
+        Assert.NotNull(ice);
+        Assert.False(bat.enabled);
+        Hit(hp.gameObject, "atk", "tkl");
+        EngineHost.Step(1);
+        Assert.Equal(76, hp.hp);
+        Assert.True(ice == null);
+        Assert.True(bat.enabled);
+
+        Hit(hp.gameObject, "atk", "blaze_ice");
+        EngineHost.Run(3.1f);
+        Assert.Equal(72, hp.hp);
+        Assert.Null(Object.FindObjectOfType<ice_block>());
+        Assert.True(bat.enabled);
+        Assert.Empty(EngineHost.errors);
+    }
 }
