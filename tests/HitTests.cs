@@ -76,4 +76,79 @@ public class HitTests : TestBase
         Assert.True(bat.enabled);
         Assert.Empty(EngineHost.errors);
     }
+
+    // Crates, breakable blocks and pots break on a soul or attack hit: each leaves its break
+    // effect and goes back to the pool; a stone crate pays karma stones and the crate's break
+    // effect scatters debris; the block's break effect ends on its animation event.
+    [Fact]
+    public void CratesBlocksAndPotsBreak()
+    {
+        StageScene.Still();
+        var pool = ObjectPool.instance.pooledGameObjects;
+        var crate = Prefab("boxs_0", typeof(SpriteRenderer), typeof(boxs)).GetComponent<boxs>();
+        crate.breaker = Prefab("box_break", typeof(SpriteRenderer), typeof(CircleCollider2D), typeof(AudioSource), typeof(box_break));
+        crate.breaker.GetComponent<box_break>().bxp = Prefab("box_parts", typeof(SpriteRenderer), typeof(box_parts));
+        crate.krmstn = Stone("krmstn", 1);
+        crate.bigstn = Stone("krmstn_big", 5);
+        var block = Prefab("kowashi", typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(kowaseru)).GetComponent<kowaseru>();
+        Set(block, "breaker", Prefab("kowashi_break", typeof(SpriteRenderer), typeof(Animator), typeof(breaking)));
+        var pot = Prefab("tubo", typeof(SpriteRenderer), typeof(AudioSource), typeof(tubo)).GetComponent<tubo>();
+        Set(pot, "breaker", Prefab("tubo_break", typeof(SpriteRenderer), typeof(Animator), typeof(breaking)));
+
+        var c = ObjectPool.instance.GetGameObject(crate.gameObject, Vector3.zero, Quaternion.identity);
+        Set(c.GetComponent<boxs>(), "dore", 5);   // a stone crate
+        var b = ObjectPool.instance.GetGameObject(block.gameObject, Vector3.right, Quaternion.identity);
+        var t = ObjectPool.instance.GetGameObject(pot.gameObject, Vector3.left, Quaternion.identity);
+        EngineHost.Step(1);
+        Hit(c, "atk", "blaze");
+        Hit(b, "soul", "soul");
+        Hit(t, "atk", "blaze");
+
+        Assert.False(c.activeSelf || b.activeSelf || t.activeSelf);
+        Assert.True(pool["box_break"][0].activeSelf);
+        Assert.InRange(pool["box_parts"].Count, 4, 7);
+        int stones = (pool.TryGetValue("krmstn", out var k) ? k.Count : 0) + (pool.TryGetValue("krmstn_big", out var kb) ? kb.Count : 0);
+        Assert.InRange(stones, 1, 6);   // 1 to 11 karma: n%5 small and n/5 big
+        var bb = pool["kowashi_break"][0];
+        Assert.Equal(new Vector3(1, 0.16f, 0), bb.transform.position);
+        Assert.True(pool["tubo_break"][0].activeSelf);
+        bb.SendMessage("AnimationFinish");
+        Assert.False(bb.activeSelf);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    // Big stones and bonus items pay out on a hit: a big stone breaks into 30 to 60 karma (every 5
+    // a big stone, the rest small), a bonus item grants its table entry's stat, shows its word at
+    // the player and drops 5 to 19 karma.
+    [Fact]
+    public void BigStonesAndBonusItemsPayOut()
+    {
+        var s = StageScene.Still();
+        var pool = ObjectPool.instance.pooledGameObjects;
+        var big = Prefab("stone_big", typeof(SpriteRenderer), typeof(stone_big)).GetComponent<stone_big>();
+        big.krmstn = Stone("krmstn", 1);
+        big.krmstn_big = Stone("krmstn_big", 5);
+        var items = s.system.GetComponent<item_nora_database>();
+        for (int i = 0; i < 3; i++) { items.lis[i].dochi = 2; items.lis[i].ste = 1; items.lis[i].fre = "ATK+1"; }
+        var bonus = Prefab("itembonus", typeof(SpriteRenderer), typeof(itembonus_)).GetComponent<itembonus_>();
+        bonus.krmstn = new[] { Stone("bonus_krm", 1), Stone("bonus_krm_big", 5) };
+        bonus.bnsefc = Prefab("bnsefc", typeof(TextMesh), typeof(effect_word));
+
+        var st = ObjectPool.instance.GetGameObject(big.gameObject, Vector3.zero, Quaternion.identity);
+        var it = ObjectPool.instance.GetGameObject(bonus.gameObject, Vector3.right, Quaternion.identity);
+        EngineHost.Step(1);
+        als.ap = 0;
+        Hit(st, "atk", "blaze");
+        it.SendMessage("OnTriggerEnter2D", s.playerObj.GetComponent<BoxCollider2D>());
+
+        Assert.False(st.activeSelf || it.activeSelf);
+        Assert.InRange(pool["krmstn_big"].Count, 6, 12);
+        Assert.InRange(pool["krmstn_big"].Count * 5 + (pool.TryGetValue("krmstn", out var k) ? k.Count : 0), 30, 60);
+        Assert.Equal(1, als.ap);
+        var word = pool["bnsefc"][0];
+        Assert.Equal("ATK+1", word.GetComponent<effect_word>().sss);
+        Assert.Equal(s.playerObj.transform.position, word.transform.position);
+        Assert.InRange(pool["bonus_krm_big"].Count, 1, 3);
+        Assert.Empty(EngineHost.errors);
+    }
 }
