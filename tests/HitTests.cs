@@ -151,4 +151,40 @@ public class HitTests : TestBase
         Assert.InRange(pool["bonus_krm_big"].Count, 1, 3);
         Assert.Empty(EngineHost.errors);
     }
+
+    // A metal enemy's death drops metal stones (metal_deru); with skill 21 the pickup circle draws
+    // them to the player, who takes their karma; without it they blink out and return to the pool.
+    [Fact]
+    public void MetalEnemyDropsMetalStones()
+    {
+        var s = StageScene.Still();
+        var shard = Prefab("stone_metal", typeof(SpriteRenderer), typeof(CircleCollider2D), typeof(ParticleSystem), typeof(itemin), typeof(stone_metal));
+        shard.GetComponent<stone_metal>().getp = 2;
+        shard.GetComponent<itemin>().speed = 3;
+        var hp = Enemy(1, typeof(metal_deru));
+        Set(hp.GetComponent<metal_deru>(), "hahen", shard);
+        als.akp = 3; als.ap = 0; als.krmnum = 0; als.sk_act[21] = true;
+
+        Hit(hp.gameObject, "atk", "blaze");
+        var shards = ObjectPool.instance.pooledGameObjects["stone_metal"];
+        Assert.InRange(shards.Count, 1, 4);
+        var m = shards[0];
+        EngineHost.Step(10);
+        Hit(m, "itmcrl", "circle");
+        var d0 = Vector3.Distance(m.transform.position, s.playerObj.transform.position);
+        EngineHost.Step(10);
+        Assert.True(Vector3.Distance(m.transform.position, s.playerObj.transform.position) < d0 - 0.3f);
+        m.SendMessage("OnTriggerEnter2D", s.playerObj.GetComponent<BoxCollider2D>());
+        Assert.Equal(2, als.krmnum);
+        Assert.False(m.activeSelf);
+
+        als.sk_act[21] = false;
+        var other = ObjectPool.instance.GetGameObject(shard, Vector3.zero, Quaternion.identity);
+        Hit(other, "itmcrl", "circle");
+        other.SendMessage("OnTriggerEnter2D", s.playerObj.GetComponent<BoxCollider2D>());
+        Assert.Equal(2, als.krmnum);
+        EngineHost.Run(2f);
+        Assert.False(other.activeSelf);
+        Assert.Empty(EngineHost.errors);
+    }
 }
