@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using static SceneKit;
@@ -78,6 +79,20 @@ public class GameScene
         wall.enabled = false;
         Set(wall, "stcng", 10);
         Set(wall, "chngnum", 3);
+        // Its traps, hazards and rewards carry the scripts it looks up on what it spawns.
+        foreach (var (field, script) in new[] { ("nko_obj", typeof(noko)), ("toge_obj", typeof(spiner)), ("liner_obj", typeof(line_spark)), ("punch_obj", typeof(pancher)), ("trch_obj", typeof(torch)), ("ene_pop", typeof(enemy_pop)), ("kakig_ana", typeof(kakigo_ana)), ("tgkb", typeof(togrkabe)), ("lzst", typeof(lasersite)), ("l_sld", typeof(hieldls_sg)), ("blzpnl", typeof(blaze_panel)) })
+            Set(wall, field, Piece(field, script));
+        wall.punch_obj.GetComponent<pancher>().pch.AddComponent<BoxCollider2D>();   // the arm strikes with it
+        Child(wall.liner_obj.GetComponent<line_spark>().receiver, "tama", typeof(SpriteRenderer));   // each receiver's lamp
+        wall.blzpnl.GetComponent<blaze_panel>().blazer.AddComponent<CircleCollider2D>();   // the flame's reach
+        Set(wall, "sign_obj", new[] { Piece("sign", typeof(RectTransform), typeof(c_sign)) });
+        // The enemies it spawns: each entry's prefab with its hp and a plain mover toward the player.
+        foreach (var e in enemies.ene)
+        {
+            e.prf = Piece("enemy" + e.num, typeof(sekkin));
+            var hp = Add<enemy_hp>(e.prf);
+            hp.mynum = e.num; hp.maxhp = 2; hp.mnb = e.prf.GetComponent<sekkin>();
+        }
         Art(wall);
         tutorial = system.AddComponent<tutorial>();
         tutorial.enabled = false;
@@ -143,6 +158,10 @@ public class GameScene
         Set(starter, "cams", new[] { cam, cam });
         Art(starter);
     }
+
+    /// <summary>A stage piece prefab: its scripts with the parts they look up and blank art.</summary>
+    static GameObject Piece(string name, params System.Type[] scripts) =>
+        Prefab(name, new[] { typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(Animator), typeof(BoxCollider2D), typeof(AudioSource) }.Concat(scripts).ToArray());
 
     /// <summary>The tutorial's hint panel prefab: a frame with text and image, a pause button, and
     /// the page buttons under "ok".</summary>
