@@ -3,22 +3,28 @@ using Xunit;
 
 public class StageTests : TestBase
 {
-    // J19: as the player falls, wall_eta lays walls below through the pool, the level rises with
-    // depth up to the boss alert, and a piece that leaves the screen goes back to the pool.
+    // J19: as the player falls, wall_eta lays walls, traps, hazards, crates, rewards and enemies
+    // below through the pool, the level rises with depth up to the boss alert, and a piece that
+    // leaves the screen goes back to the pool.
     [Fact]
     public void FallingBuildsTheShaftRaisesTheLevelAndReleasesPieces()
     {
         PlayerPrefs.SetInt("tutorial", -1);
         var s = GameScene.Build(false);
-        SceneKit.Set(s.wall, "stcng", 0);    // a stage step at every section
-        SceneKit.Set(s.wall, "chngnum", 0);
+        SceneKit.Set(s.wall, "stcng", 5);    // a stage step every 5 m, a stage every 3 steps
+        SceneKit.Set(s.wall, "chngnum", 3);
         var moon = SceneKit.Obj("moon", null, typeof(SpriteRenderer), typeof(moonscreenManager));
         SceneKit.Open("game");
-        EngineHost.Run(25f);
+        EngineHost.Run(50f);
 
         var pool = ObjectPool.instance.pooledGameObjects;
         Assert.True(pool["prb2"].Count > 10);
         Assert.True(pool["prb2"][pool["prb2"].Count - 1].transform.position.y < -10f);
+        Assert.Contains(pool["toge_obj"][0].GetComponent<spiner>().ll, b => b.obj.activeSelf);   // a spinning trap and its blades
+        Assert.Equal(1f, pool["nko_obj"][0].GetComponent<noko>().min);             // a saw on its path
+        Assert.True(pool["hako"].Count > 10);                                     // crates
+        Assert.True(pool["bnsitm"][0].activeSelf && pool["bgkrm"][0].activeSelf); // rewards
+        Assert.Contains(pool.Keys, k => k.StartsWith("enemy") && pool[k][0].GetComponent<enemy_hp>().hp == 2);
         Assert.Equal(4, als.lvl);
         Assert.True(als.bsapr);
         Assert.True(pool["aleart"][0].activeSelf);
