@@ -970,7 +970,7 @@ public class wall_eta : MonoBehaviour
                 }
             }
             trapg++;
-            // Random.Range(0, 2) is 0 or 1, so the reset happens after one trap or after two.
+            // trapg is at least 1 here and Random.Range(0, 2) at most 1, so the reset comes after every trap.
             if (trapg >= Random.Range(0, 2))
             { genecnt = 0; trapg = 0; }
         }

@@ -26,4 +26,53 @@ public class LightTests : TestBase
         Assert.Equal(0f, als.plrhp);
         Assert.Equal(s.cam.transform.position.y + 10f - 2f + 0.64f, go.transform.position.y, 3);
     }
+
+    // J33: a torch the soul touches lights up and pushes the darkness back once; a lantern turtle
+    // an attack hits does the same, only while unlit.
+    [Fact]
+    public void TorchesAndLanternTurtlesPushTheDarknessBack()
+    {
+        var s = StageScene.Still();
+        var torch = ObjectPool.instance.GetGameObject(s.wall.trch_obj, Vector3.zero, Quaternion.identity).GetComponent<torch>();
+        var pf = StageScene.Enemy(typeof(lgt_turtle));
+        Add<enemy_hp>(pf).mnb = pf.GetComponent<lgt_turtle>();
+        var turtle = ObjectPool.instance.GetGameObject(pf, Vector3.zero, Quaternion.identity).GetComponent<lgt_turtle>();
+        EngineHost.Step(2);
+        als.dark_y = 1f;
+
+        var soul = s.soulObj.GetComponent<CircleCollider2D>();
+        torch.SendMessage("OnTriggerEnter2D", soul);
+        torch.SendMessage("OnTriggerEnter2D", soul);
+        Assert.True(torch.lig.enabled);
+        Assert.Equal(0.8f, als.dark_y, 3);
+
+        var atk = new GameObject("atk").AddComponent<CircleCollider2D>();
+        atk.gameObject.tag = "atk";
+        turtle.SendMessage("OnTriggerEnter2D", atk);
+        turtle.SendMessage("OnTriggerEnter2D", atk);
+        Assert.True(turtle.lig.enabled);
+        Assert.Equal(0.6f, als.dark_y, 3);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    // J33: the shadow setting (als.shd 0 on, -1 off) picks the sprite's material; out of low-spec
+    // mode (als.karui 0, which nothing in src sets otherwise) lights and materials stay.
+    [Fact]
+    public void ShadowSettingPicksTheMaterialAndLightsStayOutsideLowSpec()
+    {
+        als.shd = 0;
+        var on = Obj("shadowed", null, typeof(SpriteRenderer), typeof(materialcahnger));
+        var lamp = Obj("lamp", null, typeof(Light), typeof(SpriteRenderer), typeof(light_removwe), typeof(mtrlchanger));
+        Open("game");
+        EngineHost.Step(1);
+        als.shd = -1;
+        var off = Obj("plain", null, typeof(SpriteRenderer), typeof(materialcahnger));
+        Open("game");
+        EngineHost.Step(1);
+
+        Assert.Equal("sht", on.GetComponent<SpriteRenderer>().material.name);
+        Assert.Equal("nrm", off.GetComponent<SpriteRenderer>().material.name);
+        Assert.NotNull(lamp.GetComponent<Light>());
+        Assert.Null(lamp.GetComponent<SpriteRenderer>().material);
+    }
 }
