@@ -1,28 +1,63 @@
 using System.Linq;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
+using static SceneKit;
 
 public class EnemyTests : TestBase
 {
     // J20: every enemy and hazard script, spawned from the pool near the player and stepped for
-    // three seconds, moves, turns, resizes itself or fires (spawns objects), without a throw.
+    // three seconds, moves, turns, resizes itself or fires (spawns objects), without a throw; where
+    // a script chases, fires at or springs on the player (als.plrt), that is what is checked.
     [Fact]
     public void EachEnemyAndHazardMovesOrFires()
     {
-        var names = "bat crab crab_2 fish ikas kame mukade mukade2 noko spiner pancher hieldls_sg togrkabe kakigo_ana kakigo_mini takos darksheep head_tosshin miniika awaman canon canon_float okuchi robon sekkin tekkyu negar magma_tank missile_light hil_hollow syu_hollow mgbb mgm_bullets bullets dark_bomb eyes lgt_turtle darkline randgarvity obj_grav ice_block".Split(' ');
+        var names = ("bat crab crab_2 fish ikas kame mukade mukade2 noko spiner pancher hieldls_sg togrkabe kakigo_ana kakigo_mini takos darksheep head_tosshin miniika awaman canon canon_float okuchi robon sekkin tekkyu negar magma_tank missile_light hil_hollow syu_hollow mgbb mgm_bullets bullets dark_bomb eyes lgt_turtle darkline randgarvity obj_grav ice_block"
+            + " line_spark c_sign kakigohri obake shoteye shoteye_tama headroid awa_bullet boxer bomb bon dreameater propera stone_metal presser lasersite fire_man needle laz hand_hollow togegloor tekkots_ptn metal_deru torch blaze_panel").Split(' ');
+        var circle = typeof(CircleCollider2D);
         var still = names.Where(n =>
         {
             EngineHost.Reset();
             var s = StageScene.Still();
-            var pf = StageScene.Enemy(typeof(als).Assembly.GetType(n));
+            var t = typeof(als).Assembly.GetType(n);
+            var pf = n switch
+            {
+                "obake" or "dreameater" or "bon" => StageScene.Enemy(t, circle, typeof(enemy_hp)),
+                "c_sign" => StageScene.Enemy(t, typeof(RectTransform)),
+                "bomb" => StageScene.Enemy(t, circle, typeof(ParticleSystem)),
+                "stone_metal" => StageScene.Enemy(t, circle, typeof(ParticleSystem), typeof(itemin)),
+                "shoteye_tama" or "headroid" or "awa_bullet" => StageScene.Enemy(t, circle),
+                _ => StageScene.Enemy(t),
+            };
+            var c = pf.GetComponent(t);
             if (n == "pancher") pf.transform.Find("pch").gameObject.AddComponent<BoxCollider2D>();
-            var go = ObjectPool.instance.GetGameObject(pf, s.playerObj.transform.position + new Vector3(0.5f, -1f, 0), Quaternion.identity);
+            if (pf.GetComponent<enemy_hp>() is enemy_hp hp) { Set(hp, "mnb", c); hp.maxhp = 3; Set(c, "slow", 0.001f); } // a low bob
+            if (n == "line_spark") EngineHost.Prefab("_", _ => Child(Get<GameObject>(c, "receiver"), "tama", typeof(SpriteRenderer)));
+            if (n == "kakigohri") StageScene.PartOn(Get<GameObject>(c, "core"), typeof(spranim));
+            if (n == "shoteye") Set(c, "bul", StageScene.Enemy(typeof(shoteye_tama), circle));
+            if (n == "boxer") Set(c, "tama", Prefab("tama", typeof(Rigidbody2D)));
+            if (n == "propera") Set(c, "awa", new[] { Prefab("awa", typeof(Rigidbody2D)) });
+            var player = s.playerObj.transform;
+            var go = ObjectPool.instance.GetGameObject(pf, player.position + new Vector3(0.5f, -1f, 0), Quaternion.identity);
+            if (go.GetComponent<enemy_hp>()) go.SendMessage("OnTriggerEnter2D", Obj("activer", "eneactiver", typeof(BoxCollider2D)).GetComponent<Collider2D>());
+            if (n == "kakigohri") go.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
             var p0 = go.transform.position; var s0 = go.transform.localScale;
-            var pch = n == "pancher" ? go.transform.Find("pch") : null;
+            var pch = n == "pancher" ? go.transform.Find("pch") : n == "kakigohri" ? go.transform.Find("core") : null;
             var c0 = pch ? pch.localPosition : Vector3.zero;
-            int objs = Object.FindObjectsOfType<Transform>().Length;
+            var before = Object.FindObjectsOfType<Transform>().ToList();
             EngineHost.Step(180);
-            bool acted = go.transform.position != p0 || go.transform.localScale != s0 || Object.FindObjectsOfType<Transform>().Length > objs || (pch && pch.localPosition != c0);
+            var shots = Object.FindObjectsOfType<Rigidbody2D>().Where(r => !before.Contains(r.transform) && r.gameObject.activeInHierarchy).ToList();
+            bool acted = n switch
+            {
+                // chasers close in on the player and face it
+                "obake" or "dreameater" or "bon" => Mathf.Abs(go.transform.position.x - player.position.x) < Mathf.Abs(p0.x - player.position.x) - 0.1f
+                    && go.transform.localScale.x == (go.transform.position.x >= player.position.x ? 1 : -1),
+                // shooters fire their shot, facing and flying toward the player's side
+                "shoteye" or "boxer" => shots.Any(r => Mathf.Sign(r.velocity.x) == Mathf.Sign(player.position.x - go.transform.position.x) && r.transform.localScale.x == Mathf.Sign(r.velocity.x)),
+                // the ice trap drops its core once the player touches it
+                "kakigohri" => pch.localPosition.y < c0.y,
+                _ => go.transform.position != p0 || go.transform.localScale != s0 || Object.FindObjectsOfType<Transform>().Length > before.Count || (pch && pch.localPosition != c0),
+            };
             return !acted || EngineHost.errors.Count > 0;
         }).ToList();
         Assert.Empty(still);

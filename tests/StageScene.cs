@@ -27,6 +27,18 @@ public static class StageScene
         return pf;
     }
 
+    /// <summary>An enemy or hazard prefab with the further parts its script looks up.</summary>
+    public static GameObject Enemy(Type script, params Type[] parts)
+    {
+        var pf = Enemy(script);
+        EngineHost.Prefab("_", _ => { foreach (var t in parts) Art(pf.AddComponent(t)); });
+        return pf;
+    }
+
+    /// <summary>Adds parts to a prefab's child, as the prefab would hold them.</summary>
+    public static void PartOn(GameObject child, params Type[] parts) =>
+        EngineHost.Prefab("_", _ => { foreach (var t in parts) Art(child.AddComponent(t)); });
+
     /// <summary>The game scene in normal play, the stage generator held still.</summary>
     public static GameScene Still()
     {
