@@ -13,7 +13,7 @@ public class EnemyTests : TestBase
     public void EachEnemyAndHazardMovesOrFires()
     {
         var names = ("bat crab crab_2 fish ikas kame mukade mukade2 noko spiner pancher hieldls_sg togrkabe kakigo_ana kakigo_mini takos darksheep head_tosshin miniika awaman canon canon_float okuchi robon sekkin tekkyu negar magma_tank missile_light hil_hollow syu_hollow mgbb mgm_bullets bullets dark_bomb eyes lgt_turtle darkline randgarvity obj_grav ice_block"
-            + " line_spark c_sign kakigohri obake shoteye shoteye_tama headroid awa_bullet boxer bomb bon dreameater propera stone_metal presser lasersite fire_man needle laz hand_hollow togegloor tekkots_ptn metal_deru torch blaze_panel").Split(' ');
+            + " line_spark c_sign kakigohri obake shoteye shoteye_tama headroid awa_bullet boxer bomb bon dreameater propera stone_metal presser lasersite fire_man needle laz hand_hollow togegloor tekkots_ptn metal_deru torch blaze_panel hako_bullet").Split(' ');
         var circle = typeof(CircleCollider2D);
         var still = names.Where(n =>
         {
@@ -40,11 +40,11 @@ public class EnemyTests : TestBase
             var player = s.playerObj.transform;
             var go = ObjectPool.instance.GetGameObject(pf, player.position + new Vector3(0.5f, -1f, 0), Quaternion.identity);
             if (go.GetComponent<enemy_hp>()) go.SendMessage("OnTriggerEnter2D", Obj("activer", "eneactiver", typeof(BoxCollider2D)).GetComponent<Collider2D>());
-            if (n == "kakigohri") go.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
             var p0 = go.transform.position; var s0 = go.transform.localScale;
             var pch = n == "pancher" ? go.transform.Find("pch") : n == "kakigohri" ? go.transform.Find("core") : null;
             var c0 = pch ? pch.localPosition : Vector3.zero;
             var before = Object.FindObjectsOfType<Transform>().ToList();
+            if (n == "kakigohri" || n == "hako_bullet") go.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
             EngineHost.Step(180);
             var shots = Object.FindObjectsOfType<Rigidbody2D>().Where(r => !before.Contains(r.transform) && r.gameObject.activeInHierarchy).ToList();
             bool acted = n switch
@@ -56,6 +56,8 @@ public class EnemyTests : TestBase
                 "shoteye" or "boxer" => shots.Any(r => Mathf.Sign(r.velocity.x) == Mathf.Sign(player.position.x - go.transform.position.x) && r.transform.localScale.x == Mathf.Sign(r.velocity.x)),
                 // the ice trap drops its core once the player touches it
                 "kakigohri" => pch.localPosition.y < c0.y,
+                // the flying crate bursts on the player: gone to the pool, its debris spawned
+                "hako_bullet" => !go.activeSelf && Object.FindObjectsOfType<Transform>().Length > before.Count,
                 _ => go.transform.position != p0 || go.transform.localScale != s0 || Object.FindObjectsOfType<Transform>().Length > before.Count || (pch && pch.localPosition != c0),
             };
             return !acted || EngineHost.errors.Count > 0;
