@@ -69,8 +69,8 @@ public class bomb : MonoBehaviour
         }
     }
     void OnTriggerEnter2D(Collider2D c){
-        // Besides enemies, the object named "boxs_0(Clone)" also sets the bomb off.
-        if(c.gameObject.tag=="enemy" || c.gameObject.name=="boxs_0(Clone)"){
+        // Besides enemies, a crate from the pool (named "boxs_0") also sets the bomb off.
+        if(c.gameObject.tag=="enemy" || c.gameObject.name=="boxs_0"){
             ObjectPool.instance.GetGameObject(Blazer, transform.position, transform.rotation);
             // Stop the timer first so a pending Dlt cannot release this object a second time
             // later.

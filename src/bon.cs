@@ -65,7 +65,7 @@ public class bon:MonoBehaviour{
 			}
 		// nana keeps the last tag that touched it; OnDisable skips the bomb when that tag was
 		// "soul".
-		if((c.gameObject.tag=="atk")||(c.gameObject.tag=="soul")||(c.gameObject.tag==" player")){
+		if((c.gameObject.tag=="atk")||(c.gameObject.tag=="soul")||(c.gameObject.tag=="player")){
 			nana=c.gameObject.tag;
 		}
 	}

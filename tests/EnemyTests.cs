@@ -64,4 +64,49 @@ public class EnemyTests : TestBase
         }).ToList();
         Assert.Empty(still);
     }
+
+    // A turtle (kame, lgt_turtle) released to the pool and taken again still runs its animation.
+    [Fact]
+    public void ReusedTurtlesAnimateAgain()
+    {
+        foreach (var n in new[] { "kame", "lgt_turtle" })
+        {
+            EngineHost.Reset();
+            var s = StageScene.Still();
+            var pf = StageScene.Enemy(typeof(als).Assembly.GetType(n));
+            var at = s.playerObj.transform.position + Vector3.down;
+            var go = ObjectPool.instance.GetGameObject(pf, at, Quaternion.identity);
+            EngineHost.Step(2);
+            ObjectPool.instance.ReleaseGameObject(go);
+            EngineHost.Step(1);
+            Assert.Same(go, ObjectPool.instance.GetGameObject(pf, at, Quaternion.identity));
+            var seen = Enumerable.Range(0, 150).Select(_ => { EngineHost.Step(1); return go.GetComponent<SpriteRenderer>().sprite; });
+            Assert.True(seen.Distinct().Count() > 1, n);
+        }
+    }
+
+    // A burst bon that the player's touch finishes becomes a bomb, and the bomb goes off (its
+    // blaze spawned) when it touches a crate from the pool.
+    [Fact]
+    public void FinishedBonBecomesABombThatACrateSetsOff()
+    {
+        var s = StageScene.Still();
+        var bombPf = StageScene.Enemy(typeof(bomb), typeof(CircleCollider2D), typeof(ParticleSystem));
+        var pf = StageScene.Enemy(typeof(bon), typeof(CircleCollider2D), typeof(enemy_hp));
+        var hp = pf.GetComponent<enemy_hp>();
+        Set(hp, "mnb", pf.GetComponent<bon>()); hp.maxhp = 3;
+        Set(pf.GetComponent<bon>(), "bomb", bombPf);
+        var go = ObjectPool.instance.GetGameObject(pf, s.playerObj.transform.position + Vector3.down, Quaternion.identity);
+        go.SendMessage("OnTriggerEnter2D", Obj("activer", "eneactiver", typeof(BoxCollider2D)).GetComponent<Collider2D>());
+        go.SendMessage("OnTriggerEnter2D", s.soulObj.GetComponent<Collider2D>());
+        go.GetComponent<enemy_hp>().hp = 1;
+        go.SendMessage("OnTriggerEnter2D", s.playerObj.GetComponent<Collider2D>());
+        EngineHost.Step(1);
+        Assert.False(go.activeSelf);
+        var bm = Object.FindObjectsOfType<bomb>().Single();
+        var crate = ObjectPool.instance.GetGameObject(Prefab("boxs_0", typeof(BoxCollider2D)), bm.transform.position, Quaternion.identity);
+        bm.SendMessage("OnTriggerEnter2D", crate.GetComponent<Collider2D>());
+        Assert.False(bm.gameObject.activeSelf);
+        Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "Blazer");
+    }
 }
