@@ -49,20 +49,18 @@ public class kame :MonoBehaviour {
 
 		hab = 0;
 		muki = 1;
-
-		// Started in Awake, not OnEnable; the pool disables this object between uses, which stops
-		// the animation.
-		StartCoroutine ("Looper");
 	}
 
 	private void OnEnable()
 	{
 		fujyou = 0;
 		rgd.isKinematic = false;
+		StartCoroutine ("Looper");
 	}
 
 	private void OnDisable()
 	{
+		StopCoroutine ("Looper");
 		rgd.velocity=Vector2.zero;
 
 		rgd.isKinematic=true;

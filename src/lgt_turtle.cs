@@ -52,7 +52,6 @@ public class lgt_turtle : MonoBehaviour
         lig.enabled = false;
         hab = 0;
         muki = 1;
-        StartCoroutine("Looper");
     }
 
     void OnEnable()
@@ -72,9 +71,11 @@ public class lgt_turtle : MonoBehaviour
         }
         // Undoes OnDisable, which zeroes velocity and makes the body kinematic while pooled.
         rgd.isKinematic = false;
+        StartCoroutine("Looper");
     }
     void OnDisable()
     {
+        StopCoroutine("Looper");
         rgd.velocity = Vector2.zero;
         rgd.isKinematic = true;
     }
