@@ -57,8 +57,7 @@ public class c_sign : MonoBehaviour {
 		sgn [1].fillAmount = ss;
 		if (f >= 1)
 		{
-			// fixedTime grows with play time, so the middle bar fills faster later in a session.
-			ss += r * Time.fixedTime;
+			ss += r * Time.deltaTime;
 		}
 
 		// The act flag keeps Signmove from starting more than once per activation.

@@ -109,4 +109,17 @@ public class EnemyTests : TestBase
         Assert.False(bm.gameObject.activeSelf);
         Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "Blazer");
     }
+
+    // A warning sign taken from the pool late in play fills its middle bar at its own rate r per
+    // second, as one early in play does: half a second after it appears the bar is still filling.
+    [Fact]
+    public void LateSignFillsAtItsOwnRate()
+    {
+        StageScene.Still();
+        EngineHost.Run(30);
+        var pf = StageScene.Enemy(typeof(c_sign), typeof(RectTransform));
+        var sign = ObjectPool.instance.GetGameObject(pf, Vector3.zero, Quaternion.identity).GetComponent<c_sign>();
+        EngineHost.Run(0.5f);
+        Assert.InRange(sign.sgn[1].fillAmount, 0.05f, 0.5f);
+    }
 }
