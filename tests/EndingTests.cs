@@ -34,7 +34,7 @@ public class EndingTests : TestBase
         Until(() => Stage == 10, 70);
         Assert.True(Get<GameObject>(b.end, "scoreact").activeSelf);
         EngineHost.Run(6.5f);
-        Input.SetMouse(0, false, Vector3.zero);
+        Input.ReleaseMouse(0, Vector3.zero);
         Until(() => Stage == 12, 5);
     }
 

@@ -6,7 +6,7 @@ public class ResultTests : TestBase
 {
     static void Tap()
     {
-        Input.SetMouse(0, false, Vector3.zero);
+        Input.ReleaseMouse(0, Vector3.zero);
         EngineHost.Step();
     }
 

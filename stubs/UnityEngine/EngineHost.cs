@@ -201,12 +201,6 @@ namespace UnityEngine
             }
         }
 
-        internal static IEnumerator Delayed(MonoBehaviour m, string method, float t)
-        {
-            yield return new WaitForSeconds(t);
-            Call(m, method, null);
-        }
-
         static Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
         internal static MethodInfo FindMethod(Type t, string name, int args)
         {
@@ -300,13 +294,12 @@ namespace UnityEngine
             var name = pendingScene;
             pendingScene = null;
             foreach (var go in objects.ToArray())
-                if (go.transform.parentT == null && !go.isPrefab && !go.keepOnLoad) DestroyNow(go);
+                if (go.transform.parentT == null && !go.isPrefab) DestroyNow(go);
             foreach (var c in coroutines.ToArray()) if (c.owner == null || c.owner.destroyed) StopCo(c);
             SceneManagement.SceneManager.activeName = name;
             sceneBuilder?.Invoke(name);
         }
 
-        internal static void Fail(string message) => Report(new InvalidOperationException(message));
     }
 
     /// <summary>Instantiate: copies an object with its children and its components' field values;
@@ -348,7 +341,7 @@ namespace UnityEngine
             var t = go.transform;
             t.localPos = src.transform.localPos; t.localRot = src.transform.localRot; t.localScl = src.transform.localScl;
             map[src] = go; map[src.transform] = t;
-            if (src.transform is RectTransform sr) { var r = (RectTransform)t; r.sizeDelta = sr.sizeDelta; r.anchorMin = sr.anchorMin; r.anchorMax = sr.anchorMax; r.pivot = sr.pivot; }
+            if (src.transform is RectTransform sr) ((RectTransform)t).sizeDelta = sr.sizeDelta;
             foreach (var c in src.comps)
             {
                 if (c is Transform) continue;

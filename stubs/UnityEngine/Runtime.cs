@@ -18,10 +18,8 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float fixedTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         static float frameDelta;
         public static float deltaTime => inFixed ? fixedDeltaTime : frameDelta;
-        public static float smoothDeltaTime => deltaTime;
         public static float timeScale
         {
             get => scale;
@@ -43,51 +41,35 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Escape, Space, Return, Backspace, Mouse0, Mouse1 }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public struct Touch { public int fingerId; public Vector2 position; public Vector2 deltaPosition; public TouchPhase phase; }
+    public enum KeyCode { None, Escape }
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> downNext = new HashSet<KeyCode>(), downNow = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), upNow = new HashSet<KeyCode>(), upNext = new HashSet<KeyCode>();
-        static readonly bool[] mouseHeld = new bool[3], mouseDownNow = new bool[3], mouseUpNow = new bool[3], mouseDownNext = new bool[3], mouseUpNext = new bool[3];
+        static readonly HashSet<KeyCode> downNext = new HashSet<KeyCode>(), downNow = new HashSet<KeyCode>();
+        static readonly bool[] mouseUpNow = new bool[3], mouseUpNext = new bool[3];
         public static bool multiTouchEnabled { get; set; } = true;
         public static Vector3 mousePosition { get; set; }
-        public static Touch[] touches { get; set; } = new Touch[0];
-        public static int touchCount => touches.Length;
-        public static Touch GetTouch(int i) => touches[i];
 
-        /// <summary>Host: a key goes down (and, with release, up) on the next frame.</summary>
-        public static void PressKey(KeyCode k, bool release = true) { downNext.Add(k); if (release) upNext.Add(k); }
-        /// <summary>Host: the mouse button goes down or up at pos on the next frame.</summary>
-        public static void SetMouse(int button, bool down, Vector3 pos) { mousePosition = pos; if (down) mouseDownNext[button] = true; else mouseUpNext[button] = true; }
+        /// <summary>Host: a key goes down on the next frame.</summary>
+        public static void PressKey(KeyCode k) => downNext.Add(k);
+        /// <summary>Host: the mouse button is released at pos on the next frame.</summary>
+        public static void ReleaseMouse(int button, Vector3 pos) { mousePosition = pos; mouseUpNext[button] = true; }
 
         public static bool GetKeyDown(KeyCode k) => downNow.Contains(k);
-        public static bool GetKeyUp(KeyCode k) => upNow.Contains(k);
-        public static bool GetKey(KeyCode k) => held.Contains(k) || downNow.Contains(k);
-        public static bool GetMouseButtonDown(int b) => mouseDownNow[b];
         public static bool GetMouseButtonUp(int b) => mouseUpNow[b];
-        public static bool GetMouseButton(int b) => mouseHeld[b];
 
         internal static void BeginFrame()
         {
-            downNow.Clear(); upNow.Clear();
-            foreach (var k in downNext) { downNow.Add(k); held.Add(k); }
-            foreach (var k in upNext) { upNow.Add(k); held.Remove(k); }
-            downNext.Clear(); upNext.Clear();
-            for (int i = 0; i < 3; i++)
-            {
-                mouseDownNow[i] = mouseDownNext[i]; mouseUpNow[i] = mouseUpNext[i];
-                if (mouseDownNow[i]) mouseHeld[i] = true;
-                if (mouseUpNow[i]) mouseHeld[i] = false;
-                mouseDownNext[i] = mouseUpNext[i] = false;
-            }
+            downNow.Clear();
+            downNow.UnionWith(downNext);
+            downNext.Clear();
+            for (int i = 0; i < 3; i++) { mouseUpNow[i] = mouseUpNext[i]; mouseUpNext[i] = false; }
         }
         internal static void Reset()
         {
-            downNext.Clear(); downNow.Clear(); held.Clear(); upNow.Clear(); upNext.Clear();
-            for (int i = 0; i < 3; i++) mouseHeld[i] = mouseDownNow[i] = mouseUpNow[i] = mouseDownNext[i] = mouseUpNext[i] = false;
-            mousePosition = Vector3.zero; touches = new Touch[0]; multiTouchEnabled = true;
+            downNext.Clear(); downNow.Clear();
+            for (int i = 0; i < 3; i++) mouseUpNow[i] = mouseUpNext[i] = false;
+            mousePosition = Vector3.zero; multiTouchEnabled = true;
         }
     }
 
@@ -95,19 +77,15 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1080;
         public static int height { get; private set; } = 1920;
-        public static bool fullScreen { get; set; } = true;
-        public static int sleepTimeout { get; set; }
-        public static void SetResolution(int w, int h, bool full, int rate = 0) { width = w; height = h; fullScreen = full; }
+        public static void SetResolution(int w, int h, bool full, int rate) { width = w; height = h; }
     }
 
     public enum SystemLanguage { English, Japanese, Unknown }
-    public enum RuntimePlatform { Android, IPhonePlayer, LinuxPlayer }
 
     public static class Application
     {
         public static int targetFrameRate { get; set; } = -1;
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static string persistentDataPath => System.IO.Path.Combine(System.IO.Path.GetTempPath(), "standin-data");
         public static string loadedLevelName => SceneManagement.SceneManager.GetActiveScene().name;
         /// <summary>Every screenshot asked for; nothing is rendered.</summary>
@@ -115,7 +93,6 @@ namespace UnityEngine
         public static bool quitCalled;
         public static void CaptureScreenshot(string filename) => screenshots.Add(filename);
         public static void Quit() => quitCalled = true;
-        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
     }
 
     public static class PlayerPrefs
@@ -123,12 +100,9 @@ namespace UnityEngine
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
         public static void SetInt(string key, int value) => values[key] = value;
         public static void SetFloat(string key, float value) => values[key] = value;
-        public static void SetString(string key, string value) => values[key] = value;
         public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0f) => values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static bool HasKey(string key) => values.ContainsKey(key);
-        public static void DeleteKey(string key) => values.Remove(key);
         public static void DeleteAll() => values.Clear();
         public static void Save() { }
     }
@@ -137,12 +111,7 @@ namespace UnityEngine
     {
         public static bool quiet = true;
         public static void Log(object message) { if (!quiet) Console.WriteLine(message); }
-        public static void LogWarning(object message) { if (!quiet) Console.WriteLine(message); }
         public static void LogError(object message) => Console.Error.WriteLine("[error] " + message);
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void DrawRay(Vector3 a, Vector3 b) { }
-        public static void DrawRay(Vector3 a, Vector3 b, Color c) { }
     }
 
     public class AsyncOperation : YieldInstruction { public bool isDone => true; }
@@ -152,7 +121,6 @@ namespace UnityEngine
     {
         public static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
         public static T Load<T>(string path) where T : Object => assets.TryGetValue(path, out var o) ? o as T : null;
-        public static Object Load(string path) => assets.TryGetValue(path, out var o) ? o : null;
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
     }
 
@@ -169,10 +137,7 @@ namespace UnityEngine
     public sealed class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
     public sealed class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
     public sealed class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int a, int b) { } }
-    public sealed class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string t) { } }
-    public sealed class SpaceAttribute : PropertyAttribute { public SpaceAttribute() { } public SpaceAttribute(float h) { } }
     public sealed class ExecuteInEditMode : Attribute { }
-    public sealed class DisallowMultipleComponent : Attribute { }
 }
 
 namespace UnityEngine.SceneManagement
