@@ -160,7 +160,7 @@ public class GameScene
     }
 
     /// <summary>A stage piece prefab: its scripts with the parts they look up and blank art.</summary>
-    static GameObject Piece(string name, params System.Type[] scripts) =>
+    public static GameObject Piece(string name, params System.Type[] scripts) =>
         Prefab(name, new[] { typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(Animator), typeof(BoxCollider2D), typeof(AudioSource) }.Concat(scripts).ToArray());
 
     /// <summary>The tutorial's hint panel prefab: a frame with text and image, a pause button, and

@@ -32,7 +32,7 @@ public class EnemyTests : TestBase
             var c = pf.GetComponent(t);
             if (n == "pancher") pf.transform.Find("pch").gameObject.AddComponent<BoxCollider2D>();
             if (pf.GetComponent<enemy_hp>() is enemy_hp hp) { Set(hp, "mnb", c); hp.maxhp = 3; Set(c, "slow", 0.001f); } // a low bob
-            if (n == "line_spark") EngineHost.Prefab("_", _ => Child(Get<GameObject>(c, "receiver"), "tama", typeof(SpriteRenderer)));
+            if (n == "line_spark") Child(Get<GameObject>(c, "receiver"), "tama", typeof(SpriteRenderer));
             if (n == "kakigohri") StageScene.PartOn(Get<GameObject>(c, "core"), typeof(spranim));
             if (n == "shoteye") Set(c, "bul", StageScene.Enemy(typeof(shoteye_tama), circle));
             if (n == "boxer") Set(c, "tama", Prefab("tama", typeof(Rigidbody2D)));

@@ -20,7 +20,9 @@ public static class HitScene
     public static enemy_hp Enemy(int maxhp, System.Type extra = null)
     {
         var pf = StageScene.Enemy(typeof(bat));
-        EngineHost.Prefab("_", _ => { var hp = pf.AddComponent<enemy_hp>(); if (extra != null) pf.AddComponent(extra); hp.maxhp = maxhp; hp.mynum = 0; hp.mnb = pf.GetComponent<bat>(); hp.ice_block = IceBlock(); Art(hp); });
+        var hp = pf.AddComponent<enemy_hp>();
+        if (extra != null) pf.AddComponent(extra);
+        hp.maxhp = maxhp; hp.mynum = 0; hp.mnb = pf.GetComponent<bat>(); hp.ice_block = IceBlock(); Art(hp);
         var enemy = ObjectPool.instance.GetGameObject(pf, new Vector3(0, -1, 0), Quaternion.identity);
         EngineHost.Step(1);
         return enemy.GetComponent<enemy_hp>();

@@ -5,6 +5,17 @@ using static HitScene;
 
 public class HitTests : TestBase
 {
+    // The player's pickup circle touches a stone, which then flies towards the player, and the
+    // player's touch takes it.
+    static void DrawnInAndTouched(GameScene s, GameObject stone)
+    {
+        Hit(stone, "itmcrl", "circle");
+        var d0 = Vector3.Distance(stone.transform.position, s.playerObj.transform.position);
+        EngineHost.Step(10);
+        Assert.True(Vector3.Distance(stone.transform.position, s.playerObj.transform.position) < d0 - 0.3f);
+        stone.SendMessage("OnTriggerEnter2D", s.playerObj.GetComponent<BoxCollider2D>());
+    }
+
     // J21: an attack that takes an enemy's HP to 0 counts the kill, raises the combo, sends the
     // enemy back to the pool and spawns its karma stones, which the player's pickup circle draws
     // in and whose karma reaches als on touching the player.
@@ -28,11 +39,7 @@ public class HitTests : TestBase
         Assert.Equal(2, pool["krmst_big"].Count);   // karma 7 + 3 for the attack kill: 10 / 5 big stones
         var stone = pool["krmst_big"][0];
         EngineHost.Step(30);
-        Hit(stone, "itmcrl", "circle");
-        var d0 = Vector3.Distance(stone.transform.position, s.playerObj.transform.position);
-        EngineHost.Step(10);
-        Assert.True(Vector3.Distance(stone.transform.position, s.playerObj.transform.position) < d0 - 0.3f);
-        stone.SendMessage("OnTriggerEnter2D", s.playerObj.GetComponent<BoxCollider2D>());
+        DrawnInAndTouched(s, stone);
         Assert.Equal(5, als.krmnum);
         Assert.False(stone.activeSelf);
         Assert.Empty(EngineHost.errors);
@@ -170,11 +177,7 @@ public class HitTests : TestBase
         Assert.InRange(shards.Count, 1, 4);
         var m = shards[0];
         EngineHost.Step(10);
-        Hit(m, "itmcrl", "circle");
-        var d0 = Vector3.Distance(m.transform.position, s.playerObj.transform.position);
-        EngineHost.Step(10);
-        Assert.True(Vector3.Distance(m.transform.position, s.playerObj.transform.position) < d0 - 0.3f);
-        m.SendMessage("OnTriggerEnter2D", s.playerObj.GetComponent<BoxCollider2D>());
+        DrawnInAndTouched(s, m);
         Assert.Equal(2, als.krmnum);
         Assert.False(m.activeSelf);
 

@@ -105,7 +105,16 @@ public class MemoryTreeTests : TestBase
         return OpenMemoryTree(nodeList ?? typeof(ItemControllerLimited));
     }
 
-    static Button Entry(MenuShopScene.Tree t, int i) => Get<Button[]>(t.tree, "btns")[i];
+    // Chooses the second memory, opens its lock and holds buy until the hold completes.
+    static void HoldBuy(MenuShopScene.Tree t)
+    {
+        Click(Get<Button[]>(t.tree, "btns")[1]);
+        EngineHost.Run(0.5f);
+        t.tree.lockKaijyo(true);
+        t.tree.Nagaoshi(true);
+        EngineHost.Run(2.2f);
+        t.tree.Nagaoshi(false);
+    }
 
     // J10: holding buy unlocks the chosen memory's next level for its price and saves the level
     // and the karma left; the node list then opens the new memory's image.
@@ -116,12 +125,7 @@ public class MemoryTreeTests : TestBase
     {
         PlayerPrefs.SetInt("adblz", 2);
         var t = Page(1000, nodeList);
-        Click(Entry(t, 1));
-        EngineHost.Run(0.5f);
-        t.tree.lockKaijyo(true);
-        t.tree.Nagaoshi(true);
-        EngineHost.Run(2.2f);
-        t.tree.Nagaoshi(false);
+        HoldBuy(t);
 
         Assert.Equal(3, PlayerPrefs.GetInt("adblz"));
         Assert.Equal(700, PlayerPrefs.GetInt("karma"));
@@ -144,12 +148,7 @@ public class MemoryTreeTests : TestBase
     {
         PlayerPrefs.SetInt("adblz", 2);
         var t = Page(200);
-        Click(Entry(t, 1));
-        EngineHost.Run(0.5f);
-        t.tree.lockKaijyo(true);
-        t.tree.Nagaoshi(true);
-        EngineHost.Run(2.2f);
-        t.tree.Nagaoshi(false);
+        HoldBuy(t);
 
         Assert.Equal(2, PlayerPrefs.GetInt("adblz"));
         Assert.Equal(200, PlayerPrefs.GetInt("karma"));

@@ -12,18 +12,15 @@ public static class StageScene
 {
     public static GameObject Enemy(Type script)
     {
-        var pf = Prefab(script.Name, typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(Animator), typeof(BoxCollider2D), typeof(AudioSource));
-        EngineHost.Prefab("_", _ =>
+        var pf = GameScene.Piece(script.Name);
+        var c = pf.AddComponent(script);
+        foreach (var f in script.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
         {
-            var c = pf.AddComponent(script);
-            foreach (var f in script.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-            {
-                if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
-                if (f.FieldType == typeof(int) && (int)f.GetValue(c) == 0) f.SetValue(c, 1);
-                if (f.FieldType == typeof(float) && (float)f.GetValue(c) == 0) f.SetValue(c, 1f);
-            }
-            Art(c);
-        });
+            if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+            if (f.FieldType == typeof(int) && (int)f.GetValue(c) == 0) f.SetValue(c, 1);
+            if (f.FieldType == typeof(float) && (float)f.GetValue(c) == 0) f.SetValue(c, 1f);
+        }
+        Art(c);
         return pf;
     }
 
@@ -31,13 +28,15 @@ public static class StageScene
     public static GameObject Enemy(Type script, params Type[] parts)
     {
         var pf = Enemy(script);
-        EngineHost.Prefab("_", _ => { foreach (var t in parts) Art(pf.AddComponent(t)); });
+        PartOn(pf, parts);
         return pf;
     }
 
     /// <summary>Adds parts to a prefab's child, as the prefab would hold them.</summary>
-    public static void PartOn(GameObject child, params Type[] parts) =>
-        EngineHost.Prefab("_", _ => { foreach (var t in parts) Art(child.AddComponent(t)); });
+    public static void PartOn(GameObject child, params Type[] parts)
+    {
+        foreach (var t in parts) Art(child.AddComponent(t));
+    }
 
     /// <summary>The game scene in normal play, the stage generator held still.</summary>
     public static GameScene Still()

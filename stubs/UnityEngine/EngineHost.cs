@@ -46,7 +46,6 @@ namespace UnityEngine
         public static List<Exception> errors = new List<Exception>();
         /// <summary>Called after a scene load has ended the old scene's objects, to build the new one.</summary>
         public static Action<string> sceneBuilder;
-        public static bool quietErrors;
         static Dictionary<FieldInfo, object> statics;
 
         /// <summary>Ends every object and restores the scripts' static fields, PlayerPrefs, time and input.</summary>
@@ -61,11 +60,10 @@ namespace UnityEngine
             Application.screenshots.Clear(); Application.quitCalled = false;
             Resources.assets.Clear();
             UnitySampleAssets.CrossPlatformInput.CrossPlatformInputManager.Reset();
-            var scriptTypes = typeof(EngineHost).Assembly.GetTypes().Where(t => t.Namespace == null && !t.IsGenericTypeDefinition);
             if (statics == null)
             {
                 statics = new Dictionary<FieldInfo, object>();
-                foreach (var t in scriptTypes)
+                foreach (var t in typeof(EngineHost).Assembly.GetTypes().Where(t => t.Namespace == null && !t.IsGenericTypeDefinition))
                     foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                         if (!f.IsLiteral && !f.IsInitOnly) statics[f] = Snapshot(f.GetValue(null));
             }
@@ -231,7 +229,7 @@ namespace UnityEngine
         static void Report(Exception e)
         {
             errors.Add(e);
-            if (!quietErrors) Console.Error.WriteLine("[engine] " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim());
+            Console.Error.WriteLine("[engine] " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim());
         }
 
         internal static void Wake(Component c)

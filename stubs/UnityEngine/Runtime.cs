@@ -109,8 +109,8 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static bool quiet = true;
-        public static void Log(object message) { if (!quiet) Console.WriteLine(message); }
+        // The scripts' log lines are not printed: a run's figures come from what the scripts compute.
+        public static void Log(object message) { }
         public static void LogError(object message) => Console.Error.WriteLine("[error] " + message);
     }
 
