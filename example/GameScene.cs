@@ -12,8 +12,7 @@ using static SceneKit;
 public class GameScene
 {
     public Camera cam;
-    public GameObject system, shopObj, bgm, btncr, keys, playerObj, soulObj, hud, wallObj;
-    public starter starter;
+    public GameObject system, shopObj, bgm, btncr, playerObj, soulObj, hud;
     public pause pause;
     public soul_color soulColor;
     public enemyDataBase enemies;
@@ -99,7 +98,6 @@ public class GameScene
         Set(tutorial, "pan", HintPanel());
         Set(tutorial, "fd", fade.GetComponent<fader>());
         Art(tutorial);
-        wallObj = system;
 
         // Shop screens: offering shop, skill picker, prayer shrine.
         shopObj = Obj("shop", "shop", typeof(Animator), typeof(shop_database), typeof(shop), typeof(skill_select), typeof(pray_sys));
@@ -108,7 +106,7 @@ public class GameScene
         pray = shopObj.GetComponent<pray_sys>();
 
         // Touch controls: mover, with the "keys" cursor it looks up.
-        keys = Obj("keys", "keys", typeof(RectTransform), typeof(Animator));
+        var keys = Obj("keys", "keys", typeof(RectTransform), typeof(Animator));
         Child(keys, "key", typeof(RectTransform));
         Child(keys, "core", typeof(RectTransform));
         Obj("pause_b", "pause_b", typeof(RectTransform), typeof(Image), typeof(Button));
@@ -149,7 +147,7 @@ public class GameScene
         tutorial.cam = camObj;
 
         // starter last: its Awake reads the objects above.
-        starter = system.AddComponent<starter>();
+        var starter = system.AddComponent<starter>();
         Set(starter, "ggg", ammo);
         Set(starter, "mvv", mover);
         Set(starter, "we", wall);
