@@ -39,7 +39,7 @@ public class BossTests : TestBase
         }
         Assert.True(laser);
         Assert.True(dive > 2f);
-        Assert.Empty(patterns.Where(k => !spawned.Contains(k)));
+        Assert.All(patterns, k => Assert.Contains(k, spawned));
 
         b.Hit(b.s.soulObj);
         EngineHost.Step();
