@@ -93,7 +93,7 @@ public class android_back_master : MonoBehaviour
 			case 5:
 				staha.Closer ();
 				met.mmrImgCLs ();
-				sta.partstop (true);
+				sta.partstoap ();
 				ScrolNowCls ();
 				break;
 			case 6:

@@ -30,8 +30,7 @@ public class bomb : MonoBehaviour
         cir.enabled = true;
         tm = 0f;
         pp = 0f;
-        // The radius is set to 0.01 and never changed afterwards, so the check at 307 is true only
-        // when rad equals 0.01 exactly.
+        // The radius starts at 0.01; Update grows it to rad.
         area = 0.01f;
         cir.radius = area;
         ParticleSystem.ShapeModule shape = slpl.shape;
@@ -45,6 +44,9 @@ public class bomb : MonoBehaviour
         ParticleSystem.ShapeModule shape = slpl.shape;
         //円の大きさ
         tm += Time.deltaTime * 0.6f;
+        area = Mathf.SmoothStep(0, rad, tm);
+        cir.radius = area;
+        shape.radius = area;
         // pp is the height above the start point, easing to pow. With the 0.6 speed factor this
         // takes about 1.67s.
         pp = Mathf.SmoothStep(0, pow, tm);

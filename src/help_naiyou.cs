@@ -72,6 +72,17 @@ public class help_naiyou : MonoBehaviour
     }
     public void MyOnClick(int index)
     {
-        print(index);
+        rctcg.alpha = 1;
+        Text tex = rctp.GetComponent<Text>();
+        if (als.word <= 1)
+        {
+            ttl.text = tt[index].ja;
+            tex.text = tt[index].na_j;
+        }
+        else
+        {
+            ttl.text = tt[index].en;
+            tex.text = tt[index].na_e;
+        }
     }
 }

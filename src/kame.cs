@@ -147,7 +147,7 @@ public class kame :MonoBehaviour {
 
 				float iii=(-1+2*i)*0.1f;
 
-				spr.sprite=sss[i];
+				spr.sprite=sss[i+hab];
 
 				yield return wait;
 			}

@@ -42,8 +42,6 @@ public class menuact : MonoBehaviour
     {
         btctm = 0;
        int xx = PlayerPrefs.GetInt("boss_defeated");
-        // The stored value is always replaced by 1 here, so st is always turned on.
-        xx = 1;
         if (xx == 1)
         {
             st.SetActive(true);

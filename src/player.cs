@@ -196,7 +196,6 @@ public class player : MonoBehaviour {
         // Base health is 6 plus the bought bonus als.adhp, and the run starts at full health.
         als.plrhp_max = 6 + als.adhp;
         als.plrhp = als.plrhp_max;
-        als.krmnum = 0;
         als.combo = 0;
         als.maxcb = 0;
         als.g_slmn = 0;

@@ -78,8 +78,8 @@ public class skill_select : MonoBehaviour {
 		exceed = false;
 		RectTransform _one = _slo_1.GetComponent<RectTransform>();
 		RectTransform _two = _slo_2.GetComponent<RectTransform>();
-		// The skill cap is fixed at 14; slot bars hold 7 icons each, so 14 fills both bars.
-		seigen = 14;
+		// The skill cap is the bought slot count; slot bars hold 7 icons each, so 14 fills both bars.
+		seigen = PlayerPrefs.GetInt("slotnum", 3);
 		if(seigen < 3){
 			seigen = 3;
 		}

@@ -115,6 +115,7 @@ public class starter : MonoBehaviour
             // Each saved sklst point lowers eatmax from 20.
             als.eatmax = 20 - PlayerPrefs.GetInt("sklst");
             als.eatnum = 0;
+            als.krmnum = 0;
             mvv.acter = 100;
             we.enabled = true;
           }

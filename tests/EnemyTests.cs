@@ -65,7 +65,8 @@ public class EnemyTests : TestBase
         Assert.Empty(still);
     }
 
-    // A turtle (kame, lgt_turtle) released to the pool and taken again still runs its animation.
+    // A turtle (kame, lgt_turtle) released to the pool and taken again still runs its animation;
+    // once hit it walks on with its hit frames (sss[5..9]).
     [Fact]
     public void ReusedTurtlesAnimateAgain()
     {
@@ -73,20 +74,28 @@ public class EnemyTests : TestBase
         {
             EngineHost.Reset();
             var s = StageScene.Still();
-            var pf = StageScene.Enemy(typeof(als).Assembly.GetType(n));
+            var t = typeof(als).Assembly.GetType(n);
+            var pf = StageScene.Enemy(t, typeof(enemy_hp));
+            Set(pf.GetComponent<enemy_hp>(), "mnb", pf.GetComponent(t)); pf.GetComponent<enemy_hp>().maxhp = 100;
             var at = s.playerObj.transform.position + Vector3.down;
             var go = ObjectPool.instance.GetGameObject(pf, at, Quaternion.identity);
             EngineHost.Step(2);
             ObjectPool.instance.ReleaseGameObject(go);
             EngineHost.Step(1);
             Assert.Same(go, ObjectPool.instance.GetGameObject(pf, at, Quaternion.identity));
+            go.SendMessage("OnTriggerEnter2D", Obj("activer", "eneactiver", typeof(BoxCollider2D)).GetComponent<Collider2D>());
             var seen = Enumerable.Range(0, 150).Select(_ => { EngineHost.Step(1); return go.GetComponent<SpriteRenderer>().sprite; });
             Assert.True(seen.Distinct().Count() > 1, n);
+            go.SendMessage("OnTriggerEnter2D", Obj("hit", "atk", typeof(BoxCollider2D)).GetComponent<Collider2D>());
+            EngineHost.Run(2f);
+            var sss = Get<Sprite[]>(go.GetComponent(t), "sss");
+            Assert.All(seen.ToList(), sp => Assert.InRange(System.Array.IndexOf(sss, sp), 5, 9));
         }
     }
 
     // A burst bon that the player's touch finishes becomes a bomb, and the bomb goes off (its
-    // blaze spawned) when it touches a crate from the pool.
+    // blaze spawned) when it touches a crate from the pool; one that meets nothing grows to its
+    // full radius and goes away.
     [Fact]
     public void FinishedBonBecomesABombThatACrateSetsOff()
     {
@@ -108,6 +117,12 @@ public class EnemyTests : TestBase
         bm.SendMessage("OnTriggerEnter2D", crate.GetComponent<Collider2D>());
         Assert.False(bm.gameObject.activeSelf);
         Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "Blazer");
+
+        var lone = ObjectPool.instance.GetGameObject(bombPf, Vector3.zero, Quaternion.identity);
+        EngineHost.Run(2f);
+        Assert.Equal(1f, lone.GetComponent<CircleCollider2D>().radius);
+        EngineHost.Run(2f);
+        Assert.False(lone.activeSelf);
     }
 
     // A warning sign taken from the pool late in play fills its middle bar at its own rate r per

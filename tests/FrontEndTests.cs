@@ -81,7 +81,7 @@ public class TitleTests : TestBase
 
 public class MenuTests : TestBase
 {
-    // J3: a row built by InfiniteScroll calls menuact.ButtonAct; its page fades in with its title,
+    // J3: "st" shows only once the boss is beaten; a row built by InfiniteScroll calls menuact.ButtonAct; its page fades in with its title,
     // while an entry whose help is not yet seen opens the help pop-up first; page buttons choose
     // ps[num] and "m_back" fades back to the list.
     [Fact]
@@ -91,9 +91,13 @@ public class MenuTests : TestBase
         var hel = MenuScene.Hatena(bts);
         var entries = new MenuContents[8];
         for (int i = 0; i < 8; i++) entries[i] = new MenuContents("page" + i, null, i + 1, i == 2);
+        PlayerPrefs.SetInt("alive", 1);  // a survived run, but the boss never beaten
         var m = MenuScene.Menu(bts, hel, MenuScene.Back(bts), entries);
+        var st = SceneKit.Get<GameObject>(m, "st");
+        st.SetActive(false);
         SceneKit.Open("menu");
         EngineHost.Step();
+        Assert.False(st.activeSelf);
         var rows = GameObject.Find("list").GetComponentsInChildren<Button>();
 
         rows[2].OnPointerClick(null);
@@ -160,7 +164,7 @@ public class SettingsTests : TestBase
 public class HelpTests : TestBase
 {
     // J5: Bt_l/Bt_r step lines and pages in the chosen language; every line of the last page shows,
-    // then the next press closes the guide and saves "helped".
+    // then the next press closes the guide and saves "helped"; a topic of the list shows its texts.
     [Fact]
     public void GuideStepsEveryLineThenClosesAndSavesHelped()
     {
@@ -186,6 +190,21 @@ public class HelpTests : TestBase
         EngineHost.Run(0.5f);
         Assert.Equal("menu", m.title.text);
         Assert.False(m.ps[1].activeSelf);
+
+        // A row of the topic list shows its topic in the chosen language.
+        var topics = SceneKit.Obj("topics", null, typeof(ScrollRect));
+        var hn = topics.AddComponent<help_naiyou>();
+        hn.tt.Add(new help_naiyou.titler("j0", "e0", "nj0", "ne0"));
+        hn.tt.Add(new help_naiyou.titler("j1", "e1", "nj1", "ne1"));
+        SceneKit.Set(hn, "rctp", SceneKit.Child(topics, "body", typeof(RectTransform), typeof(Text)).transform);
+        SceneKit.Art(hn);
+        var list = SceneKit.Child(topics, "list", typeof(RectTransform));
+        list.AddComponent<InfiniteScroll>().itemPrototype = (RectTransform)SceneKit.Child(list, "row", typeof(RectTransform), typeof(Button)).transform;
+        SceneKit.Set(list.AddComponent<_2ItemControllerLimited>(), "hen", hn);
+        SceneKit.Open("menu");
+        EngineHost.Step();
+        list.GetComponentsInChildren<Button>()[1].OnPointerClick(null);
+        Assert.Equal(("e1", "ne1", 1f), (SceneKit.Get<Text>(hn, "ttl").text, SceneKit.Get<RectTransform>(hn, "rctp").GetComponent<Text>().text, SceneKit.Get<CanvasGroup>(hn, "rctcg").alpha));
         Assert.Empty(EngineHost.errors);
     }
 }
@@ -358,6 +377,26 @@ public class BackKeyTests : TestBase
         Input.PressKey(KeyCode.Escape);
         EngineHost.Step();
         Assert.False(quit.GetBool("open"));
+        Assert.Empty(EngineHost.errors);
+    }
+
+    // J15: Escape on the soul colour panel (page 5) closes it and stops its colour particles.
+    [Fact]
+    public void EscapeOnTheColourPanelStopsItsParticles()
+    {
+        var t = MenuShopScene.OpenMemoryTree(typeof(ItemControllerLimited));
+        var adm = MenuScene.Back(MenuScene.Sounds());
+        SceneKit.Set(adm, "met", t.tree);
+        SceneKit.Set(adm, "sta", t.colours);
+        SceneKit.Set(adm, "staha", t.colours.hate);
+        SceneKit.Open("menu");
+        MenuShopScene.Click(SceneKit.Get<Button[]>(t.tree, "btns")[4]);
+        adm.ScroolNow();
+        EngineHost.Run(0.5f);
+
+        Input.PressKey(KeyCode.Escape);
+        EngineHost.Step();
+        Assert.False(t.colours.pks);
         Assert.Empty(EngineHost.errors);
     }
 }

@@ -5,13 +5,16 @@ using static SceneKit;
 
 public class ScreenTests : TestBase
 {
-    // J23: eating an enemy fills hunger; at full the picker opens with its blast and stops time,
+    // J23: the slot bars follow the bought slots; eating an enemy fills hunger; at full the picker opens with its blast and stops time,
     // the chosen skill is owned, hunger empties, and the close animation lets time run again.
     [Fact]
     public void EatingToFullOpensThePickerAndTheChosenSkillIsOwned()
     {
         PlayerPrefs.SetInt("sklst", 17);  // eatmax 3: one tribe-0 meal fills it
+        PlayerPrefs.SetInt("slotnum", 4);  // four bought slots: one bar of four icons
         var s = ScreenScene.Build();
+        Assert.Equal(new Vector2(3 + 16 * 4, 20), Get<GameObject>(s.skills, "_slo_1").GetComponent<RectTransform>().sizeDelta);
+        Assert.False(Get<GameObject>(s.skills, "_slo_2").activeSelf);
         for (int i = 0; i < s.skills.sk.Count; i++) s.skills.sk[i].power = 0.5f;
         var enemy = Obj("enemy", "enemy", typeof(BoxCollider2D));
         var hp = enemy.AddComponent<enemy_hp>();

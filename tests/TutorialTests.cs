@@ -27,7 +27,7 @@ public class TutorialTests : TestBase
     GameObject ActiveMarker() =>
         ObjectPool.instance.pooledGameObjects.TryGetValue("tutoob", out var l) ? l.FirstOrDefault(g => g.activeInHierarchy) : null;
 
-    // J31: starter runs the tutorial; its sections are built through wall_eta as the player falls;
+    // J31: starter runs the tutorial with 100 karma; its sections are built through wall_eta as the player falls;
     // the soul touching a hint marker opens the paged panel with time stopped, the next button
     // pages and, past the last page, closes it with time running; the last section fades, saves
     // "tutorial" = -1 and loads the game for normal play.
@@ -37,6 +37,7 @@ public class TutorialTests : TestBase
         string loaded = null;
         EngineHost.sceneBuilder = n => loaded = n;
         Build();
+        Assert.Equal(100, als.krmnum);
         var panel = Get<Animator>(s.tutorial, "anmi");
         var text = Get<Text>(s.tutorial, "te");
         while (ActiveMarker() == null) EngineHost.Step();
