@@ -52,6 +52,7 @@ public class GameScene
         // Music: bgm_changer plays bgm_manager's tracks on its AudioSource.
         bgm = Obj("bgmmanager", "bgmmanager", typeof(AudioSource), typeof(bgm_manager), typeof(bgm_changer));
         tracks = bgm.GetComponent<bgm_manager>();
+        tracks.bs.Clear();
         for (int i = 0; i < 12; i++) tracks.bs.Add(new bgms("track" + i, "about" + i, new Sprite("bgm" + i), new AudioClip("bgm" + i, 120f)));
         music = bgm.GetComponent<bgm_changer>();
 
@@ -86,12 +87,21 @@ public class GameScene
         wall.blzpnl.GetComponent<blaze_panel>().blazer.AddComponent<CircleCollider2D>();   // the flame's reach
         Set(wall, "sign_obj", new[] { Piece("sign", typeof(RectTransform), typeof(c_sign)) });
         // The enemies it spawns: each entry's prefab with its hp and a plain mover toward the player.
+        var eatup = Prefab("eatup", typeof(effect_word));
         foreach (var e in enemies.ene)
         {
             e.prf = Piece("enemy" + e.num, typeof(sekkin));
-            var hp = Add<enemy_hp>(e.prf);
-            hp.mynum = e.num; hp.maxhp = 2; hp.mnb = e.prf.GetComponent<sekkin>();
+            var hp = e.prf.AddComponent<enemy_hp>();
+            hp.mynum = e.num; hp.maxhp = 2; hp.mnb = e.prf.GetComponent<sekkin>(); hp.eatup = eatup;
+            Art(hp);
         }
+        // The darkness it switches on at level 3, off until then.
+        wall.darker = new GameObject("darkline");
+        wall.darker.SetActive(false);
+        var dark = wall.darker.AddComponent<darkline>();
+        dark.cam = cam.transform;
+        dark.adb = 10f;
+        Art(dark);
         Art(wall);
         tutorial = system.AddComponent<tutorial>();
         tutorial.enabled = false;
@@ -109,7 +119,7 @@ public class GameScene
         var keys = Obj("keys", "keys", typeof(RectTransform), typeof(Animator));
         Child(keys, "key", typeof(RectTransform));
         Child(keys, "core", typeof(RectTransform));
-        Obj("pause_b", "pause_b", typeof(RectTransform), typeof(Image), typeof(Button));
+        var pauseB = Obj("pause_b", "pause_b", typeof(RectTransform), typeof(Image), typeof(Button));
         btncr = Obj("btncr", "btncr", typeof(RectTransform), typeof(mover));
         mover = btncr.GetComponent<mover>();
 
@@ -123,6 +133,7 @@ public class GameScene
         timer = Add<timeattack>(Child(hud, "time", typeof(RectTransform), typeof(Text)));
         ammo = Add<guage_actkarma>(Child(hud, "ammo", typeof(RectTransform)));
         ammo.bltimg = Prefab("bullet_icon", typeof(RectTransform), typeof(Image));
+        Set(dark, "ggh", heat);
 
         // The player and its soul.
         playerObj = Obj("player", "player", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(BoxCollider2D));
@@ -140,6 +151,8 @@ public class GameScene
         Set(player, "gah", heat);
         Set(player, "gkr", ammo);
         Set(player, "seta", se);
+        Set(player, "keys", new[] { btncr });
+        player.paub = pauseB.GetComponent<Button>();
         Art(player);
         camObj.GetComponent<camerasys>().plr = playerObj;
         Set(camObj.GetComponent<camerasys>(), "don", 1f);

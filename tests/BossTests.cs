@@ -24,7 +24,7 @@ public class BossTests : TestBase
         Assert.False(music.isPlaying);
         b.sign.bossap();
         Assert.True(music.isPlaying);
-        Assert.Same(b.s.tracks.bs[5].oto, music.clip);
+        Assert.Equal("bgm5", music.clip.name);
 
         bool laser = false; float dive = 0;
         var spawned = new System.Collections.Generic.HashSet<string>();

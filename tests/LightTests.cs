@@ -10,12 +10,8 @@ public class LightTests : TestBase
     public void DarknessCreepsAndKillsAtFullDepth()
     {
         var s = StageScene.Still();
-        var go = new GameObject("darkline");
-        go.SetActive(false);
-        var d = go.AddComponent<darkline>();
-        d.cam = s.cam.transform;
-        d.adb = 10f;
-        Art(d);
+        var go = s.wall.darker;
+        var d = go.GetComponent<darkline>();
         go.SetActive(true);
 
         EngineHost.Run(1f);

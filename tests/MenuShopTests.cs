@@ -8,7 +8,7 @@ using static MenuShopScene;
 public class SoundTestTests : TestBase
 {
     // J13: bgmSeni steps through the tracks (wrapping both ways) showing title, text and image;
-    // bgmPlay pauses and plays; the slider seeks.
+    // bgmPlay pauses and goes on where it paused; the slider seeks.
     [Fact]
     public void StepsPlaysPausesAndSeeks()
     {
@@ -27,10 +27,12 @@ public class SoundTestTests : TestBase
         t.bgmSeni(1);
         Assert.Equal("0. track0", Get<Text>(t, "ttl").text);
 
+        EngineHost.Run(3f);
         t.bgmPlay();
         Assert.False(src.isPlaying);
         t.bgmPlay();
         Assert.True(src.isPlaying);
+        Assert.Equal(3f, src.time, 1);
 
         t.SliderTouch();
         Get<Slider>(t, "sld").value = 42f;

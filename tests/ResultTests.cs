@@ -24,7 +24,6 @@ public class ResultTests : TestBase
         var panel = Obj("go_panel", null, typeof(RectTransform), typeof(CanvasGroup));
         var go = panel.AddComponent<go_panel>();
         Set(go, "rec", rec);
-        Set(s.player, "keys", new[] { s.btncr });  // the controls death turns off
         go.cvg = panel.GetComponent<CanvasGroup>();
         Art(go);
         Open("game");
@@ -37,6 +36,7 @@ public class ResultTests : TestBase
         EngineHost.Step(2);
         Assert.True(s.player.ovani.GetBool("open"));
         Assert.False(s.soulObj.activeSelf);
+        Assert.False(s.player.paub.interactable);
         als.dstc = 257;
 
         go.Recorded();

@@ -16,13 +16,9 @@ public class ScreenTests : TestBase
         Assert.Equal(new Vector2(3 + 16 * 4, 20), Get<GameObject>(s.skills, "_slo_1").GetComponent<RectTransform>().sizeDelta);
         Assert.False(Get<GameObject>(s.skills, "_slo_2").activeSelf);
         for (int i = 0; i < s.skills.sk.Count; i++) s.skills.sk[i].power = 0.5f;
-        var enemy = Obj("enemy", "enemy", typeof(BoxCollider2D));
-        var hp = enemy.AddComponent<enemy_hp>();
-        hp.maxhp = 1; hp.mnb = enemy.AddComponent<skill_acter>();
-        hp.eatup = Prefab("eatup", typeof(effect_word));
-        Art(hp);
-        Open("game");
+        var enemy = ObjectPool.instance.GetGameObject(s.enemies.ene[0].prf, Vector3.zero, Quaternion.identity);
         EngineHost.Step(2);
+        enemy.GetComponent<enemy_hp>().hp = 1;
 
         enemy.SendMessage("OnTriggerEnter2D", s.soulObj.GetComponent<Collider2D>());
         Assert.Equal(3, als.eatnum);

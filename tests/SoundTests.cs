@@ -26,7 +26,7 @@ public class SoundTests : TestBase
 
         s.music.BGMstart(3);
         EngineHost.Step(1);
-        Assert.Same(s.tracks.bs[3].oto, src.clip);
+        Assert.Equal("bgm3", src.clip.name);   // the scene's fourth track
         Assert.True(src.isPlaying);
         Assert.Equal(1f, src.volume);
         s.music.BGMkil();

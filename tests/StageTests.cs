@@ -10,6 +10,7 @@ public class StageTests : TestBase
     public void FallingBuildsTheShaftRaisesTheLevelAndReleasesPieces()
     {
         PlayerPrefs.SetInt("tutorial", -1);
+        Random.InitState(4);   // draws that lay saws and crates as well
         var s = GameScene.Build(false);
         SceneKit.Set(s.wall, "stcng", 5);    // a stage step every 5 m, a stage every 3 steps
         SceneKit.Set(s.wall, "chngnum", 3);
@@ -28,6 +29,7 @@ public class StageTests : TestBase
         Assert.Equal(4, als.lvl);
         Assert.True(als.bsapr);
         Assert.True(pool["aleart"][0].activeSelf);
+        Assert.True(SceneKit.Get<GameObject>(s.wall.darker.GetComponent<darkline>(), "dark_cam").activeSelf);   // the darkness came and went
         Assert.Empty(EngineHost.errors);
         Assert.True(moon.transform.position.y < -200f);   // the background layer scrolls at speed 10
 

@@ -120,7 +120,7 @@ namespace UnityEngine
             }
             set { offset = value; startTime = Time.unscaledTime; }
         }
-        public void Play() { playing = true; paused = false; offset = 0; startTime = Time.unscaledTime; }
+        public void Play() { if (!paused) offset = 0; playing = true; paused = false; startTime = Time.unscaledTime; }
         public void Stop() { playing = false; paused = false; offset = 0; }
         public void Pause() { if (playing && !paused) { offset = time; paused = true; } }
         public void PlayOneShot(AudioClip c) => PlayOneShot(c, 1f);
