@@ -39,7 +39,7 @@ public class EnemyTests : TestBase
             if (n == "propera") Set(c, "awa", new[] { Prefab("awa", typeof(Rigidbody2D)) });
             var player = s.playerObj.transform;
             var go = ObjectPool.instance.GetGameObject(pf, player.position + new Vector3(0.5f, -1f, 0), Quaternion.identity);
-            if (go.GetComponent<enemy_hp>()) go.SendMessage("OnTriggerEnter2D", Obj("activer", "eneactiver", typeof(BoxCollider2D)).GetComponent<Collider2D>());
+            if (go.GetComponent<enemy_hp>()) HitScene.Hit(go, "eneactiver", "activer");
             var p0 = go.transform.position; var s0 = go.transform.localScale;
             var pch = n == "pancher" ? go.transform.Find("pch") : n == "kakigohri" ? go.transform.Find("core") : null;
             var c0 = pch ? pch.localPosition : Vector3.zero;
@@ -83,10 +83,10 @@ public class EnemyTests : TestBase
             ObjectPool.instance.ReleaseGameObject(go);
             EngineHost.Step(1);
             Assert.Same(go, ObjectPool.instance.GetGameObject(pf, at, Quaternion.identity));
-            go.SendMessage("OnTriggerEnter2D", Obj("activer", "eneactiver", typeof(BoxCollider2D)).GetComponent<Collider2D>());
+            HitScene.Hit(go, "eneactiver", "activer");
             var seen = Enumerable.Range(0, 150).Select(_ => { EngineHost.Step(1); return go.GetComponent<SpriteRenderer>().sprite; });
             Assert.True(seen.Distinct().Count() > 1, n);
-            go.SendMessage("OnTriggerEnter2D", Obj("hit", "atk", typeof(BoxCollider2D)).GetComponent<Collider2D>());
+            HitScene.Hit(go, "atk", "hit");
             EngineHost.Run(2f);
             var sss = Get<Sprite[]>(go.GetComponent(t), "sss");
             Assert.All(seen.ToList(), sp => Assert.InRange(System.Array.IndexOf(sss, sp), 5, 9));
@@ -106,7 +106,7 @@ public class EnemyTests : TestBase
         Set(hp, "mnb", pf.GetComponent<bon>()); hp.maxhp = 3;
         Set(pf.GetComponent<bon>(), "bomb", bombPf);
         var go = ObjectPool.instance.GetGameObject(pf, s.playerObj.transform.position + Vector3.down, Quaternion.identity);
-        go.SendMessage("OnTriggerEnter2D", Obj("activer", "eneactiver", typeof(BoxCollider2D)).GetComponent<Collider2D>());
+        HitScene.Hit(go, "eneactiver", "activer");
         go.SendMessage("OnTriggerEnter2D", s.soulObj.GetComponent<Collider2D>());
         go.GetComponent<enemy_hp>().hp = 1;
         go.SendMessage("OnTriggerEnter2D", s.playerObj.GetComponent<Collider2D>());

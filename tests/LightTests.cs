@@ -42,10 +42,8 @@ public class LightTests : TestBase
         Assert.True(torch.lig.enabled);
         Assert.Equal(0.8f, als.dark_y, 3);
 
-        var atk = new GameObject("atk").AddComponent<CircleCollider2D>();
-        atk.gameObject.tag = "atk";
-        turtle.SendMessage("OnTriggerEnter2D", atk);
-        turtle.SendMessage("OnTriggerEnter2D", atk);
+        HitScene.Hit(turtle.gameObject, "atk", "atk");
+        HitScene.Hit(turtle.gameObject, "atk", "atk");
         Assert.True(turtle.lig.enabled);
         Assert.Equal(0.6f, als.dark_y, 3);
         Assert.Empty(EngineHost.errors);
