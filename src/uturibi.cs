@@ -31,6 +31,7 @@ public class uturibi : MonoBehaviour
         act = false;
         init = false;
         col.enabled = true;
+        spr.enabled = true;
         // Picks a random direction once, then holds it while waiting for cooltime.
         StartCoroutine("StoneActive");
     }

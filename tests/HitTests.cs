@@ -84,6 +84,29 @@ public class HitTests : TestBase
         Assert.Empty(EngineHost.errors);
     }
 
+    // With skill 3 a kill spawns soul fires (uturibi); one that strikes an enemy goes back to the
+    // pool and shows again when the next kill reuses it (uturibi.cs:57).
+    [Fact]
+    public void SoulFiresShowAgainWhenReused()
+    {
+        StageScene.Still();
+        var fire = Prefab("uturibi", typeof(SpriteRenderer), typeof(CircleCollider2D), typeof(ParticleSystem), typeof(uturibi));
+        als.akp = 3; als.ap = 0; als.sk_act[3] = true;
+        var hp = Enemy(1);
+        hp.uturibi = fire;
+        Hit(hp.gameObject, "atk", "blaze");
+        var u = ObjectPool.instance.pooledGameObjects["uturibi"][0];
+        Hit(u, "enemy", "bat");
+        Assert.False(u.activeSelf);
+
+        hp = Enemy(1);
+        hp.uturibi = fire;
+        Hit(hp.gameObject, "atk", "blaze");
+        Assert.True(u.activeSelf);
+        Assert.True(u.GetComponent<SpriteRenderer>().enabled);
+        Assert.Empty(EngineHost.errors);
+    }
+
     // Crates, breakable blocks and pots break on a soul or attack hit: each leaves its break
     // effect and goes back to the pool; a stone crate pays karma stones and the crate's break
     // effect scatters debris; the block's break effect ends on its animation event.
