@@ -36,7 +36,7 @@ public class guage_actkarma : MonoBehaviour
 
     /// <summary>
     /// Spends one round by hiding its icon and spawning an effect at its position. With no rounds
-    /// left, it only sets the max to the count.
+    /// left, it only keeps the count at zero.
     /// </summary>
     public void GuageDowner()
     {
@@ -50,7 +50,7 @@ public class guage_actkarma : MonoBehaviour
         }
         else
         {
-            als.blt_max = als.blt_n;
+            als.blt_n = 0;
         }
     }
 

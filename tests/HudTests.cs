@@ -45,6 +45,13 @@ public class HudTests : TestBase
         EngineHost.Step(2);
         Assert.Equal("LOW BLAZE!", s.heat.tex.text);
         Assert.Equal("empty", kg.tex.text);
+
+        // Spending once more than the five rounds, then refilling, shows a round again.
+        s.ammo.use_b = Prefab("use_b", typeof(RectTransform));
+        for (int i = 0; i < 6; i++) s.ammo.GuageDowner();
+        s.ammo.GuageUpper();
+        Assert.Equal(1, als.blt_n);
+        Assert.Equal(1f, s.ammo.img[0].color.a);
         Assert.Empty(EngineHost.errors);
     }
 
