@@ -13,7 +13,7 @@ public static class TransformExtensions
         var diff = GetForwardDiffPoint(forward);
         var d = target - self.position;
         var angle = Mathf.Atan2(d.y, d.x) * Mathf.Rad2Deg;
-        // Rotates about Z only. With forward up, a target directly right gives 0 - (-90) = 90
+        // Rotates about Z only. With forward up, a target directly right gives 0 - 90 = -90
         // degrees.
         self.rotation = Quaternion.AngleAxis(angle - diff, Vector3.forward);
     }
@@ -28,7 +28,7 @@ public static class TransformExtensions
     {
         if (forward.Equals(Vector2.up))
         {
-            return -90;
+            return 90;
         }
         if (forward.Equals(Vector2.right))
         {
