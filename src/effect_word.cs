@@ -42,6 +42,7 @@ public class effect_word : MonoBehaviour
         tex.color = new Vector4(col.x, col.y, col.z, 1);
         act = false;
         yposi = 0;
+        f = 1f;
         StartCoroutine("Winker");
     }
     void Update()
