@@ -31,10 +31,10 @@ public class hadou : MonoBehaviour
     {
         xp = Mathf.SmoothStep(0, 4, tm);
         tm += Time.deltaTime * .5f;
-        // The vertical offset is multiplied by Time.deltaTime, so its size depends on frame rate.
+        // The vertical offset wobbles by up to slow, whatever the frame rate.
         // The x position eases to 4 over 2s.
-        ha[0].transform.localPosition = new Vector2(xp, -Mathf.Sin(tm * yure[0]) * slow * Time.deltaTime * 120);
-        ha[1].transform.localPosition = new Vector2(xp, -Mathf.Sin(tm * yure[1]) * slow * Time.deltaTime * 120);
+        ha[0].transform.localPosition = new Vector2(xp, -Mathf.Sin(tm * yure[0]) * slow);
+        ha[1].transform.localPosition = new Vector2(xp, -Mathf.Sin(tm * yure[1]) * slow);
         // Since tm grows at half speed, the object lives 2 seconds.
         if(tm >= 1f){
             ObjectPool.instance.ReleaseGameObject(gameObject);
