@@ -42,11 +42,11 @@ public class blaze_spark : MonoBehaviour
             ParticleSystem.ShapeModule shape = slpl.shape;
             shape.radius = cir.radius;
         }else{
-            // Growing the box by skl_n[0] and shifting it down by the same amount moves only one
+            // Growing the box by skl_n[0] and shifting it down by half that amount moves only one
             // end. For example, size y 1 with skl_n[0] 0.5 gives 1.5, with the offset moved down
-            // by 0.5.
+            // by 0.25.
             boc.size = new Vector2(sz.x, sz.y + als.skl_n[0]);
-            boc.offset = new Vector2(of.x, of.y - als.skl_n[0]);
+            boc.offset = new Vector2(of.x, of.y - als.skl_n[0] / 2);
             ParticleSystem.ShapeModule shape = slpl.shape;
             shape.length = leg + als.skl_n[0];
             psr.pivot = new Vector3(0, 5.72f + als.skl_n[0], 0);
