@@ -794,8 +794,8 @@ public class practice : MonoBehaviour {
                     healtime = 0;
                     als.sp += (als.blzp + (als.ap * 0.1f)) * (1f - als.skl_n[13]);
                     GameObject blz = ObjectPool.instance.GetGameObject(blaze,soul.transform.position,soul.transform.rotation);
-                    // This reads the prefab's child, not the pooled instance.
-                    Renderer gan = blaze.transform.FindChild("awa").GetComponent<Renderer>();
+                    // This reads the pooled instance's child, not the prefab's.
+                    Renderer gan = blz.transform.FindChild("awa").GetComponent<Renderer>();
                     var renren = blz.GetComponent<Renderer>();
                     renren.sortingLayerName = "ui";
                     renren.sortingOrder = 23;
