@@ -77,7 +77,7 @@ public class blaze_panel : MonoBehaviour {
 
 		} else if (act == 3) {
 			tm += 1 * Time.deltaTime;
-			col = Mathf.SmoothStep (1, 0, tm);
+			col = Mathf.SmoothStep (0.8f, 0, tm);
 			fp.color = new Vector4 (1, 1, 1, col);
 		}
 		if (prs.isStopped) {
