@@ -51,6 +51,7 @@ public class blaze_shot : MonoBehaviour
         cir.enabled = true;
         tm = 0;
         area = 0;
+        pp = 0;
 
         // rad is not recomputed here; the value set on the component is used.
         cir.radius = area;
