@@ -850,7 +850,7 @@ public class meorytree : MonoBehaviour
 			se.Sounds(1); 
 		}
 
-		if(kakaku <= als.alkrm&&adp[nownm] == mmr[nownm].waku-i)
+		if(adp[nownm] == mmr[nownm].waku-i)
 		{
 			trmsntext(1+i);
 			trmsn.SetActive(true);
@@ -908,7 +908,7 @@ public class meorytree : MonoBehaviour
 			// cap is reached, matching Lock_bool's cap rule.
 			if(alived >= 1)
             {
-				if(kakaku > als.alkrm)
+				if(kakaku > als.alkrm&&adp[nownm] != mmr[nownm].waku)
 				{
 				buytm=0;
 				bgg.fillAmount=0;
@@ -921,7 +921,7 @@ public class meorytree : MonoBehaviour
 				bgtex.text="max";
 				naga=false;
 				}}else
-			{   if(kakaku > als.alkrm)
+			{   if(kakaku > als.alkrm&&adp[nownm] != mmr[nownm].waku-1)
 			{
 				buytm=0;
 				bgg.fillAmount=0;
