@@ -19,7 +19,7 @@ public class timeattack : MonoBehaviour {
             ti += Time.unscaledDeltaTime;
             if(ti >= 1){
                 sec++;
-                ti = 0;
+                ti -= 1;
             }
             if(sec >= 60){
                 min++;
