@@ -56,12 +56,14 @@ public class title_act : MonoBehaviour {
 		if (UnitySampleAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonUp ("game")) {
 			animator.SetBool ("op", true);
 			StopCoroutine ("Acter");
+			act = false;
 			st = true;
 		}
 	}
 	public void GameStart(){
 		animator.SetBool ("op", true);
 		StopCoroutine ("Acter");
+		act = false;
 		st = true;
 	}
 
