@@ -53,10 +53,9 @@ public class part_yure : MonoBehaviour {
 
 	void Activer(){
 		if (endpart) {
-			// In end mode p is only reassigned here, and only while it is zero, so the sway does
-			// not advance the way it does in the normal branch.
+			// In end mode the sway advances as in the normal branch below.
+			p = Mathf.SmoothStep (mi, ma, tm);
 			if (p == 0) {
-				p = Mathf.SmoothStep (mi, ma, tm);
 				speed = UnityEngine.Random.Range (0.3f, 1f);
 				mi = 0;
 				ma = 1f;
