@@ -39,7 +39,7 @@ public class wallchange : MonoBehaviour {
 			} else {
 				// Variant picks come from 1 to rlen-1 within the block; with rlen 1 this always
 				// returns index 0.
-				spr.sprite = sss [Random.Range (1, rlen) + a * (rlen)];
+				spr.sprite = sss [Random.Range (1, rlen) % rlen + a * (rlen)];
 			}	
 		}
 		if (a == 3) {

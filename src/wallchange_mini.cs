@@ -47,7 +47,7 @@ public class wallchange_mini : MonoBehaviour {
 			if (b < 70) {
 				spr.sprite = sss [0 + a * (rlen)];
 			} else {
-				spr.sprite = sss [Random.Range (1, rlen) + a * (rlen)];
+				spr.sprite = sss [Random.Range (1, rlen) % rlen + a * (rlen)];
 			}	
 		}
 	}

@@ -38,4 +38,22 @@ public class StageTests : TestBase
         area.SendMessage("OnTriggerExit2D", piece.AddComponent<BoxCollider2D>());
         Assert.False(piece.activeSelf);
     }
+
+    // A wall piece with one sprite per level (rlen 1) shows its level's sprite each time the pool
+    // hands it out, at the deepest level too, where the variant roll comes up as well.
+    [Fact]
+    public void WallPieceShowsItsLevelsSprite()
+    {
+        StageScene.Still();
+        als.lvl = 3;
+        var pf = StageScene.Enemy(typeof(wallchange));
+        var sss = pf.GetComponent<wallchange>().sss = new[] { new Sprite("l0"), new Sprite("l1"), new Sprite("l2"), new Sprite("l3") };
+        for (int i = 0; i < 20; i++)
+        {
+            var go = ObjectPool.instance.GetGameObject(pf, Vector3.zero, Quaternion.identity);
+            Assert.Same(sss[3], go.GetComponent<SpriteRenderer>().sprite);
+            ObjectPool.instance.ReleaseGameObject(go);
+        }
+        Assert.Empty(EngineHost.errors);
+    }
 }
