@@ -41,8 +41,10 @@ public class bon:MonoBehaviour{
 		transform.position=new Vector3(transform.position.x,transform.position.y,0);
 		if(transform.position.x>=pos.x){transform.localScale=new Vector3(1,1,1);}
 		else{transform.localScale=new Vector3(-1,1,1);}
-		// A bomb replaces the enemy only once it has burst and its hp has run out.
+		// A bomb replaces the enemy only once it has burst and its hp has run out; burst is cleared
+		// first so OnDisable does not place a second bomb.
 		if(burst&&enem.hp<=0){ObjectPool.instance.GetGameObject(bomb,transform.position,transform.rotation);
+			burst=false;
 			ObjectPool.instance.ReleaseGameObject(this.gameObject);
 			}
 	}

@@ -95,7 +95,7 @@ public class EnemyTests : TestBase
 
     // A burst bon that the player's touch finishes becomes a bomb, and the bomb goes off (its
     // blaze spawned) when it touches a crate from the pool; one that meets nothing grows to its
-    // full radius and goes away.
+    // full radius and goes away. A bon finished by its own attack rule leaves one bomb too.
     [Fact]
     public void FinishedBonBecomesABombThatACrateSetsOff()
     {
@@ -123,6 +123,19 @@ public class EnemyTests : TestBase
         Assert.Equal(1f, lone.GetComponent<CircleCollider2D>().radius);
         EngineHost.Run(2f);
         Assert.False(lone.activeSelf);
+
+        // One whose enemy_hp takes the attack hit first, its hp still above 0, is finished by its
+        // own Update: it leaves one bomb.
+        var pf2 = GameScene.Piece("bon_2", typeof(CircleCollider2D), typeof(enemy_hp), typeof(bon));
+        Set(pf2.GetComponent<enemy_hp>(), "mnb", pf2.GetComponent<bon>()); pf2.GetComponent<enemy_hp>().maxhp = 3;
+        Set(pf2.GetComponent<bon>(), "bomb", bombPf);
+        var go2 = ObjectPool.instance.GetGameObject(pf2, s.playerObj.transform.position + Vector3.down, Quaternion.identity);
+        HitScene.Hit(go2, "eneactiver", "activer");
+        go2.SendMessage("OnTriggerEnter2D", s.soulObj.GetComponent<Collider2D>());
+        HitScene.Hit(go2, "atk", "hit");
+        EngineHost.Step(1);
+        Assert.False(go2.activeSelf);
+        Assert.Single(Object.FindObjectsOfType<bomb>());
     }
 
     // A warning sign taken from the pool late in play fills its middle bar at its own rate r per
