@@ -23,14 +23,15 @@ public class obj_gene : MonoBehaviour {
 	{
 		while(true)
 		{
-			// Spawns one piece whenever the player's height is an exact multiple of 2.56; ok
-			// blocks a second spawn until a frame at another height resets it.
-			if(ply.transform.position.y%2.56f==0&&ok)
+			// Spawns one piece whenever the player's height passes into another 2.56 band (dist
+			// keeps the band of the last spawn); ok blocks a second spawn until the next frame.
+			if(Mathf.Floor(ply.transform.position.y/2.56f)!=dist&&ok)
 			{
 
 				for(int i=0;i<1;i++)
 				{
 					ObjectPool.instance.GetGameObject(mainback,this.transform.position, this.transform.rotation);
+									dist=Mathf.Floor(ply.transform.position.y/2.56f);
 									ok=false;
 									yield return null;}
 

@@ -4,8 +4,8 @@ using Xunit;
 public class StageTests : TestBase
 {
     // J19: as the player falls, wall_eta lays walls, traps, hazards, crates, rewards and enemies
-    // below through the pool, the level rises with depth up to the boss alert, and a piece that
-    // leaves the screen goes back to the pool.
+    // below through the pool, the level rises with depth up to the boss alert, obj_gene adds back
+    // pieces, and a piece that leaves the screen goes back to the pool.
     [Fact]
     public void FallingBuildsTheShaftRaisesTheLevelAndReleasesPieces()
     {
@@ -15,6 +15,8 @@ public class StageTests : TestBase
         SceneKit.Set(s.wall, "stcng", 5);    // a stage step every 5 m, a stage every 3 steps
         SceneKit.Set(s.wall, "chngnum", 3);
         var moon = SceneKit.Obj("moon", null, typeof(SpriteRenderer), typeof(moonscreenManager));
+        var back = SceneKit.Obj("obj_gene", null, typeof(obj_gene)).GetComponent<obj_gene>();
+        back.ply = s.playerObj; back.mainback = SceneKit.Prefab("mainback");
         SceneKit.Open("game");
         EngineHost.Run(50f);
 
@@ -32,6 +34,7 @@ public class StageTests : TestBase
         Assert.True(SceneKit.Get<GameObject>(s.wall.darker.GetComponent<darkline>(), "dark_cam").activeSelf);   // the darkness came and went
         Assert.Empty(EngineHost.errors);
         Assert.True(moon.transform.position.y < -200f);   // the background layer scrolls at speed 10
+        Assert.True(pool["mainback"].Count > 20);          // a back piece every 2.56 fallen, about 61 here
 
         var piece = pool["prb2"][0];
         var area = new GameObject("destroyarea").AddComponent<destroyarea>();
