@@ -15,7 +15,7 @@ public class missile_light : MonoBehaviour {
         tm = 0;
         // Offsets are taken once at enable, so the light follows the camera afterwards.
         yp = Camera.main.transform.position.y - transform.position.y;
-        xposi = transform.position.x;
+        xposi = Camera.main.transform.position.x - transform.position.x;
         StartCoroutine("Breaker");
     }
 

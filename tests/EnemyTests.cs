@@ -138,6 +138,22 @@ public class EnemyTests : TestBase
         Assert.Single(Object.FindObjectsOfType<bomb>());
     }
 
+    // A missile light taken from the pool half a unit right of the camera stays on that side, and
+    // its missile comes out below it.
+    [Fact]
+    public void MissileLightStaysOnItsSide()
+    {
+        StageScene.Still();
+        var pf = StageScene.Enemy(typeof(missile_light));
+        Set(pf.GetComponent<missile_light>(), "msl", Prefab("missile"));
+        var x = Camera.main.transform.position.x + 0.5f;
+        var go = ObjectPool.instance.GetGameObject(pf, new Vector3(x, -1, 0), Quaternion.identity);
+        EngineHost.Step(1);
+        Assert.Equal(x, go.transform.position.x, 3);
+        EngineHost.Run(0.7f);
+        Assert.Equal(x, ObjectPool.instance.pooledGameObjects["missile"][0].transform.position.x, 3);
+    }
+
     // A warning sign taken from the pool late in play fills its middle bar at its own rate r per
     // second, as one early in play does: half a second after it appears the bar is still filling.
     [Fact]
