@@ -26,7 +26,8 @@ public class mgbb : MonoBehaviour
         {
             //かけ算で二乗にする
             gp -= Time.deltaTime * .008f;
-            transform.position += new Vector3(speed * Time.deltaTime * .16f * min, gp);
+            // gp is the fall per 1/60 s, so the fall is the same at any frame rate.
+            transform.position += new Vector3(speed * Time.deltaTime * .16f * min, gp * Time.deltaTime * 60);
         }
     }
     void OnTriggerEnter2D(Collider2D c){
