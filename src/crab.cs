@@ -181,8 +181,8 @@ angle=0;
 	/// </summary>
 	void MoveSeigen(){
 			ve=transform.position;
-			ve.x=Mathf.Clamp(ve.x,aa[1],aa[3]);
-			ve.y=Mathf.Clamp(ve.y,aa[0],aa[2]);
+			ve.x=Mathf.Clamp(ve.x,aa[3],aa[1]);
+			ve.y=Mathf.Clamp(ve.y,aa[2],aa[0]);
 		transform.position=ve;
 		}
 		void Move(){

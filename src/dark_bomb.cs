@@ -68,7 +68,7 @@ public class dark_bomb : MonoBehaviour {
         xp=transform.position.x;
         yp=transform.position.y;
         pow = 1;
-        angle=transform.rotation.z;
+        angle=transform.rotation.eulerAngles.z;
         if(men == 0){
             angle =0;
         }else if(men ==1){
@@ -316,8 +316,8 @@ public class dark_bomb : MonoBehaviour {
         hakokoushin();
         // Clamping to the widened edges of the current ground box keeps the creature from drifting
         // off the box.
-        ve.x = Mathf.Clamp(ve.x,(aa[1]),(aa[3]));
-        ve.y = Mathf.Clamp(ve.y,(aa[0]),(aa[2]));
+        ve.x = Mathf.Clamp(ve.x,(aa[3]),(aa[1]));
+        ve.y = Mathf.Clamp(ve.y,(aa[2]),(aa[0]));
         transform.position = ve;
     }
 
