@@ -44,14 +44,15 @@ public class fish : MonoBehaviour {
 
 	IEnumerator SprRandom()
 	{
-		// The wait is built once from the starting stop, so the randomised stop later has no
-		// effect on timing.
+		// The wait is built again from each randomised stop, so every swim cycle keeps its own
+		// pause.
 		WaitForSeconds wait = new WaitForSeconds (stop);
 		while (true) {
 
 			rand=Random.Range(0,2);
 			posi=Random.Range(3f,10f);
 			stop=Random.Range(0.05f,0.12f);
+			wait = new WaitForSeconds (stop);
 
 			xg=transform.position.x;
 

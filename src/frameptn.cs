@@ -503,11 +503,10 @@ public class frameptn : MonoBehaviour
 				lists[8].obj, transform.position - new Vector3 (lists[8].xp * i - x, lists[8].yp * i - y , -2), transform.rotation);
 			spn = ob.GetComponent<spiner>();
 			
-			// The spinner count grows with als.diff. p is always 2 here, whatever the p argument
-			// says.
+			// The spinner count grows with als.diff.
 			spn.num= tn + als.diff;
 			spn.yp=cc;
-			spn.p=2;
+			spn.p=p;
 			spn.startpos=stp;
 			spn.nega = nega;
 			}
@@ -518,7 +517,7 @@ public class frameptn : MonoBehaviour
 			spn = ob.GetComponent<spiner>();
 			spn.num= tn + als.diff;
 			spn.yp=cc;
-			spn.p=2;
+			spn.p=p;
 			// In this branch the start angle comes from the index (0, then 45) rather than stp.
 			spn.startpos=i*45;
 			spn.nega = nega;

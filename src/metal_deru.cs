@@ -15,8 +15,8 @@ public class metal_deru : MonoBehaviour {
 	    // Shards drop only when disabled with hp at or below zero, not on other deactivations.
 	    if (en.hp <= 0)
 	    {
-            // Random.Range is re-rolled on each check, so the count is not a plain uniform 1 to 4.
-            for (int i = 0; i < Random.Range(1, 5); i++)
+            // The count is rolled once, a plain uniform 1 to 4.
+            for (int i = 0, n = Random.Range(1, 5); i < n; i++)
             {
                 ObjectPool.instance.GetGameObject(hahen, transform.position, transform.rotation);
             }
