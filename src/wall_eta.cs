@@ -1438,10 +1438,10 @@ public class wall_eta : MonoBehaviour
                 WallCore(0);
                 yield return null;
                 // Boxes are added only when the passage is wider than 3 columns, which leaves room
-                // to pass them.
+                // to pass them, and not on row miner.
                 if (movin - lmvn > 3)
                 {
-                    if (i != 0 || i != miner)
+                    if (i != 0 && i != miner)
                     {
                         Hakodene(2);
                         yield return null;
@@ -3256,12 +3256,12 @@ transform.position + new Vector3(xp + (0.34f * (movin - 1.5f)), -0.64f * (nps + 
             // sits 3 rows below the cursor. tn is offset by als.diff.
             GameObject gname = ObjectPool.instance.GetGameObject(toge_obj,
             transform.position + new Vector3(xp + (0.34f * (movin - 3.5f)) + x,
-          y - 0.64f * (nps + 3) + yp + 0.04f + y
+          y - 0.64f * (nps + 3) + yp + 0.04f
           , -2f), transform.rotation);
             tk = gname.GetComponent<spiner>();
             tk.num = tn + als.diff;
             tk.yp = cc;
-            tk.p = 2f;
+            tk.p = p;
 
             tk.startpos = stp;
             tk.nega = nega;
