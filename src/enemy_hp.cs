@@ -392,7 +392,7 @@ public class enemy_hp : MonoBehaviour {
 				if (als.skl_n [10] >= 15f) {
 					als.skl_n [10] = 0;
 					als.plrhp++;
-					if (als.plrhp >= als.plrhp_max) {
+					if (als.plrhp > als.plrhp_max) {
 						als.plrhp = als.plrhp_max;
 
 						var kkk = ObjectPool.instance.GetGameObject (hppls, transform.position, transform.rotation);

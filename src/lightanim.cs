@@ -17,6 +17,7 @@ public class lightanim : MonoBehaviour {
 	private float lp;
 	private float ap;
 	private float vel;
+	private float avel;
 	public bool act;
 
 	void OnEnable () {
@@ -39,12 +40,11 @@ public class lightanim : MonoBehaviour {
 		}
 		
 		if(act){
-			// ap and lp share vel, so each SmoothDamp call changes the velocity the other one
-			// reads.
-			ap = Mathf.SmoothDamp(ap,1f,ref vel,waittime,0.1f,1f);
+			// ap and lp each keep their own velocity (avel, vel).
+			ap = Mathf.SmoothDamp(ap,1f,ref avel,waittime,0.1f,1f);
 			lp = Mathf.SmoothDamp(lp,lmax,ref vel,waittime,1f,1f);
 		}else if(!act){
-			ap = Mathf.SmoothDamp(ap,0.5f,ref vel,waittime,0.1f,1f);
+			ap = Mathf.SmoothDamp(ap,0.5f,ref avel,waittime,0.1f,1f);
 			lp = Mathf.SmoothDamp(lp,lmin,ref vel,waittime,1f,1f);
 		}
 	}

@@ -25,8 +25,8 @@ public class mukade : MonoBehaviour {
     public float speed;
     // Use this for initialization
     void Awake () {
-        // Six slots: indices 0 to 4 are segments and index 5 is this object, so the sixth
-        // instantiated segment is overwritten and never used again.
+        // Six slots: indices 0 to 4 are segments and index 5 is this object, so only five
+        // segments are instantiated.
         ts = new GameObject[6];
         tp = new Vector3[6];
         xp = new float[6];
@@ -37,7 +37,7 @@ public class mukade : MonoBehaviour {
         fff = new float[6];
         sprs = new SpriteRenderer[6];
         rgd = new Rigidbody2D[6];
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < 5; i++)
         {
             ts[i] = (GameObject)Instantiate(tamas, transform.position + new Vector3(0, (-0.12f) * (i + 1)), transform.rotation);
             tp[i] = transform.position + ts[i].transform.position;
