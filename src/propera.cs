@@ -19,6 +19,7 @@ public class propera : MonoBehaviour
 
 	   void OnEnable ()
 	   {
+ 		      hou = transform.localScale.x;
  		      StartCoroutine ("Looper");
 	   }
 

@@ -90,6 +90,7 @@ public class tekkyu : MonoBehaviour
             hou = 0;
             pow = 0;
             rgd.velocity = Vector2.zero;
+            min = 1;
             int rand = Random.Range(0, 100);
             // Pushes toward the player's side three times in four, away otherwise.
             if (plrx > transform.position.x)
