@@ -4,8 +4,8 @@ using Xunit;
 public class StageTests : TestBase
 {
     // J19: as the player falls, wall_eta lays walls, traps, hazards, crates, rewards and enemies
-    // below through the pool, the level rises with depth up to the boss alert, and a piece that
-    // leaves the screen goes back to the pool.
+    // below through the pool, the level rises with depth up to the boss alert, obj_gene adds back
+    // pieces, and a piece that leaves the screen goes back to the pool.
     [Fact]
     public void FallingBuildsTheShaftRaisesTheLevelAndReleasesPieces()
     {
@@ -15,6 +15,8 @@ public class StageTests : TestBase
         SceneKit.Set(s.wall, "stcng", 5);    // a stage step every 5 m, a stage every 3 steps
         SceneKit.Set(s.wall, "chngnum", 3);
         var moon = SceneKit.Obj("moon", null, typeof(SpriteRenderer), typeof(moonscreenManager));
+        var back = SceneKit.Obj("obj_gene", null, typeof(obj_gene)).GetComponent<obj_gene>();
+        back.ply = s.playerObj; back.mainback = SceneKit.Prefab("mainback");
         SceneKit.Open("game");
         EngineHost.Run(50f);
 
@@ -32,10 +34,29 @@ public class StageTests : TestBase
         Assert.True(SceneKit.Get<GameObject>(s.wall.darker.GetComponent<darkline>(), "dark_cam").activeSelf);   // the darkness came and went
         Assert.Empty(EngineHost.errors);
         Assert.True(moon.transform.position.y < -200f);   // the background layer scrolls at speed 10
+        Assert.True(pool["mainback"].Count > 20);          // a back piece every 2.56 fallen, about 61 here
 
         var piece = pool["prb2"][0];
         var area = new GameObject("destroyarea").AddComponent<destroyarea>();
         area.SendMessage("OnTriggerExit2D", piece.AddComponent<BoxCollider2D>());
         Assert.False(piece.activeSelf);
+    }
+
+    // A wall piece with one sprite per level (rlen 1) shows its level's sprite each time the pool
+    // hands it out, at the deepest level too, where the variant roll comes up as well.
+    [Fact]
+    public void WallPieceShowsItsLevelsSprite()
+    {
+        StageScene.Still();
+        als.lvl = 3;
+        var pf = StageScene.Enemy(typeof(wallchange));
+        var sss = pf.GetComponent<wallchange>().sss = new[] { new Sprite("l0"), new Sprite("l1"), new Sprite("l2"), new Sprite("l3") };
+        for (int i = 0; i < 20; i++)
+        {
+            var go = ObjectPool.instance.GetGameObject(pf, Vector3.zero, Quaternion.identity);
+            Assert.Same(sss[3], go.GetComponent<SpriteRenderer>().sprite);
+            ObjectPool.instance.ReleaseGameObject(go);
+        }
+        Assert.Empty(EngineHost.errors);
     }
 }
