@@ -266,7 +266,7 @@ public class boss_move : MonoBehaviour {
                     death_hontai.transform.localPosition = new Vector2(0, Mathf.SmoothStep(0, 1.23f, tm));
                     break;
                 case 3:
-                    back_souko.transform.position = new Vector3(0, bs_y + (Camera.main.transform.position.y - back_souko.transform.position.y) * 0.7f, 10);
+                    back_souko.transform.position = new Vector3(0, bs_y + (Camera.main.transform.position.y - bs_y) * 0.7f, 10);
                     break;
                 default:
                     break;

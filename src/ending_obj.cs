@@ -173,6 +173,8 @@ public class ending_obj : MonoBehaviour {
 					ptn = 3;
 				StopCoroutine ("yuzuanim");
 				StartCoroutine ("yuzudel");
+				StopCoroutine ("soulTensou");
+				_cofin.color = _slcfn.color = cfc;
 				}
 				break;
 		// Stage 3 waits here; yuzudel sets ptn to 4.

@@ -576,6 +576,7 @@ public class meorytree : MonoBehaviour
 		}else if(num > btns.Length-1)
 		{
 			num=0;
+			if(pag!=4)
 			pag=1;
 		}
 		// While pag is 4 the switch animation is still running, so further steps are ignored until

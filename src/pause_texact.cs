@@ -27,13 +27,13 @@ public class pause_texact : MonoBehaviour {
 		// order.
 		if (UnitySampleAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonUp ("res")) {
 			actnum = 2;
-			StartCoroutine ("Looper");
+			StartCoroutine (Looper (actnum));
 		}else if (UnitySampleAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonUp ("ret")) {
 			actnum = 1;
-			StartCoroutine ("Looper");
+			StartCoroutine (Looper (actnum));
 		}else if (UnitySampleAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonUp ("bac")) {
 			actnum = 0;
-			StartCoroutine ("Looper");
+			StartCoroutine (Looper (actnum));
 		}else if (UnitySampleAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonUp ("c_cls")) {
 			for (int a = 0; a < 3; a++) {
 				texs [a].font = ff [0];
@@ -48,7 +48,7 @@ public class pause_texact : MonoBehaviour {
 		}
 	}
 
-	IEnumerator Looper () {
+	IEnumerator Looper (int actnum) {
 		while (true) {
 			// Grows the entry's width in 8 steps of 130/7; the last step gives 130.
 			for (int a = 0; a < 8; a++) {
