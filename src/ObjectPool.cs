@@ -42,7 +42,7 @@ public class ObjectPool : MonoBehaviour {
 				return go;
 			}
 		}
-		go = (GameObject)Instantiate(prefab, position, rotation);
+		go = Instantiate(prefab, position, rotation);
 		go.transform.parent = transform;
 		gameObjects.Add (go);
 		// Instantiate adds a "(Clone)" suffix. Renaming to the key lets ReleaseGameObject find the

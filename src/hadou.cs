@@ -19,7 +19,7 @@ public class hadou : MonoBehaviour
         for(int i=0;i<2;i++){
             ha[i].transform.position = Vector3.zero;
             // Random.Range(int,int) excludes the max, so the angle is a whole number in (-180, 0].
-            co[i].transform.localRotation = Quaternion.Euler(0, 0, (float)Random.Range(0, -180));
+            co[i].transform.localRotation = Quaternion.Euler(0, 0, Random.Range(0, -180));
             // The wobble frequency is 5 to 39 with a random sign. vtr is filled but is not read.
             yure[i] = Random.Range(5, 40) * (-1 + 2 * Random.Range(0,2));
             vtr[i] = -1 + 2 * Random.Range(0, 2);

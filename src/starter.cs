@@ -43,13 +43,13 @@ public class starter : MonoBehaviour
         }
         // Caps the screen height at 1024 while keeping the aspect ratio. For example, 2048x1536
         // scales by 2/3 to 1365x1024. Smaller screens keep their size.
-        float num = 1024f / (float)Screen.height;
+        float num = 1024f / Screen.height;
         if (num > 1f)
         {
             num = 1f;
         }
-        int width = (int)((float)Screen.width * num);
-        int height = (int)((float)Screen.height * num);
+        int width = (int)(Screen.width * num);
+        int height = (int)(Screen.height * num);
         Screen.SetResolution(width, height, true, 15);
 
         //skill akauntillity
