@@ -35,8 +35,7 @@ public class tkl_blaze : MonoBehaviour {
 	}
 
 	void Update(){
-		bool _btk = ps.isStopped;
-		if(_btk){
+		if(ps.isStopped){
 			// The hit area is turned off once the particles stop, even before the object is
 			// released.
 			cir.enabled = false;
