@@ -53,8 +53,8 @@ public class ObjectPool : MonoBehaviour {
 
 	public void ReleaseGameObject(GameObject go){
 		string key = go.name;
-		int iii = 0;
-		GameObject ss = null;
+		int inactiveCount = 0;
+		GameObject pooled = null;
 		// Deactivated even when no list exists for its name.
 		go.SetActive (false);
 		if (!pooledGameObjects.ContainsKey (key)) {
@@ -62,14 +62,14 @@ public class ObjectPool : MonoBehaviour {
 		}
 		List<GameObject> gameObjects = pooledGameObjects [key];
 		for (int i = 0; i < gameObjects.Count; i++) {
-			ss = gameObjects [i];
-			if (ss.activeInHierarchy) {
+			pooled = gameObjects [i];
+			if (pooled.activeInHierarchy) {
 				break;
 			} 
-			iii++;
+			inactiveCount++;
 		}
 		// Cleanup starts only when every object under this key is inactive.
-		if (iii == gameObjects.Count) {
+		if (inactiveCount == gameObjects.Count) {
 			StartCoroutine (deleter (key));
 		}
 	}
@@ -80,21 +80,21 @@ public class ObjectPool : MonoBehaviour {
 			yield break;
 		}
 		List<GameObject> gameObjects = pooledGameObjects [key];
-		GameObject gas = null;
-		int aaa = 0;
+		GameObject pooled = null;
+		int inactiveCount = 0;
 		// Any object taken again during the wait cancels the cleanup.
 		for (int i = 0; i < gameObjects.Count; i++) {
-			gas = gameObjects [i];
-			if (gas.activeInHierarchy) {
+			pooled = gameObjects [i];
+			if (pooled.activeInHierarchy) {
 				break;
 			} 
-			aaa++;
+			inactiveCount++;
 		}
-		if (aaa == gameObjects.Count) {
+		if (inactiveCount == gameObjects.Count) {
 			if (pooledGameObjects.ContainsKey (key)) {
-				foreach (GameObject sss in gameObjects) {
+				foreach (GameObject obj in gameObjects) {
 					pooledGameObjects.Remove (key);
-					Destroy (sss.gameObject);
+					Destroy (obj.gameObject);
 				}
 			}
 		} else {
