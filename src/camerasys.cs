@@ -11,7 +11,7 @@ public class camerasys : MonoBehaviour {
 	private float ypow;
 	private float cp;
 	private float ppy;
-	private float rrr;
+	private float dampvel;
 	[SerializeField]
 	private float nameraka;
 	[SerializeField]
@@ -33,7 +33,7 @@ public class camerasys : MonoBehaviour {
 			nameraka = Mathf.SmoothStep(syoso,0f,als.grav * don); //ここの倍数を変えると滑らかさがかわるー
 
 			// The smooth time is fixedDeltaTime * nameraka. For example, 0.02 * 5 gives 0.1 s.
-			cp = Mathf.SmoothDamp(transform.position.y,ppy,ref rrr,Time.fixedDeltaTime * nameraka);
+			cp = Mathf.SmoothDamp(transform.position.y,ppy,ref dampvel,Time.fixedDeltaTime * nameraka);
 
 			// Only moves when the target is below, so the camera never follows the player upward.
 			if(ppy < transform.position.y){
