@@ -118,8 +118,8 @@ public class player : MonoBehaviour {
     void ShotRay() {
         if (!isEnable) { return; }
         // Box size scales with the body's world scale, so a scale of 1 casts a 0.016-unit square.
-        float tlad = transform.lossyScale.x * 0.016f;
-        isHit = Physics2D.BoxCast(transform.position, Vector2.one * tlad, 0, -transform.up, 0.16f, mask.value);
+        float boxside = transform.lossyScale.x * 0.016f;
+        isHit = Physics2D.BoxCast(transform.position, Vector2.one * boxside, 0, -transform.up, 0.16f, mask.value);
         // The bump sound and record.bump fire once per landing; hitsnd is cleared only in the
         // airborne branch below.
         if (isHit && !hitsnd && p_sr.enabled) {
@@ -360,22 +360,22 @@ public class player : MonoBehaviour {
             // At 1 health or less the bubble particles turn denser and slower; above that, the
             // low-health effect is stopped.
             bbl__.maxParticles = 7;
-            var clo = bbl__.emission;
-            clo.rate = new ParticleSystem.MinMaxCurve(0.31f);
+            var emission = bbl__.emission;
+            emission.rate = new ParticleSystem.MinMaxCurve(0.31f);
         }else {
             bbl__.maxParticles = 3;
-            var clo = bbl__.emission;
-            clo.rate = new ParticleSystem.MinMaxCurve(0.87f);
+            var emission = bbl__.emission;
+            emission.rate = new ParticleSystem.MinMaxCurve(0.87f);
 
             if (hinshi.isPlaying) hinshi.Stop();
         }
     }
     void SoulLine() {
-        var shope = slpl.shape;
+        var shape = slpl.shape;
         line.transform.position = Vector3.Lerp(transform.position, soul.transform.position, 0.5f);
         // The connecting particle line sits at the midpoint between body and soul, and its radius
         // grows with their distance.
-        shope.radius = Vector3.Distance(transform.position, soul.transform.position) * 0.3f;
+        shape.radius = Vector3.Distance(transform.position, soul.transform.position) * 0.3f;
         line.transform.LookAt2D(soul.transform, Vector2.left);
     }
     void Eyemove() {
@@ -482,7 +482,7 @@ public class player : MonoBehaviour {
                 baisoku = Mathf.SmoothStep(0, 1, healtime - 1);
             }
             
-            float howf = 0;
+            float alpha = 0;
             Vector4 clrd = Vector4.zero;
             slblzsize = Mathf.Sin(healtime * 20) * 0.1f;
             hlgui.SetActive(true);
@@ -492,8 +492,8 @@ public class player : MonoBehaviour {
                 hltmtex.text = "full.";
                 als.haahaa = false;
                 kaitm += Time.deltaTime;
-                howf = (Mathf.Sin(kaitm * 80) + 1) / 2 * 0.6f;
-                clrd = new Vector4(ggclr.x, ggclr.y, ggclr.z, howf);
+                alpha = (Mathf.Sin(kaitm * 80) + 1) / 2 * 0.6f;
+                clrd = new Vector4(ggclr.x, ggclr.y, ggclr.z, alpha);
                 hgim_chg.fillAmount = 1;
                 hlgg[0].color = clrd;
                 hgim_chg.color = clrd;
@@ -514,7 +514,7 @@ public class player : MonoBehaviour {
                 als.sp -= Time.deltaTime * (soulh * ((1 + als.adcrg * 0.17f) * 0.1f)) * 0.2f * baisoku + Time.deltaTime * 0.06f;
                 hltmtex.text = "charging..";
                 kaitm += Time.deltaTime;
-                howf = (Mathf.Sin(kaitm * 40) + 1) / 2 * 0.9f;
+                alpha = (Mathf.Sin(kaitm * 40) + 1) / 2 * 0.9f;
                 clrd = new Vector4(0, 0, 0, 0);
                 hlgg[0].color = clrd;
                 hlgg[1].color = clrd;
@@ -608,7 +608,7 @@ public class player : MonoBehaviour {
     IEnumerator SoulAnimation() {
         WaitForSeconds wait = new WaitForSeconds(0.06f);
 
-        int max = 0, min = 0, nowha = 0, cccc = 0, rab = 0;
+        int max = 0, min = 0, nowha = 0, seqtick = 0, rab = 0;
 
         // The first yawn comes after 32, 48 or 64 idle ticks, counted by akubi in PlayerAnim.
         int akubikand = UnityEngine.Random.Range(2, 5) * 16;
@@ -622,21 +622,21 @@ public class player : MonoBehaviour {
             // Yawn sequence: 3 frames of onset, 36 frames looping 81-83, then 84-85. After 41
             // frames it picks rab and counts toward sleep.
             if (akubi >= akubikand && neru < 3 && rab <= 80) {
-                if (cccc <= 2) {
+                if (seqtick <= 2) {
                     max = 80;
                     min = 78;
-                    cccc++;
-                }else if (cccc > 2 && cccc <= 38) {
+                    seqtick++;
+                }else if (seqtick > 2 && seqtick <= 38) {
                     max = 83;
                     min = 81;
-                    cccc++;
-                }else if (cccc > 38) {
+                    seqtick++;
+                }else if (seqtick > 38) {
                     max = 85;
                     min = 84;
-                    cccc++;
-                    if (cccc >= 41) {
+                    seqtick++;
+                    if (seqtick >= 41) {
                         rab = UnityEngine.Random.Range(0, 100);
-                        cccc = 0;
+                        seqtick = 0;
                         akubi = 0;
                         akubikand = UnityEngine.Random.Range(2, 5) * 16;
                         neru++;
@@ -644,13 +644,13 @@ public class player : MonoBehaviour {
                 }
                 srr.sprite = ssn[nowha];
             }else if (neru < 3 && rab > 80) {
-                if (cccc >= 0) {
+                if (seqtick >= 0) {
                     max = 99;
                     min = 94;
-                    cccc++;
+                    seqtick++;
 
-                    if (cccc >= 19) {
-                        cccc = 0;
+                    if (seqtick >= 19) {
+                        seqtick = 0;
                         akubi = 0;
                         rab = 0;
                     }
@@ -658,16 +658,16 @@ public class player : MonoBehaviour {
                 srr.sprite = ssn[nowha];
             }
             else if (neru >= 3) {
-                if (cccc <= 2) {
+                if (seqtick <= 2) {
                     max = 88;
                     min = 86;
-                    cccc++;
+                    seqtick++;
                 }
                 else {
                     blziro = 0.5f;
                     max = 93;
                     min = 89;
-                    cccc++;
+                    seqtick++;
                 }
                 srr.sprite = ssn[nowha];
                 // The sleep branch waits twice per loop, so sleep frames play at half speed.
@@ -677,7 +677,7 @@ public class player : MonoBehaviour {
                 blziro = 1;
                 max = 5;
                 min = 0;
-                cccc = 0;
+                seqtick = 0;
                 rab = 0;
                 if (nowha > max) {
                     nowha = 0;
@@ -822,7 +822,7 @@ public class player : MonoBehaviour {
         }
     }
     IEnumerator HipparareAnim() {
-        float ttt = 0;
+        float frametime = 0;
         int maxer = 0, miner = 0;
         planbl = false;
         StopCoroutine("HippaEnd");
@@ -839,12 +839,12 @@ public class player : MonoBehaviour {
                 p_sr.sprite = p_ss[i];
 
                 if (als.pow.x == 0) {
-                    ttt = 0.08f;
+                    frametime = 0.08f;
                 }else {
-                    ttt = 0.08f / Mathf.Abs(als.pow.x * 0.02f);
+                    frametime = 0.08f / Mathf.Abs(als.pow.x * 0.02f);
 
-                    if (ttt > 0.08f) {
-                        ttt = 0.08f;
+                    if (frametime > 0.08f) {
+                        frametime = 0.08f;
                     }
                 }
                 if (!als.tkl) {
@@ -854,26 +854,26 @@ public class player : MonoBehaviour {
                     StartCoroutine("HippaEnd");
                     yield break;
                 }
-                yield return new WaitForSeconds(ttt);
+                yield return new WaitForSeconds(frametime);
             }
         }
     }
     IEnumerator PlayerAnim() {
         planbl = true;
         int houkou = 0;
-        float ttt = 0;
+        float frametime = 0;
         int maxer = 0, miner = 0;
         int taore = 0;
         int huwa = 0;
         while (true) {
             if (als.pow.x == 0) {
-                ttt = 0.1f;
+                frametime = 0.1f;
             } else {
                 // Frame time drops as horizontal speed rises, capped at 0.1 seconds.
-                ttt = 0.1f / Mathf.Abs(als.pow.x * 0.024f);
+                frametime = 0.1f / Mathf.Abs(als.pow.x * 0.024f);
 
-                if (ttt > 0.1f) {
-                    ttt = 0.1f;
+                if (frametime > 0.1f) {
+                    frametime = 0.1f;
                 }
             }
             
@@ -919,9 +919,9 @@ public class player : MonoBehaviour {
                 int tuika = 0;
                 // Fast motion builds spncnt, capped at 0 to 32; at 12 and 24 the sprite set
                 // changes to rows 56 and 70 and the frames speed up.
-                if (ttt < 0.09f && ttt >= 0.04f) {
+                if (frametime < 0.09f && frametime >= 0.04f) {
                     als.spncnt++;
-                }else if(ttt < 0.04f){
+                }else if(frametime < 0.04f){
                     als.spncnt+=2;
                 }else {
                     als.spncnt--;
@@ -930,12 +930,12 @@ public class player : MonoBehaviour {
                 als.spncnt = Mathf.Clamp(pls, 0, 32);
                 if (als.spncnt >= 24) {
                     tuika = 70;
-                    ttt = 0.04f;
+                    frametime = 0.04f;
                 }else if (als.spncnt < 24 && als.spncnt >= 12) {
                     tuika = 56;
-                    ttt = 0.07f;
+                    frametime = 0.07f;
                 }else {
-                    ttt = 0.1f;
+                    frametime = 0.1f;
                     tuika = 0;
                 }
                 // Falling fast forces the fall rows. Rising fast runs huwa through a random float
@@ -945,7 +945,7 @@ public class player : MonoBehaviour {
                 }else if (als.pow.y <= -120f) {
                     tuika = 70;
                 }else if (als.pow.y > 70f) {
-                    ttt = 0.08f;
+                    frametime = 0.08f;
                     huwa++;
                     switch (huwa) {
                         case 1:
@@ -1005,7 +1005,7 @@ public class player : MonoBehaviour {
                 }
             }
 
-            yield return new WaitForSeconds(ttt);
+            yield return new WaitForSeconds(frametime);
         }
     }
     void OnCollisionStay2D(Collision2D c) {

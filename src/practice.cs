@@ -118,10 +118,10 @@ public class practice : MonoBehaviour {
         if (!isEnable) {
             return;
         }
-        float plo = transform.lossyScale.x * 0.016f;
+        float boxside = transform.lossyScale.x * 0.016f;
         // Box cast a short way along the player's local down axis; its box side scales with the
         // object's world X scale, so a larger sprite probes a wider footprint.
-        isHit = Physics2D.BoxCast(transform.position,Vector2.one*plo,0,-transform.up,0.16f,mask);
+        isHit = Physics2D.BoxCast(transform.position,Vector2.one*boxside,0,-transform.up,0.16f,mask);
         // The bump sound and counter fire once per landing: hitsnd stays true until the cast
         // misses while the player is free to move, and nothing plays while the player sprite is
         // hidden.
@@ -164,9 +164,9 @@ public class practice : MonoBehaviour {
             gpow = 0;
             // On landing, only downward pow.y is kept; upward push is cleared so the player does
             // not bounce off the floor.
-            float ff = als.pow.y < 0 ? als.pow.y : 0;
+            float clpn = als.pow.y < 0 ? als.pow.y : 0;
             pzr = tklp < 0 ? 1f : 0;
-            als.pow = new Vector2(als.pow.x,ff);
+            als.pow = new Vector2(als.pow.x,clpn);
             col.size = new Vector2(0.08147497f,0.2574258f);
             }
         }
@@ -436,22 +436,22 @@ public class practice : MonoBehaviour {
         if (als.plrhp <= 1) {
             // Near death the bubble effect holds more particles and emits at a lower rate.
             bbl__.maxParticles = 7;
-            var div = bbl__.emission;
-            div.rate = new ParticleSystem.MinMaxCurve(0.31f);
+            var emission = bbl__.emission;
+            emission.rate = new ParticleSystem.MinMaxCurve(0.31f);
         }
         else {
             bbl__.maxParticles = 3;
-            var div = bbl__.emission;
-            div.rate = new ParticleSystem.MinMaxCurve(0.87f);
+            var emission = bbl__.emission;
+            emission.rate = new ParticleSystem.MinMaxCurve(0.87f);
         }
 
     }
     void SoulLine() {
-        var pmgs = slpl.shape;
+        var shape = slpl.shape;
         line.transform.position = Vector3.Lerp(transform.position,soul.transform.position,0.5f);
         // The particle line's radius scales with the player-to-soul distance, so it always spans
         // the gap.
-        pmgs.radius = Vector3.Distance(transform.position,soul.transform.position) * 0.3f;
+        shape.radius = Vector3.Distance(transform.position,soul.transform.position) * 0.3f;
         line.transform.LookAt2D(soul.transform,Vector2.left);
     }
     void Eyemove() {
@@ -482,9 +482,9 @@ public class practice : MonoBehaviour {
                         StopCoroutine("PlayerAnim");
                         healtime = 0;
                         GameObject tkb_ = ObjectPool.instance.GetGameObject(tkb,soul.transform.position,soul.transform.rotation);
-                        var tknnn = tkb_.GetComponent<Renderer>();
-                        tknnn.sortingLayerName = "ui";
-                        tknnn.sortingOrder = 23;
+                        var tkbren = tkb_.GetComponent<Renderer>();
+                        tkbren.sortingLayerName = "ui";
+                        tkbren.sortingOrder = 23;
                         tp = 3f * (1 + als.skl_n[5]);
                         // Each attack or tackle adds blzp plus a tenth of ap to sp, cut by skill
                         // 13: at skl_n[13] = 0.2, 80% is added.
@@ -530,26 +530,26 @@ public class practice : MonoBehaviour {
         else {
             srr.flipX = false;
         }
-        float rdh = 0;
+        float soulh = 0;
         if (als.haahaa) {
-            // Downward pow.y gives no value here; fgnn below uses it instead.
-            rdh = als.pow.y <= 0 ? 3 : (als.pow.y * 0.12f) + 3;
+            // Downward pow.y gives no value here; soulsp below uses it instead.
+            soulh = als.pow.y <= 0 ? 3 : (als.pow.y * 0.12f) + 3;
             healtime += Time.deltaTime * 1;
             healtime = healtime <= 0 ? 0 : healtime;
 
 
         }
         else {
-            rdh = als.pow.y <= 0 ? 0 : (als.pow.y * 0.12f) + 3;
+            soulh = als.pow.y <= 0 ? 0 : (als.pow.y * 0.12f) + 3;
             healtime += Time.deltaTime * 1;
             healtime = healtime <= 0 ? 0 : healtime;
         }
         // The heal timer only runs while the soul is visible.
         healtime = srr.enabled ? healtime : 0;
-        float fgnn = 0;
-        fgnn = als.pow.y < 0 ? (als.pow.y * 0.12f) + 3 : 0;
+        float soulsp = 0;
+        soulsp = als.pow.y < 0 ? (als.pow.y * 0.12f) + 3 : 0;
         // Upward pow.y is negative here, so this term adds to sp while rising.
-        als.sp -= Time.deltaTime * fgnn * 0.01f;
+        als.sp -= Time.deltaTime * soulsp * 0.01f;
         // Sprite rows: 60/66/72 for near death, 0/6/12 for normal, 36/42/48 for an overheated
         // gauge. Each is picked by vertical speed beyond ±50.
         if (als.plrhp <= 1) {
@@ -618,7 +618,7 @@ public class practice : MonoBehaviour {
         WaitForSeconds wait = new WaitForSeconds(0.06f);
         int max = 0, min = 0;
         int nowha = 0;
-        int cccc = 0;
+        int seqtick = 0;
         int rab = 0;
         // Random.Range with ints excludes the upper bound, so this gives 32, 48 or 64.
         int akubikand = Random.Range(2, 5) * 16;
@@ -630,23 +630,23 @@ public class practice : MonoBehaviour {
                 nowha = min;
             }
             if (akubi >= akubikand && neru < 3 && rab <= 80) {
-                if (cccc <= 2) {
+                if (seqtick <= 2) {
                     max = 80;
                     min = 78;
-                    cccc++;
+                    seqtick++;
                 }
-                else if (cccc > 2 && cccc <= 38) {
+                else if (seqtick > 2 && seqtick <= 38) {
                     max = 83;
                     min = 81;
-                    cccc++;
+                    seqtick++;
                 }
-                else if (cccc > 38) {
+                else if (seqtick > 38) {
                     max = 85;
                     min = 84;
-                    cccc++;
-                    if (cccc >= (38 + 3)) {
+                    seqtick++;
+                    if (seqtick >= (38 + 3)) {
                         rab = Random.Range(0, 100);
-                        cccc = 0;
+                        seqtick = 0;
                         akubi = 0;
                         akubikand = Random.Range(2, 5) * 16;
                         neru++;
@@ -655,12 +655,12 @@ public class practice : MonoBehaviour {
                 srr.sprite = ssn[nowha];
             }
             else if (neru < 3 && rab > 80) {
-                if (cccc >= 0) {
+                if (seqtick >= 0) {
                     max = 99;
                     min = 94;
-                    cccc++;
-                    if (cccc >= (18 + 1)) {
-                        cccc = 0;
+                    seqtick++;
+                    if (seqtick >= (18 + 1)) {
+                        seqtick = 0;
                         akubi = 0;
                         rab = 0;
                     }
@@ -668,16 +668,16 @@ public class practice : MonoBehaviour {
                 srr.sprite = ssn[nowha];
             }
             else if (neru >= 3) {
-                if (cccc <= 2) {
+                if (seqtick <= 2) {
                     max = 88;
                     min = 86;
-                    cccc++;
+                    seqtick++;
                 }
                 else {
                     blziro = 0.5f;
                     max = 93;
                     min = 89;
-                    cccc++;
+                    seqtick++;
 
                 }
                 srr.sprite = ssn[nowha];
@@ -688,7 +688,7 @@ public class practice : MonoBehaviour {
                 blziro = 1;
                 max = (5);
                 min = (0);
-                cccc = 0;
+                seqtick = 0;
                 rab = 0;
                 if (nowha > max) {
                     nowha = ((0));
@@ -795,12 +795,12 @@ public class practice : MonoBehaviour {
                     als.sp += (als.blzp + (als.ap * 0.1f)) * (1f - als.skl_n[13]);
                     GameObject blz = ObjectPool.instance.GetGameObject(blaze,soul.transform.position,soul.transform.rotation);
                     // This reads the pooled instance's child, not the prefab's.
-                    Renderer gan = blz.transform.FindChild("awa").GetComponent<Renderer>();
-                    var renren = blz.GetComponent<Renderer>();
-                    renren.sortingLayerName = "ui";
-                    renren.sortingOrder = 23;
-                    gan.sortingLayerName = "ui";
-                    gan.sortingOrder = 22;
+                    Renderer awaren = blz.transform.FindChild("awa").GetComponent<Renderer>();
+                    var blzren = blz.GetComponent<Renderer>();
+                    blzren.sortingLayerName = "ui";
+                    blzren.sortingOrder = 23;
+                    awaren.sortingLayerName = "ui";
+                    awaren.sortingOrder = 22;
                     dr = 0;
                 }
             }
@@ -847,7 +847,7 @@ public class practice : MonoBehaviour {
     /// horizontal speed. The ending is handed to HippaEnd at maxer + 4 when the tackle ends.
     /// </summary>
     IEnumerator HipparareAnim() {
-        float ttt = 0;
+        float frametime = 0;
         int maxer = 0, miner = 0;
         planbl = false;
         StopCoroutine("HippaEnd");
@@ -864,12 +864,12 @@ public class practice : MonoBehaviour {
             for (int i = miner; i < maxer; i++) {
                 p_sr.sprite = p_ss[i];
                 if (als.pow.x == 0) {
-                    ttt = 0.08f;
+                    frametime = 0.08f;
                 }
                 else {
-                    ttt = 0.08f / Mathf.Abs(als.pow.x * 0.02f);
-                    if (ttt > 0.08f) {
-                        ttt = 0.08f;
+                    frametime = 0.08f / Mathf.Abs(als.pow.x * 0.02f);
+                    if (frametime > 0.08f) {
+                        frametime = 0.08f;
                     }
                 }
                 if (als.tkl == false) {
@@ -877,7 +877,7 @@ public class practice : MonoBehaviour {
                     StartCoroutine("HippaEnd");
                     yield break;
                 }
-                yield return new WaitForSeconds(ttt);
+                yield return new WaitForSeconds(frametime);
             }
         }
     }
@@ -888,18 +888,18 @@ public class practice : MonoBehaviour {
     IEnumerator PlayerAnim() {
         planbl = true;
         int houkou = 0;
-        float ttt = 0;
+        float frametime = 0;
         int maxer = 0, miner = 0;
         int taore = 0;
         int huwa = 0;
         while (true) {
             if (als.pow.x == 0) {
-                ttt = 0.1f;
+                frametime = 0.1f;
             }
             else {
-                ttt = 0.1f / Mathf.Abs(als.pow.x * 0.024f);
-                if (ttt > 0.1f) {
-                    ttt = 0.1f;
+                frametime = 0.1f / Mathf.Abs(als.pow.x * 0.024f);
+                if (frametime > 0.1f) {
+                    frametime = 0.1f;
                 }
             }
             if (isHit) {
@@ -951,10 +951,10 @@ public class practice : MonoBehaviour {
                 akubi = 0;
                 neru = 0;
                 int tuika = 0;
-                if (ttt < 0.09f && ttt >= 0.04f) {
+                if (frametime < 0.09f && frametime >= 0.04f) {
                     als.spncnt++;
                 }
-                else if (ttt < 0.04f) {
+                else if (frametime < 0.04f) {
                     als.spncnt += 2;
                 }
                 else {
@@ -965,14 +965,14 @@ public class practice : MonoBehaviour {
                 als.spncnt = Mathf.Clamp(pls + 0,0,32);
                 if (als.spncnt >= 24) {
                     tuika = 70;
-                    ttt = 0.04f;
+                    frametime = 0.04f;
                 }
                 else if (als.spncnt < 24 && als.spncnt >= 12) {
                     tuika = 56;
-                    ttt = 0.07f;
+                    frametime = 0.07f;
                 }
                 else {
-                    ttt = 0.1f;
+                    frametime = 0.1f;
                     tuika = 0;
                 }
                 if (als.pow.y <= -70 & als.pow.y > -120) {
@@ -982,7 +982,7 @@ public class practice : MonoBehaviour {
                     tuika = 70;
                 }
                 else if (als.pow.y > 70) {
-                    ttt = 0.08f;
+                    frametime = 0.08f;
                     huwa++;
                     // While rising, huwa advances randomly to 6, then steps through rows 56, 70,
                     // 56 and wraps to 0.
@@ -1044,7 +1044,7 @@ public class practice : MonoBehaviour {
                     houkou--;
                 }
             }
-            yield return new WaitForSeconds(ttt);
+            yield return new WaitForSeconds(frametime);
         }
     }
     void OnCollisionStay2D(Collision2D c) {
