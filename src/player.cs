@@ -926,8 +926,7 @@ public class player : MonoBehaviour {
                 }else {
                     als.spncnt--;
                 }
-                int pls = als.spncnt;
-                als.spncnt = Mathf.Clamp(pls, 0, 32);
+                als.spncnt = Mathf.Clamp(als.spncnt, 0, 32);
                 if (als.spncnt >= 24) {
                     tuika = 70;
                     frametime = 0.04f;

@@ -960,9 +960,8 @@ public class practice : MonoBehaviour {
                 else {
                     als.spncnt--;
                 }
-                int pls = als.spncnt;
                 // The spin counter stays in 0-32; 12 and 24 mark the faster sprite rows.
-                als.spncnt = Mathf.Clamp(pls + 0,0,32);
+                als.spncnt = Mathf.Clamp(als.spncnt,0,32);
                 if (als.spncnt >= 24) {
                     tuika = 70;
                     frametime = 0.04f;
