@@ -183,17 +183,17 @@ public class skill_select : MonoBehaviour {
 			for(int i=0;i<3;i++){
 				// Range 0..999: 0-300 gives a stat bonus (about 30%), 301-940 a hunger bonus
 				// (64%), the rest an attack bonus.
-				int we = UnityEngine.Random.Range(0,1000);
-				if(we <= 300){//ステータス上昇
+				int kindroll = UnityEngine.Random.Range(0,1000);
+				if(kindroll <= 300){//ステータス上昇
 					itmomak[i] = 0;
-				}else if(we > 300 && we <=940){//ある確率で腹が減る
+				}else if(kindroll > 300 && kindroll <=940){//ある確率で腹が減る
 					itmomak[i] = 1;
 				}else{//攻撃回数
 					itmomak[i] = 2;
 				}
-				int wwe = UnityEngine.Random.Range(0,100);
+				int amountroll = UnityEngine.Random.Range(0,100);
 				// 0..97 out of 0..99 gives 1 in 98% of cases, otherwise 2.
-				if(wwe <= 97){//確率で1
+				if(amountroll <= 97){//確率で1
 					omak_p[i] = 1;
 				}else{//残りで2
 					omak_p[i] = 2;
