@@ -18,7 +18,7 @@ public class ScrollController : MonoBehaviour {
 	void Start () {
 		// Creates 22 rows labelled item:0 through item:21.
 		for(int i=0; i < 22 ; i ++){
-			var temp = Instantiate( prefab ) as RectTransform;
+			var temp = Instantiate( prefab );
 			//複製したプレハブのparentを、Vertical LayoutGroup がアタッチされた Contentにする
 			temp.SetParent( transform , false );
 

@@ -27,7 +27,7 @@ public class guage_actkarma : MonoBehaviour
         img = new Image[als.blt_n];
         for (int i = 0; i < als.blt_n; i++)
         {
-            GameObject blt = Instantiate(bltimg) as GameObject;
+            GameObject blt = Instantiate(bltimg);
             blt.transform.SetParent(cont.transform,false);
             gu[i] = blt;
             img[i] = blt.GetComponent<Image>();

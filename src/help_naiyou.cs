@@ -50,7 +50,7 @@ public class help_naiyou : MonoBehaviour
     {
         for (int i = 0; i < tt.Count; i++)
         {
-            GameObject node = (GameObject)Instantiate(bt, new Vector3(0f, 0f, 0f), transform.rotation);
+            GameObject node = Instantiate(bt, new Vector3(0f, 0f, 0f), transform.rotation);
             node.transform.SetParent(sc_cont.transform, false);//nodeを生成する
             btns = node.gameObject.GetComponent<Button>();//生成したnodeのボタンのコンポーネントを取得する
             Text jp = node.GetComponentInChildren<Text>();

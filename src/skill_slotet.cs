@@ -82,7 +82,7 @@ public class skill_slotet : MonoBehaviour {
         slims = new Image[11];
         for (int i = 0; i < slims.Length; i++)
         {
-            GameObject pi = (GameObject)Instantiate(ppp, transform.position, transform.rotation);
+            GameObject pi = Instantiate(ppp, transform.position, transform.rotation);
 
             pi.transform.SetParent(pwak.transform, false);
             slims[i] = pi.GetComponent<Image>();

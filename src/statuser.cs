@@ -217,11 +217,11 @@ public class statuser : MonoBehaviour
             slop[i] = PlayerPrefs.GetInt("sc_" + i);
 
             GameObject sbj =
-                (GameObject)Instantiate(bt, new Vector3(0, 0, 0), transform.rotation);
+                Instantiate(bt, new Vector3(0, 0, 0), transform.rotation);
             sbj.transform.SetParent(sc_cont.transform, false);
 
             GameObject minimage =
-                (GameObject)Instantiate(sc.slc[i].minimtrl, new Vector3(0, 0, 0), transform.rotation);
+                Instantiate(sc.slc[i].minimtrl, new Vector3(0, 0, 0), transform.rotation);
             minimage.transform.SetParent(sbj.transform, false);
 
             prs[i] = sbj.GetComponentInChildren<ParticleSystem>();

@@ -73,7 +73,7 @@ public class tutorial : MonoBehaviour {
 	void Awake () {
         fadein = false;
 
-        GameObject panel = Instantiate(pan, this.transform.position, this.transform.rotation) as GameObject;
+        GameObject panel = Instantiate(pan, this.transform.position, this.transform.rotation);
 
         // Passing false keeps the panel's local layout instead of preserving its world position
         // under the UI slot.

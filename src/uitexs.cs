@@ -63,7 +63,7 @@ public class uitexs : MonoBehaviour {
 		dt.text =  als.dstc +"m";
 		te [0].text = als.plrhp + "/" + als.plrhp_max;
 		if (als.plrhp <= 1) {
-			te [0].color = new Vector4 (214f / 255f, 123f / 255f, 123f / 255f, 120f/(float)Random.Range(120,256));
+			te [0].color = new Vector4 (214f / 255f, 123f / 255f, 123f / 255f, 120f/Random.Range(120,256));
 		} else {
 			te [0].color = teco;
 		}
