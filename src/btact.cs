@@ -13,7 +13,7 @@ public class btact : MonoBehaviour {
 
 public void SetUpState(string name){
 		// The name always comes from kasanum as read in Start. For example, 3 gives buy3.
-		name = "buy" + i.ToString();
+		name = "buy" + i;
 		CrossPlatformInputManager.SetButtonUp(name);
 	}
 	

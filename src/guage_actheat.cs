@@ -67,7 +67,7 @@ public class guage_actheat : MonoBehaviour
         tm = 2;
         elp = 0;
         tou = 0;
-        sssl = GeneratePassword(12).ToString();
+        sssl = GeneratePassword(12);
         Debug.Log("" + sssl);
         drklx.text = string.Empty;
     }

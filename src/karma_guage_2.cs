@@ -28,9 +28,9 @@ public class karma_guage_2 : MonoBehaviour
         {
             // The scrambled strings are made once at Start and are 3 to 5 characters long, since
             // the upper bound of Random.Range for ints is excluded.
-            rans[i] = gahc.GeneratePassword(Random.Range(3, 6)).ToString();
+            rans[i] = gahc.GeneratePassword(Random.Range(3, 6));
         }
-        sksel.bugt = gahc.GeneratePassword(Random.Range(3, 6)).ToString();
+        sksel.bugt = gahc.GeneratePassword(Random.Range(3, 6));
     }
     /// <summary>
     /// This also turns the heat gauge and the skill selector over to their own scrambled text.
