@@ -141,8 +141,7 @@ public class achvementer : MonoBehaviour
             int minutes = Mathf.FloorToInt(fl / 60F);
             int seconds = Mathf.FloorToInt(fl - minutes * 60);
             float fractions = Mathf.Floor(((fl - seconds - minutes * 60) * 100) % 100);
-            string time = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, fractions);
-            seika.text = time;//生き残った時間を入れる
+            seika.text = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, fractions);//生き残った時間を入れる
         }
     }
 

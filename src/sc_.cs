@@ -15,10 +15,9 @@ public class sc_ : MonoBehaviour {
 		img = GetComponent<Image> ();
 		// The stored soulcolor must be a valid index into slc.
 		img.sprite = scsc.slc [ns].sc_img;
-		int n = ns;
-		// The listener captures n, so the OpenAct index is fixed when Start runs and is offset by
+		// The listener captures ns, so the OpenAct index is fixed when Start runs and is offset by
 		// 5.
-		btn.onClick.AddListener (() => BtnAct (n+5));
+		btn.onClick.AddListener (() => BtnAct (ns+5));
 	}
 
 	void BtnAct(int n){
