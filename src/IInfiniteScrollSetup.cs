@@ -7,5 +7,5 @@ public interface IInfiniteScrollSetup
 	/// <summary>
 	/// Called when obj is reassigned to show the item at the given index.
 	/// </summary>
-	void OnUpdateItem(int itemCount, GameObject obj);
+	void OnUpdateItem(int index, GameObject obj);
 }

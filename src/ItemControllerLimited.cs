@@ -35,10 +35,10 @@ public class ItemControllerLimited : UIBehaviour, IInfiniteScrollSetup
 		rt.sizeDelta = size;
 	}
 
-	public void OnUpdateItem(int itemCount,GameObject obj)//ここが多いほど遅い
+	public void OnUpdateItem(int index,GameObject obj)//ここが多いほど遅い
 	{
 		// Items are recycled, so indexes outside 0..max-1 are hidden rather than destroyed.
-		if (itemCount < 0 || max <= itemCount)
+		if (index < 0 || max <= index)
 		{
 			obj.SetActive(false);
 		}
@@ -50,7 +50,7 @@ public class ItemControllerLimited : UIBehaviour, IInfiniteScrollSetup
 			Button button = obj.GetComponentInChildren<Button>();
 			// The index met.ninm gets the highlight frame acim[0] and every other index gets
 			// acim[1]. mae remembers the highlighted object.
-			if(itemCount==met.ninm)
+			if(index==met.ninm)
 			{
 				waku.sprite=acim[0];
                 mae = obj;
@@ -61,9 +61,9 @@ public class ItemControllerLimited : UIBehaviour, IInfiniteScrollSetup
 			}
             
             // Locked entries show met.kagi instead of their thumbnail.
-            if (met.dnm[itemCount].aki == true)
+            if (met.dnm[index].aki == true)
             {
-                mini.sprite = met.mmr[met.dnm[itemCount].ste].mn[met.dnm[itemCount].num].mini;
+                mini.sprite = met.mmr[met.dnm[index].ste].mn[met.dnm[index].num].mini;
             }
             else
             {
@@ -73,7 +73,7 @@ public class ItemControllerLimited : UIBehaviour, IInfiniteScrollSetup
 			// A recycled button still holds listeners for its old index, so they are cleared
 			// before binding this one.
 			button.onClick.RemoveAllListeners();
-            button.onClick.AddListener(() => met.ClickNode(met.mmr[met.dnm[itemCount].ste].mn[met.dnm[itemCount].num].jyun));
+            button.onClick.AddListener(() => met.ClickNode(met.mmr[met.dnm[index].ste].mn[met.dnm[index].num].jyun));
 			button.onClick.AddListener(() => met.wakugae(waku));
             button.onClick.AddListener(() => ImgNaoshi(obj));
 		}

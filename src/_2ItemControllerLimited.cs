@@ -28,9 +28,9 @@ public class _2ItemControllerLimited : UIBehaviour, IInfiniteScrollSetup
 		rt.sizeDelta = size;
 	}
 
-	public void OnUpdateItem(int itemCount,GameObject obj)//ここが多いほど遅い
+	public void OnUpdateItem(int index,GameObject obj)//ここが多いほど遅い
 	{
-		if (itemCount < 0 || max <= itemCount)
+		if (index < 0 || max <= index)
 		{
 			obj.SetActive(false);
 		}
@@ -41,7 +41,7 @@ public class _2ItemControllerLimited : UIBehaviour, IInfiniteScrollSetup
             // Recycled buttons keep old listeners, and clearing them keeps each click tied to the
             // index shown now.
             button.onClick.RemoveAllListeners();
-            button.onClick.AddListener(()=>hen.MyOnClick(itemCount));
+            button.onClick.AddListener(()=>hen.MyOnClick(index));
 		}
 	}
 }

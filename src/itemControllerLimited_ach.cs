@@ -41,10 +41,10 @@ public class itemControllerLimited_ach : UIBehaviour, IInfiniteScrollSetup
     /// Items are recycled, so each call fully rebuilds the frame, the icon and the button listeners
     /// for the index given.
     /// </summary>
-    public void OnUpdateItem(int itemCount, GameObject obj)
+    public void OnUpdateItem(int index, GameObject obj)
     {
         //--- 最大値を超えている要素は生成しない
-        if (itemCount < 0  || itemCount >= max)
+        if (index < 0  || index >= max)
         {
             obj.SetActive(false);
             return;
@@ -56,7 +56,7 @@ public class itemControllerLimited_ach : UIBehaviour, IInfiniteScrollSetup
         Button btn = obj.GetComponentInChildren<Button>();
         // The selected node gets frame sprite 0 and is remembered in mae. Every other node gets
         // frame sprite 1.
-        if(itemCount==met.ninm)
+        if(index==met.ninm)
         {
             waku.sprite = acim[0];
             mae = obj;
@@ -65,9 +65,9 @@ public class itemControllerLimited_ach : UIBehaviour, IInfiniteScrollSetup
         {
             waku.sprite = acim[1];
         }
-        if (met.dnm[itemCount].aki)
+        if (met.dnm[index].aki)
         {
-            child.sprite = met.mmr[met.dnm[itemCount].ste].mn[met.dnm[itemCount].num].mini;
+            child.sprite = met.mmr[met.dnm[index].ste].mn[met.dnm[index].num].mini;
         }
         else
         {
@@ -76,7 +76,7 @@ public class itemControllerLimited_ach : UIBehaviour, IInfiniteScrollSetup
         // Old listeners are removed first because a recycled item would otherwise keep the actions
         // of the index it showed before.
         btn.onClick.RemoveAllListeners();
-        btn.onClick.AddListener(delegate { met.ClickNode(met.mmr[met.dnm[itemCount].ste].mn[met.dnm[itemCount].num].jyun); });
+        btn.onClick.AddListener(delegate { met.ClickNode(met.mmr[met.dnm[index].ste].mn[met.dnm[index].num].jyun); });
         btn.onClick.AddListener(delegate { met.wakugae(waku); });
         btn.onClick.AddListener(delegate { ImgNaoshi(obj); });
     }

@@ -51,10 +51,10 @@ public class menunode : UIBehaviour, IInfiniteScrollSetup
         rt.sizeDelta = size;
     }
 
-    public void OnUpdateItem(int itemCount, GameObject obj)
+    public void OnUpdateItem(int index, GameObject obj)
     {
         // Indices outside 0 to max-1 hide the pooled row instead of wrapping.
-        if (itemCount < 0 || itemCount >= max)
+        if (index < 0 || index >= max)
         {
             obj.SetActive(false);
         }
@@ -65,14 +65,14 @@ public class menunode : UIBehaviour, IInfiniteScrollSetup
             Text txt = obj.GetComponentInChildren<Transform>().FindChild("tex").GetComponent<Text>();
             Button btn = obj.GetComponentInChildren<Button>();
             // Entries are picked modulo 8, so me must hold at least eight items.
-            img.sprite = me[itemCount % 8].icon;
-            txt.text = me[itemCount % 8].name;
+            img.sprite = me[index % 8].icon;
+            txt.text = me[index % 8].name;
             // Rows are reused by the scroller; old listeners are cleared so one click fires one
             // action.
             btn.onClick.RemoveAllListeners();
             btn.onClick.AddListener(() =>
             {
-                mna.ButtonAct(me[itemCount % 8].name, me[itemCount % 8].btntnum, itemCount % 8);
+                mna.ButtonAct(me[index % 8].name, me[index % 8].btntnum, index % 8);
             });
         }
     }
