@@ -82,10 +82,10 @@ public class ItemControllerLimited : UIBehaviour, IInfiniteScrollSetup
 	/// Puts the plain frame back on the previously highlighted item when a different one is
 	/// clicked.
 	/// </summary>
-	public void ImgNaoshi(GameObject gaga)
+	public void ImgNaoshi(GameObject clicked)
 	{
-		if(mae!=null&&mae!=gaga)
+		if(mae!=null&&mae!=clicked)
 		mae.gameObject.GetComponent<Image>().sprite=acim[1];
-		mae = gaga;
+		mae = clicked;
 	}
 }

@@ -93,14 +93,14 @@ public class bgm_test : MonoBehaviour {
         }
 	}
 
-    public void bgmSeni(int iii)
+    public void bgmSeni(int step)
     {
         if (sldtch)
         {
             return;
         }
 
-        nm+=iii;
+        nm+=step;
         // The index wraps both ways, so stepping back from track 0 goes to the last one.
         if (nm < 0)
         {

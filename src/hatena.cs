@@ -71,13 +71,13 @@ public class hatena : MonoBehaviour
         anim.SetBool("open", false);
         anim.SetBool("help", false);
     }
-    public void TutorNot(bool bbb)//Sure,和 Noボタンで
+    public void TutorNot(bool yes)//Sure,和 Noボタンで
     {
         // The first answer sets the language (Yes stores 2 for English, No stores 1 for Japanese).
         // It is then read back into als.word before the tutorial question is shown.
         if (wdwcnt <= 0)
         {
-            if (bbb)
+            if (yes)
             {
                 PlayerPrefs.SetInt("language", 2);
             }
@@ -93,7 +93,7 @@ public class hatena : MonoBehaviour
         {
             // The second answer stores tutorial as -1 for Yes or 0 for No. Both answers then load
             // the opening scene.
-            if (bbb)
+            if (yes)
             {
                 PlayerPrefs.SetInt("tutorial", -1);
                 fad.Openinger();

@@ -84,12 +84,12 @@ public class itemControllerLimited_ach : UIBehaviour, IInfiniteScrollSetup
     /// Resets the frame of the previously chosen item, unless it is the same item that was clicked
     /// again.
     /// </summary>
-    public void ImgNaoshi(GameObject gaga)
+    public void ImgNaoshi(GameObject clicked)
     {
-        if (mae != null && mae != gaga)
+        if (mae != null && mae != clicked)
         {
             mae.gameObject.GetComponent<Image>().sprite = acim[1];
         }
-        mae = gaga;
+        mae = clicked;
     }
 }

@@ -588,9 +588,9 @@ public class meorytree : MonoBehaviour
 		}
 	}
 
-	public void wakugae(Image iii)
+	public void wakugae(Image frame)
 	{
-		iii.sprite=senta;
+		frame.sprite=senta;
 	}
 
 	/// <summary>
@@ -880,12 +880,12 @@ public class meorytree : MonoBehaviour
 	/// Release with buytm at 1 or more commits the purchase; BuyEnd adds 0.5 per second while held,
 	/// so about two seconds of holding.
 	/// </summary>
-	public void Nagaoshi(bool aaa)
+	public void Nagaoshi(bool pressed)
 	{
         if(naga){
-		npnw=aaa;
+		npnw=pressed;
         }
-		if(buytm >= 1 && !aaa)
+		if(buytm >= 1 && !pressed)
 		{
 			buytm=0;
 			bgg.fillAmount=0.5f;

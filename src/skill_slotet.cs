@@ -127,13 +127,13 @@ public class skill_slotet : MonoBehaviour {
     /// Hold-to-confirm. Pressing sets naga. Releasing after bucnt reaches 2 completes the purchase,
     /// and releasing earlier puts bucnt back to 1.
     /// </summary>
-    public void Nagaoshi(bool aaa)
+    public void Nagaoshi(bool pressed)
     {
         // At 11 slots the count is full, so purchase is refused even with enough currency.
         if (als.alkrm >= kakaku && sltnp != 11)
         {
-            naga = aaa;
-            if (bucnt >= 2 && !aaa)
+            naga = pressed;
+            if (bucnt >= 2 && !pressed)
             {
                 slims[sltnp].color = new Vector4(col.x, col.y, col.z, 1f);
                 als.alkrm -= kakaku;

@@ -163,12 +163,12 @@ public class statuser : MonoBehaviour
     public hatena hate;
 
     /// <summary>
-    /// dodo is a by-value copy of the reference, so this assignment never reaches the caller's
+    /// target is a by-value copy of the reference, so this assignment never reaches the caller's
     /// field; fields have to be assigned directly, as hani is in Start.
     /// </summary>
-    private void OngetRect(GameObject gaga, RectTransform dodo)
+    private void OngetRect(GameObject source, RectTransform target)
     {
-        dodo = gaga.GetComponent<RectTransform>();
+        target = source.GetComponent<RectTransform>();
     }
 
     // Use this for initialization
@@ -568,20 +568,20 @@ public class statuser : MonoBehaviour
     }
 
     /// <summary>
-    /// Release handler: the purchase completes only on release (aaa false) after buytm has reached
+    /// Release handler: the purchase completes only on release (pressed false) after buytm has reached
     /// 1.
     /// </summary>
-    public void Nagaoshi(bool aaa)
+    public void Nagaoshi(bool pressed)
     {
         if (naga)
         {
-            npnw = aaa;
+            npnw = pressed;
         }
 
         // Karma is deducted and both the owned flag and the new karma total are written to
         // PlayerPrefs in the same step, so the saved unlock and the saved karma total change
         // together.
-        if (buytm >= 1 && aaa == false)
+        if (buytm >= 1 && pressed == false)
         {
             buytm = 0;
             htbl = false;
