@@ -25,11 +25,11 @@ public class achvementer : MonoBehaviour
     {
         for (int i = 0; i < ac.Count; i++)
         {
-            GameObject nn = Instantiate(node);
-            nn.transform.SetParent(irel.transform, false);//nodeを生成する
-            GameObject ejd = nn.transform.FindChild("img").gameObject;
-            Image im = ejd.gameObject.GetComponent<Image>();
-            Button jk = nn.GetComponent<Button>();
+            GameObject entry = Instantiate(node);
+            entry.transform.SetParent(irel.transform, false);//nodeを生成する
+            GameObject imgObj = entry.transform.FindChild("img").gameObject;
+            Image im = imgObj.gameObject.GetComponent<Image>();
+            Button button = entry.GetComponent<Button>();
             // floater entries show their image while the stored float is below max. Int entries
             // need the stored value to reach max.
             if (ac[i].floater)
@@ -57,7 +57,7 @@ public class achvementer : MonoBehaviour
             // Copying i into a local gives each listener its own index instead of the loop's final
             // value.
             int number = i;
-            jk.onClick.AddListener(() => NodeAct(number, ac[number].floater));
+            button.onClick.AddListener(() => NodeAct(number, ac[number].floater));
         }
         title = hobj.transform.FindChild("title").gameObject.GetComponent<Text>();
         flv = hobj.transform.FindChild("tex").gameObject.GetComponent<Text>();

@@ -32,7 +32,7 @@ public class deleter : MonoBehaviour
     }
     IEnumerator Looper()
     {
-        WaitForSeconds aaa = new WaitForSeconds(0.06f);
+        WaitForSeconds wait = new WaitForSeconds(0.06f);
         while (true)
         {
             for (int i = 0; i < 2; i++)
@@ -40,7 +40,7 @@ public class deleter : MonoBehaviour
                 // i % 2 gives an alpha of 0.7, then 1.7. Alpha above 1 draws fully opaque, so the
                 // image blinks every 0.06 s.
                 brain.color = new Vector4(1, 1, 1, (i % 2) + 0.7f);
-                yield return aaa;
+                yield return wait;
             }
         }
     }

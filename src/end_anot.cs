@@ -100,11 +100,11 @@ public class end_anot : MonoBehaviour {
 			for(int l=0;l<glts.Length;l++){
 				// Random.Range with ints excludes the upper bound, giving steps -3..3, so offsets
 				// fall between about -1.36 and 1.36.
-				float xxx=Random.Range(-3,4)*0.45333335f;
-				float yyy=Random.Range(-3,4)*0.45333335f;
+				float x=Random.Range(-3,4)*0.45333335f;
+				float y=Random.Range(-3,4)*0.45333335f;
 				// Each glitch layer sits 0.13 further along z than the previous one, keeping a
 				// fixed draw order.
-				glts[l].transform.position=new Vector3(xxx,yyy,-2.58f+l*0.13f);
+				glts[l].transform.position=new Vector3(x,y,-2.58f+l*0.13f);
 			}
 			yield return wai;
 		}
@@ -123,9 +123,9 @@ public class end_anot : MonoBehaviour {
 			// Glitch_2 uses the same f for every step, so the whole flash lasts about i*f seconds.
 			WaitForSeconds wai =new WaitForSeconds (f);
 			for(int l=0;l<glts.Length;l++){
-				float xxx=Random.Range(-3,4)*0.45333335f;
-				float yyy=Random.Range(-3,4)*0.45333335f;
-				glts[l].transform.localPosition=new Vector3(xxx,yyy,-9.58f+l*0.13f);
+				float x=Random.Range(-3,4)*0.45333335f;
+				float y=Random.Range(-3,4)*0.45333335f;
+				glts[l].transform.localPosition=new Vector3(x,y,-9.58f+l*0.13f);
 			}
 			yield return wai;
 

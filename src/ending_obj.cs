@@ -443,9 +443,9 @@ public class ending_obj : MonoBehaviour {
 	SpriteRenderer _slcfn;
 	IEnumerator SognTemets () {
 		for (;;) {
-			float aa = Random.Range (0.3f, 0.8f);
+			float alpha = Random.Range (0.3f, 0.8f);
 			for (int i = 0; i < sss.Length; i++) {
-				sss [i].color = new Vector4 (1,1,1,aa);
+				sss [i].color = new Vector4 (1,1,1,alpha);
 			}
 			yield return new WaitForSeconds (Random.Range(0.03f,0.08f));
 		}

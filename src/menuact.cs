@@ -41,8 +41,8 @@ public class menuact : MonoBehaviour
     void Awake()
     {
         btctm = 0;
-       int xx = PlayerPrefs.GetInt("boss_defeated");
-        if (xx == 1)
+       int bossDefeated = PlayerPrefs.GetInt("boss_defeated");
+        if (bossDefeated == 1)
         {
             st.SetActive(true);
         }

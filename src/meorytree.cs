@@ -170,9 +170,9 @@ public class meorytree : MonoBehaviour
 		// exceed 10, since _ggs is indexed up to waku.
 		for(int i=0; i<10; i++)
 		{
-			var sss = Instantiate( sltimg, transform.position, transform.rotation );
-			sss.transform.SetParent(slotpnl.transform,false);
-			ggs.Add(sss);
+			var slot = Instantiate( sltimg, transform.position, transform.rotation );
+			slot.transform.SetParent(slotpnl.transform,false);
+			ggs.Add(slot);
 			_ggs.Add(ggs[i].GetComponent<Image>());
 		}//for
 		
@@ -997,14 +997,14 @@ public class meorytree : MonoBehaviour
 	void unlockinfo()
 	{
 		inftm+=Time.deltaTime;
-		float rr=0;
-		float rg=0;
-		float rb=0;
+		float posY=0;
+		float alpha=0;
+		float height=0;
 		switch(seni)
 		{
 			case 0:
-			rr=Mathf.SmoothStep(46f,52.4f,inftm*3);
-			rg=Mathf.SmoothStep(0,1,inftm*3);
+			posY=Mathf.SmoothStep(46f,52.4f,inftm*3);
+			alpha=Mathf.SmoothStep(0,1,inftm*3);
 			r_info.sizeDelta=new Vector2(214.9f,41.8f);
 			infogga.fillAmount=Mathf.SmoothStep(0,1,inftm/3);
 			mmr_cv.alpha=0;
@@ -1012,10 +1012,10 @@ public class meorytree : MonoBehaviour
 
 			case 1:
 			infogga.fillAmount=1;
-			rr=Mathf.SmoothStep(52.4f,52.4f,inftm*5);
-			rb=Mathf.SmoothStep(41.8f,60,inftm*5);
-			r_info.sizeDelta=new Vector2(214.9f,rb);
-			rg=1;
+			posY=Mathf.SmoothStep(52.4f,52.4f,inftm*5);
+			height=Mathf.SmoothStep(41.8f,60,inftm*5);
+			r_info.sizeDelta=new Vector2(214.9f,height);
+			alpha=1;
 			mmr_cv.alpha=Mathf.SmoothStep(mmr_cv.alpha,1,Time.deltaTime*10);
 			// Cosine drops below zero after about 1.57 seconds, which CanvasGroup treats as fully
 			// transparent.
@@ -1024,14 +1024,14 @@ public class meorytree : MonoBehaviour
 
 			case 2:
 			lictcanv.alpha=0;
-			rr=Mathf.SmoothStep(52.4f,46f,inftm*5);
-			rb=Mathf.SmoothStep(60f,41.8f,inftm*5);
-			r_info.sizeDelta=new Vector2(214.9f,rb);
-			rg=Mathf.SmoothStep(1,0,inftm*3);
+			posY=Mathf.SmoothStep(52.4f,46f,inftm*5);
+			height=Mathf.SmoothStep(60f,41.8f,inftm*5);
+			r_info.sizeDelta=new Vector2(214.9f,height);
+			alpha=Mathf.SmoothStep(1,0,inftm*3);
 			break;
 		}//switch(seni)
-		c_info.alpha=rg;
-		r_info.anchoredPosition=new Vector2(0,rr);
+		c_info.alpha=alpha;
+		r_info.anchoredPosition=new Vector2(0,posY);
 	}//void unlockinfo()
 
 	void BuyEnd()

@@ -94,9 +94,9 @@ public class opening : MonoBehaviour {
 			for(int l=0;l<glts.Length;l++){
 				// Integer Range excludes 4, so positions snap to a seven-step grid of 0.45333335
 				// units.
-				float xxx=Random.Range(-3,4)*0.45333335f;
-				float yyy=Random.Range(-3,4)*0.45333335f;
-				glts[l].transform.localPosition=new Vector3(xxx,yyy,-2.58f+l*0.13f);
+				float x=Random.Range(-3,4)*0.45333335f;
+				float y=Random.Range(-3,4)*0.45333335f;
+				glts[l].transform.localPosition=new Vector3(x,y,-2.58f+l*0.13f);
 			}
 			yield return wai;
 		}
@@ -114,9 +114,9 @@ public class opening : MonoBehaviour {
 		}
 		for(int im=0;im<i;im++){
 			for(int l=0;l<glts.Length;l++){
-				float xxx=Random.Range(-3,4)*0.45333335f;
-				float yyy=Random.Range(-3,4)*0.45333335f;
-				glts[l].transform.localPosition=new Vector3(xxx,yyy,-2.58f+l*0.13f);
+				float x=Random.Range(-3,4)*0.45333335f;
+				float y=Random.Range(-3,4)*0.45333335f;
+				glts[l].transform.localPosition=new Vector3(x,y,-2.58f+l*0.13f);
 			}
 			yield return wai;
 

@@ -530,13 +530,13 @@ public class shop : MonoBehaviour {
         mv.PauseRespawn();
     }
     private IEnumerator BuyAnim(){
-        int ddd = actnum;
+        int card = actnum;
         // 16 steps of 0.03 s real time make about 0.5 s of alternating blinks. The card ends
         // invisible (alpha 0) and the panel ends visible (alpha 1).
         for (int i = 0; i < 16; i++)
         {
             cvg.alpha = i % 2;
-            img[ddd].color = new Vector4(img[ddd].color.r, img[ddd].color.g, img[ddd].color.b, (i + 1) % 2);
+            img[card].color = new Vector4(img[card].color.r, img[card].color.g, img[card].color.b, (i + 1) % 2);
             // Realtime wait, because timeScale is 0 while the shop is open.
             yield return new WaitForSecondsRealtime(0.03f);
         }

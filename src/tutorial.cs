@@ -153,9 +153,9 @@ public class tutorial : MonoBehaviour {
     /// </summary>
     void sign_gene(int n,float posi,bool stoper)
     {
-        GameObject tutooob = ObjectPool.instance.GetGameObject(ttob, this.transform.position+new Vector3(posi*0.34f+0.51f,(we.nps-1)*-0.64f-2.56f,0), this.transform.rotation);
+        GameObject marker = ObjectPool.instance.GetGameObject(ttob, this.transform.position+new Vector3(posi*0.34f+0.51f,(we.nps-1)*-0.64f-2.56f,0), this.transform.rotation);
 
-        to = tutooob.GetComponent<tutoobj>();
+        to = marker.GetComponent<tutoobj>();
         to.nou = n;
         to.stoper = stoper;
     }
@@ -354,8 +354,8 @@ public class tutorial : MonoBehaviour {
     /// </summary>
     void tutoOb(float posi,string animname)
     {
-        GameObject tutooob = ObjectPool.instance.GetGameObject(tutoob, this.transform.position + new Vector3(posi * 0.34f+0.51f, (we.nps-1)*-0.64f-2.56f, 0), this.transform.rotation);
-		tutooob.GetComponent<Animator>().Play("Base Layer."+animname, -1, 0f);
+        GameObject marker = ObjectPool.instance.GetGameObject(tutoob, this.transform.position + new Vector3(posi * 0.34f+0.51f, (we.nps-1)*-0.64f-2.56f, 0), this.transform.rotation);
+		marker.GetComponent<Animator>().Play("Base Layer."+animname, -1, 0f);
     }
 	void NoiseObject(float posi)
 	{
