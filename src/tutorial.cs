@@ -248,11 +248,11 @@ public class tutorial : MonoBehaviour {
     }
 
     /// <summary>
-    /// Opens a hint panel and stops game time. When stopper is true, it shows the paged entry
+    /// Opens a hint panel and stops game time. When paged is true, it shows the paged entry
     /// tren[n] from page 0. Otherwise it shows the single entry td[n]. n must be a valid index into
     /// the list being used.
     /// </summary>
-    public void uiact(int n,bool stopper)
+    public void uiact(int n,bool paged)
     {
 
         ps=true;
@@ -261,7 +261,7 @@ public class tutorial : MonoBehaviour {
         Debug.Log(string.Empty + state.nameHash);
         // Resetting tm restarts the OK fade-in and the auto-close timer for the new panel.
         tm = 0;
-        if (stopper)
+        if (paged)
         {
             renc = 0;
             pse.timestopper(false);
