@@ -4,16 +4,16 @@ using UnitySampleAssets.CrossPlatformInput;
 
 public class btact : MonoBehaviour {
 
-	string i;
+	string num;
 
 	// Use this for initialization
 	void Start () {
-		i = nodeact.kasanum.ToString();
+		num = nodeact.kasanum.ToString();
 	}
 
 public void SetUpState(string name){
 		// The name always comes from kasanum as read in Start. For example, 3 gives buy3.
-		name = "buy" + i;
+		name = "buy" + num;
 		CrossPlatformInputManager.SetButtonUp(name);
 	}
 	

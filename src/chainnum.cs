@@ -6,7 +6,7 @@ public class chainnum : MonoBehaviour {
     public GameObject oya;
     public Sprite[] sss;
     public SpriteRenderer spr;
-    float f=1;
+    float vel=1;
     float yposi;
     bool act;
 
@@ -48,7 +48,7 @@ public class chainnum : MonoBehaviour {
         if (act)
         {
             yposi += Time.unscaledDeltaTime * 100;
-            transform.localPosition = new Vector3(-0.4f, Mathf.SmoothDamp(-0 * muki, 0.48f * muki, ref f, 10, 100,yposi), -1.2f);
+            transform.localPosition = new Vector3(-0.4f, Mathf.SmoothDamp(-0 * muki, 0.48f * muki, ref vel, 10, 100,yposi), -1.2f);
         }
         
     }

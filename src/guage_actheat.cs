@@ -23,16 +23,16 @@ public class guage_actheat : MonoBehaviour
     public float lxtm;
     private float yp;
     private Vector4 subc;
-    private float ff;
+    private float noise;
     public SpriteRenderer drk;
     private Vector4 co;
     private float tou;
     public float elp;
-    private string aa;
+    private string spText;
     private bool lv3;
     private Vector4 col;
     public bool act;
-    private string sssl;
+    private string bugText;
 
     /// <summary>
     /// Builds a string of random lowercase letters and digits of the given length.
@@ -67,8 +67,8 @@ public class guage_actheat : MonoBehaviour
         tm = 2;
         elp = 0;
         tou = 0;
-        sssl = GeneratePassword(12);
-        Debug.Log("" + sssl);
+        bugText = GeneratePassword(12);
+        Debug.Log("" + bugText);
         drklx.text = string.Empty;
     }
 
@@ -78,7 +78,7 @@ public class guage_actheat : MonoBehaviour
         {
             if (Time.timeScale > 0.0f)
             {
-                ff = Random.Range(0, 0.02f);
+                noise = Random.Range(0, 0.02f);
                 tm += 5 * Time.deltaTime;
                 lxtm = tm;
                 // After Guage_move, the counter height eases from 2.5 back to 1 in 0.2 seconds.
@@ -106,26 +106,26 @@ public class guage_actheat : MonoBehaviour
             {
                 als.sp = 0;
             }
-            // ff adds up to 0.02 of jitter to the shown value. For example, spmax 1 and sp 0.5
+            // noise adds up to 0.02 of jitter to the shown value. For example, spmax 1 and sp 0.5
             // show "050/100" give or take the jitter.
             if (als.haahaa == false && als.sp < als.spmax * 0.95f)
             {
-                aa = string.Format("{0:000}/{1:000}", Mathf.Abs((als.spmax - (als.sp + ff) * 1) * 100f), als.spmax * 100f);
+                spText = string.Format("{0:000}/{1:000}", Mathf.Abs((als.spmax - (als.sp + noise) * 1) * 100f), als.spmax * 100f);
                 tex.color = col;
                 tem.color = new Vector4(0f, 1f, 1f, 120f / 255f);
             }
             else if (als.haahaa == true || als.sp >= als.spmax * 0.95f)
             {
-                aa = "LOW BLAZE!";
+                spText = "LOW BLAZE!";
                 tex.color = new Vector4(0.83921568627451f, 0.48235294117647f, 0.48235294117647f, 120f / Random.Range(120, 256));
                 tem.color = new Vector4(0.83921568627451f, 0.48235294117647f, 0.48235294117647f, 120f / Random.Range(120, 256));
             }
-            tex.text = aa;
-            tem.text = string.Format("${0:000}", Mathf.Abs((als.spmax - (als.sp + ff) * 1) * 100f));
+            tex.text = spText;
+            tem.text = string.Format("${0:000}", Mathf.Abs((als.spmax - (als.sp + noise) * 1) * 100f));
         }
         else
         {
-            tem.text = "$" + sssl;
+            tem.text = "$" + bugText;
         }
         LateGuage();
     }

@@ -7,7 +7,7 @@ using GooglePlayGames;
 public class setting_sys : MonoBehaviour
 {
     public Text lang;
-    private string sss;
+    private string langName;
     public Text qqq;
     public Slider BGMer;
     public Slider SEer;
@@ -41,13 +41,13 @@ public class setting_sys : MonoBehaviour
         {
             if (Application.systemLanguage == SystemLanguage.Japanese)
             {
-                sss = "jpn";
+                langName = "jpn";
                 PlayerPrefs.SetInt("language", 1);
                 als.word = 1;
             }
             else if (Application.systemLanguage != SystemLanguage.Japanese)
             {
-                sss = "eng";
+                langName = "eng";
                 PlayerPrefs.SetInt("language", 2);
                 als.word = 2;
             }
@@ -222,13 +222,13 @@ public class setting_sys : MonoBehaviour
         }
         if (als.word == 1)
         {
-            sss = "jpn";
+            langName = "jpn";
         }
         else if (als.word == 2)
         {
-            sss = "eng";
+            langName = "eng";
         }
-        lang.text = sss;
-        on_off_ln.text = sss;
+        lang.text = langName;
+        on_off_ln.text = langName;
     }
 }

@@ -28,7 +28,7 @@ public class shop : MonoBehaviour {
 	
     private int[] selnum = new int[3];
     private int num;
-    private int cococ = 0;
+    private int deselects = 0;
     private float tm;
     private int actnum;
     private int pastnum;
@@ -218,7 +218,7 @@ public class shop : MonoBehaviour {
         ni = false;
         actnum = -1;
         pastnum = -1;
-        cococ = 0;
+        deselects = 0;
         pse.timestopper(false);
        
         buy_bt.interactable = false;
@@ -308,14 +308,14 @@ public class shop : MonoBehaviour {
     public void sk_b_side(int id)
     {
         
-        // cococ > 0 means the previous card was deselected by a second tap. In that case no card
+        // deselects > 0 means the previous card was deselected by a second tap. In that case no card
         // is animated back down.
-        if (cococ <= 0)
+        if (deselects <= 0)
         {
             pastnum = actnum;
         }
         else {
-            cococ = 0;
+            deselects = 0;
             pastnum = -1;
         }
         
@@ -417,12 +417,12 @@ public class shop : MonoBehaviour {
     }
 
     /// <summary>
-    /// Tapping the card that is already selected deselects it. cococ counts this and the buy button
+    /// Tapping the card that is already selected deselects it. deselects counts this and the buy button
     /// is disabled.
     /// </summary>
     public void sk_b(int id)
     {
-        if (cococ <= 0)
+        if (deselects <= 0)
         {
             pastnum = actnum;
             
@@ -431,7 +431,7 @@ public class shop : MonoBehaviour {
             tm = 0;
             if (actnum == id)
             {
-                cococ++;
+                deselects++;
                 buy_bt.interactable = false;
                 tex.text = st_de[0];
                 ned.text = st_de[1];
@@ -450,7 +450,7 @@ public class shop : MonoBehaviour {
             buy_bt.interactable = true;
             Text_core(id);
             tm = 0;
-            cococ = 0;
+            deselects = 0;
             actnum = id;
             for (int i = 0; i < 3; i++)
             {
