@@ -15,12 +15,12 @@ public class bgms
     /// The fields are normally filled in the inspector; this constructor is for building entries in
     /// code.
     /// </summary>
-    public bgms(string ss, string ab, Sprite spr, AudioClip aaa)
+    public bgms(string ss, string ab, Sprite spr, AudioClip clip)
     {
         name = ss;
         about =ab;
 		img = spr;
-        oto = aaa;
+        oto = clip;
     }
 }
 

@@ -9,10 +9,10 @@ public class donommr
     /// <summary>
     /// Plain field copy with no checks.
     /// </summary>
-    public donommr(int sts,int nmn,bool aan)
+    public donommr(int sts,int nmn,bool unlocked)
     {
         ste = sts;
         num = nmn;
-        aki = aan;
+        aki = unlocked;
     }
 }

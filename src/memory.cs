@@ -14,7 +14,7 @@ public class memory
     /// No parameter sets mn; sss, jy and sts are accepted but unused.
     /// </summary>
     public imganim ia;
-    public memory(string n,string sv,int i,int ned,Sprite sd,Sprite [] sss,int [] jy,imganim iaaa,string sts)
+    public memory(string n,string sv,int i,int ned,Sprite sd,Sprite [] sss,int [] jy,imganim anim,string sts)
     {
         sav = sv;
         na = n;
@@ -22,7 +22,7 @@ public class memory
         nedan = ned;
         ic = sd;
 
-        ia = iaaa;
+        ia = anim;
 
     }
 }
@@ -36,12 +36,12 @@ public class memory_naiyou
     public Sprite mini;
 
     public int jyun ;
-    public memory_naiyou(Sprite psps,Sprite mimi ,int ju,string ddd)
+    public memory_naiyou(Sprite miniSprite,Sprite sprite ,int ju,string text)
 	{
-        dat = ddd;
-        // psps goes to mini and mimi to ss, opposite to what their order might suggest.
-        mini = psps;
-        ss = mimi;
+        dat = text;
+        // miniSprite goes to mini and sprite to ss.
+        mini = miniSprite;
+        ss = sprite;
         jyun = ju;
 	}
 

@@ -86,11 +86,11 @@ public class MenuContents
     public int btntnum;
     public bool hlpd;
 
-    public MenuContents(string ss, Sprite iii, int bt, bool hhh)
+    public MenuContents(string ss, Sprite img, int bt, bool helped)
     {
         name = ss;
-        icon = iii;
+        icon = img;
         btntnum = bt;
-        hlpd = hhh;
+        hlpd = helped;
     }
 }

@@ -567,9 +567,9 @@ public class shop : MonoBehaviour {
         public string ja_fr;
         public string en_fr;
         public Sprite img;
-        public ShopData(string j , string e , int i , int ne , int sss , bool dodod , string jf , string ef , Sprite s){
+        public ShopData(string j , string e , int i , int ne , int stat , bool isDochi , string jf , string ef , Sprite s){
             ja= j; en = e ; ID = i;
-            nedan = ne; ste = sss; dochi = dodod;
+            nedan = ne; ste = stat; dochi = isDochi;
             ja_fr = jf; en_fr = ef; img = s;
         }
     }
@@ -593,9 +593,9 @@ public class Shopdata{
     public string ja_fr;
     public string en_fr;
     public Sprite img;
-    public Shopdata (string j , string e , int i , int ne , int sss , bool dodod , string jf , string ef , Sprite s){
+    public Shopdata (string j , string e , int i , int ne , int stat , bool isDochi , string jf , string ef , Sprite s){
         ja= j; en = e ; ID = i;
-        nedan = ne; ste = sss; dochi = dodod;
+        nedan = ne; ste = stat; dochi = isDochi;
         ja_fr = jf; en_fr = ef; img = s;
     }
 }

@@ -22,7 +22,7 @@ public class soul_color : MonoBehaviour {
 		public string htu;
 		public int kakau,jyoken,jyo_atai;
 		public soul_data(string j,string e,int i,float k,int at,float b,float r,int ag,float crg,GameObject mm
-		,GameObject mama,Sprite sss,string wawa,int kakaka,int jojo,int ata){
+		,GameObject miniMtrl,Sprite img,string hint,int price,int cond,int ata){
 			snm_ja = j;
 			snm_en = e;
 			ID = i;
@@ -33,11 +33,11 @@ public class soul_color : MonoBehaviour {
 			antigrav = ag;
 			chainrange = crg;
 			mat = mm;
-			minimtrl = mama;
-			sc_img = sss;
-			htu = wawa;
-			kakau = kakaka;
-			jyoken = jojo;
+			minimtrl = miniMtrl;
+			sc_img = img;
+			htu = hint;
+			kakau = price;
+			jyoken = cond;
 			jyo_atai = ata;
 		}
 	}
