@@ -226,8 +226,6 @@ public class statuser : MonoBehaviour
 
             prs[i] = sbj.GetComponentInChildren<ParticleSystem>();
 
-            RectTransform eee = sbj.GetComponent<RectTransform>();
-
             btns = sbj.gameObject.GetComponent<Button>();
 
             Debug.Log("" + nowsc);

@@ -359,7 +359,7 @@ public class tutorial : MonoBehaviour {
     }
 	void NoiseObject(float posi)
 	{
-		GameObject noisese = ObjectPool.instance.GetGameObject(noiser, this.transform.position + new Vector3(posi * 0.34f+0.51f, (we.nps - 1) * -0.64f - 2.56f, 0), this.transform.rotation);
+		ObjectPool.instance.GetGameObject(noiser, this.transform.position + new Vector3(posi * 0.34f+0.51f, (we.nps - 1) * -0.64f - 2.56f, 0), this.transform.rotation);
 	}
     /// <summary>
     /// The main tutorial loop. About every 0.03 s it checks whether the player is falling. When the
@@ -480,7 +480,7 @@ public class tutorial : MonoBehaviour {
                                 }
                                 // Places a we.bgkrm object two rows below the wall, at the column
                                 // derived from lmvn+3.
-                                GameObject gognmn = ObjectPool.instance.GetGameObject(we.bgkrm, this.transform.position + new Vector3((we.lmvn +3) * 0.34f+0.51f, (we.nps+2) * -0.64f, 0), this.transform.rotation);
+                                ObjectPool.instance.GetGameObject(we.bgkrm, this.transform.position + new Vector3((we.lmvn +3) * 0.34f+0.51f, (we.nps+2) * -0.64f, 0), this.transform.rotation);
 
                                 
                                 we.MiniWall();
