@@ -53,14 +53,14 @@ public class help_naiyou : MonoBehaviour
             GameObject node = Instantiate(bt, new Vector3(0f, 0f, 0f), transform.rotation);
             node.transform.SetParent(sc_cont.transform, false);//nodeを生成する
             btns = node.gameObject.GetComponent<Button>();//生成したnodeのボタンのコンポーネントを取得する
-            Text jp = node.GetComponentInChildren<Text>();
+            Text label = node.GetComponentInChildren<Text>();
             if (als.word <= 1)
             {
-                jp.text=i+", "+tt[i].ja;
+                label.text=i+", "+tt[i].ja;
             }
             else
             {
-                jp.text=i+", "+tt[i].en;
+                label.text=i+", "+tt[i].en;
             }
             // Copying i keeps each button bound to its own index.
             int n = i;

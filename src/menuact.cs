@@ -71,12 +71,12 @@ public class menuact : MonoBehaviour
         }
     }
     /// <summary>
-    /// If the help entry for button cnt is still marked and the menu is not busy, help opens in
+    /// If the help entry for button index is still marked and the menu is not busy, help opens in
     /// place of the page.
     /// </summary>
-    public void ButtonAct(string ss,int number,int cnt)
+    public void ButtonAct(string ss,int number,int index)
     {
-        if(!mne.acter&&mne.me[cnt].hlpd)
+        if(!mne.acter&&mne.me[index].hlpd)
         {
             btnss.Sounds(2);
             act = false;

@@ -53,8 +53,8 @@ public class pause_texact : MonoBehaviour {
 			// Grows the entry's width in 8 steps of 130/7; the last step gives 130.
 			for (int a = 0; a < 8; a++) {
 				for (int i = 0; i < 3; i++) {
-					float oi = UnityEngine.Random.Range (0.6f, 0.8f);
-					texs [actnum].color = new Vector4 (175f / 255f, 209f / 255f, 255f / 255f, oi);
+					float alpha = UnityEngine.Random.Range (0.6f, 0.8f);
+					texs [actnum].color = new Vector4 (175f / 255f, 209f / 255f, 255f / 255f, alpha);
 					res [actnum].sizeDelta = new Vector2 (130f / 7f * a * 1, 30);
 				}
 				for (int i = 0; i < 1; i++) {

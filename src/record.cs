@@ -46,8 +46,8 @@ public class record : MonoBehaviour
                     //秒ts
                     int sec = Mathf.FloorToInt(scores - min * 60);
                     //小数点以下ts
-                    float rms = Mathf.Floor(((scores - sec - min * 60) * 100 % 100));
-                    string tm = string.Format("{0:00}:{1:00}:{2:00}", min, sec, rms);
+                    float fractions = Mathf.Floor(((scores - sec - min * 60) * 100 % 100));
+                    string tm = string.Format("{0:00}:{1:00}:{2:00}", min, sec, fractions);
                     tex.text += (tm + "\n");
                 }
             }
