@@ -73,7 +73,7 @@ public class tutorial : MonoBehaviour {
 	void Awake () {
         fadein = false;
 
-        GameObject panel = Instantiate(pan, this.transform.position, this.transform.rotation) as GameObject;
+        GameObject panel = Instantiate(pan, this.transform.position, this.transform.rotation);
 
         // Passing false keeps the panel's local layout instead of preserving its world position
         // under the UI slot.
@@ -153,9 +153,9 @@ public class tutorial : MonoBehaviour {
     /// </summary>
     void sign_gene(int n,float posi,bool stoper)
     {
-        GameObject tutooob = ObjectPool.instance.GetGameObject(ttob, this.transform.position+new Vector3(posi*0.34f+0.51f,(we.nps-1)*-0.64f-2.56f,0), this.transform.rotation);
+        GameObject marker = ObjectPool.instance.GetGameObject(ttob, this.transform.position+new Vector3(posi*0.34f+0.51f,(we.nps-1)*-0.64f-2.56f,0), this.transform.rotation);
 
-        to = tutooob.GetComponent<tutoobj>();
+        to = marker.GetComponent<tutoobj>();
         to.nou = n;
         to.stoper = stoper;
     }
@@ -248,11 +248,11 @@ public class tutorial : MonoBehaviour {
     }
 
     /// <summary>
-    /// Opens a hint panel and stops game time. When stopper is true, it shows the paged entry
+    /// Opens a hint panel and stops game time. When paged is true, it shows the paged entry
     /// tren[n] from page 0. Otherwise it shows the single entry td[n]. n must be a valid index into
     /// the list being used.
     /// </summary>
-    public void uiact(int n,bool stopper)
+    public void uiact(int n,bool paged)
     {
 
         ps=true;
@@ -261,7 +261,7 @@ public class tutorial : MonoBehaviour {
         Debug.Log(string.Empty + state.nameHash);
         // Resetting tm restarts the OK fade-in and the auto-close timer for the new panel.
         tm = 0;
-        if (stopper)
+        if (paged)
         {
             renc = 0;
             pse.timestopper(false);
@@ -354,12 +354,12 @@ public class tutorial : MonoBehaviour {
     /// </summary>
     void tutoOb(float posi,string animname)
     {
-        GameObject tutooob = ObjectPool.instance.GetGameObject(tutoob, this.transform.position + new Vector3(posi * 0.34f+0.51f, (we.nps-1)*-0.64f-2.56f, 0), this.transform.rotation);
-		tutooob.GetComponent<Animator>().Play("Base Layer."+animname, -1, 0f);
+        GameObject marker = ObjectPool.instance.GetGameObject(tutoob, this.transform.position + new Vector3(posi * 0.34f+0.51f, (we.nps-1)*-0.64f-2.56f, 0), this.transform.rotation);
+		marker.GetComponent<Animator>().Play("Base Layer."+animname, -1, 0f);
     }
 	void NoiseObject(float posi)
 	{
-		GameObject noisese = ObjectPool.instance.GetGameObject(noiser, this.transform.position + new Vector3(posi * 0.34f+0.51f, (we.nps - 1) * -0.64f - 2.56f, 0), this.transform.rotation);
+		ObjectPool.instance.GetGameObject(noiser, this.transform.position + new Vector3(posi * 0.34f+0.51f, (we.nps - 1) * -0.64f - 2.56f, 0), this.transform.rotation);
 	}
     /// <summary>
     /// The main tutorial loop. About every 0.03 s it checks whether the player is falling. When the
@@ -480,7 +480,7 @@ public class tutorial : MonoBehaviour {
                                 }
                                 // Places a we.bgkrm object two rows below the wall, at the column
                                 // derived from lmvn+3.
-                                GameObject gognmn = ObjectPool.instance.GetGameObject(we.bgkrm, this.transform.position + new Vector3((we.lmvn +3) * 0.34f+0.51f, (we.nps+2) * -0.64f, 0), this.transform.rotation);
+                                ObjectPool.instance.GetGameObject(we.bgkrm, this.transform.position + new Vector3((we.lmvn +3) * 0.34f+0.51f, (we.nps+2) * -0.64f, 0), this.transform.rotation);
 
                                 
                                 we.MiniWall();
