@@ -48,7 +48,7 @@ public class skill_select : MonoBehaviour {
 	bool activer;
 	public List<Skill_data> sk = new List<Skill_data>();
 	int[] der = new int[3];
-	int actnum,pastnum,cococ;
+	int actnum,pastnum,deselects;
 	int[] selnum = new int[3];
 	int[] itmomak = new int[3];
 	int[] omak_p = new int[3];
@@ -134,7 +134,7 @@ public class skill_select : MonoBehaviour {
 			skg = false;
 			trans.localPosition = new Vector3(0f,1f,0f);
 			ooo = 1;
-			cococ = 0;
+			deselects = 0;
 			actnum = -1;
 			pastnum =-1;
 			animator.SetBool("open",true);
@@ -274,10 +274,10 @@ public class skill_select : MonoBehaviour {
 	/// slid back.
 	/// </summary>
 	public void sk_b_side(int id){
-		if(cococ <= 0){
+		if(deselects <= 0){
 			pastnum = actnum;
 		}else{
-			cococ = 0;
+			deselects = 0;
 			pastnum = -1;
 		}
 		get_bt.interactable = true;
@@ -292,7 +292,7 @@ public class skill_select : MonoBehaviour {
 		TextChange();
 	}
 	public void sk_b(int id){
-		if(cococ <= 0){
+		if(deselects <= 0){
 			pastnum = actnum;
 			get_bt.interactable = true;
 			get_bt.alpha = 1f;
@@ -306,10 +306,10 @@ public class skill_select : MonoBehaviour {
 				flavor_.text = sk[selnum[id]].j_sets;
 			}
 			tm =0;
-			// Pressing the selected card again deselects it and disables the get button; cococ
+			// Pressing the selected card again deselects it and disables the get button; deselects
 			// records that state.
 			if(actnum == id){
-				cococ++;
+				deselects++;
 				get_bt.interactable = false;
 				get_bt.alpha = 0.5f;
 				name_.text = defo[0];
@@ -338,7 +338,7 @@ public class skill_select : MonoBehaviour {
 				flavor_.text = sk[selnum[id]].j_sets;
 			}
 			tm =0;
-			cococ = 0;
+			deselects = 0;
 			actnum = id;
 			for(int i=0;i<3;i++){
 				rct[i].anchoredPosition = vec[i];
