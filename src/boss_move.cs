@@ -205,9 +205,9 @@ public class boss_move : MonoBehaviour {
         hitter = false;
         //アーム座標
         for (int k = 0; k < 2; k++) {
-            GameObject obj = (GameObject)Instantiate(tl, transform.position, transform.rotation);
+            GameObject obj = Instantiate(tl, transform.position, transform.rotation);
             var obj1 = obj.GetComponent<ParticleSystem>();
-            GameObject obj2 = (GameObject)Instantiate(tl, transform.position, transform.rotation);
+            GameObject obj2 = Instantiate(tl, transform.position, transform.rotation);
             var obj3 = obj2.GetComponent<ParticleSystem>();
             ams.Add(new arms(chain[k], obj, obj1,arm[k], obj3,obj2));
             argd[k] = arm[k].GetComponent<Rigidbody2D>();

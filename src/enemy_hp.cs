@@ -161,7 +161,7 @@ public class enemy_hp : MonoBehaviour {
 					if (hp > 0) {
 						// The ice block is spawned only if the enemy is still alive; the iced flag
 						// is set either way.
-						ob = Instantiate (ice_block, transform.position, Quaternion.Euler (0, 0, 0)) as GameObject;
+						ob = Instantiate (ice_block, transform.position, Quaternion.Euler (0, 0, 0));
 						var idble = ob.GetComponent<ice_block> ();
 					
 						idble.trs = gameObject.transform;

@@ -48,7 +48,7 @@ public class mukade2 : MonoBehaviour
         // Only five segments are created; slot 5 is the head, so num must stay at or below 5.
         for (int i = 0; i < 5; i++)
         {
-            ts[i] = (GameObject)Instantiate(tamas, transform.position + new Vector3(0, (-0.12f) * (i + 1)), transform.rotation);
+            ts[i] = Instantiate(tamas, transform.position + new Vector3(0, (-0.12f) * (i + 1)), transform.rotation);
             tp[i] = transform.position + ts[i].transform.position;
             sprs[i] = ts[i].gameObject.GetComponent<SpriteRenderer>();
             rgd[i] = ts[i].GetComponent<Rigidbody2D>();
