@@ -206,10 +206,8 @@ public class boss_move : MonoBehaviour {
         //アーム座標
         for (int k = 0; k < 2; k++) {
             GameObject obj = Instantiate(tl, transform.position, transform.rotation);
-            var obj1 = obj.GetComponent<ParticleSystem>();
             GameObject obj2 = Instantiate(tl, transform.position, transform.rotation);
-            var obj3 = obj2.GetComponent<ParticleSystem>();
-            ams.Add(new arms(chain[k], obj, obj1,arm[k], obj3,obj2));
+            ams.Add(new arms(chain[k], obj, obj.GetComponent<ParticleSystem>(),arm[k], obj2.GetComponent<ParticleSystem>(),obj2));
             argd[k] = arm[k].GetComponent<Rigidbody2D>();
             crgd[k] = chain[k].GetComponent<Rigidbody2D>();
         }

@@ -40,7 +40,7 @@ transform.position+=po*speed*Time.deltaTime+new Vector3(0,Mathf.Sin(timerk*1)*sl
 		for(;;){yield return wait;	
 			// Every 2 seconds each of the two cannons fires one shot.
 			for(int i=0;i<2;i++){
-				GameObject teama=	ObjectPool.instance.GetGameObject(tma,cann[i].transform.position,transform.rotation);
+				ObjectPool.instance.GetGameObject(tma,cann[i].transform.position,transform.rotation);
 			}yield return wait;	
 		}
 	}
