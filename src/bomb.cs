@@ -34,7 +34,6 @@ public class bomb : MonoBehaviour
         area = 0.01f;
         cir.radius = area;
         ParticleSystem.ShapeModule shape = slpl.shape;
-        float am = slpl.duration;
         shape.radius = area;
     }
     void Update()

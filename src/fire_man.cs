@@ -65,7 +65,6 @@ public class fire_man : MonoBehaviour {
 			for(int j=0;j<4;j++){
 			for(int i=4;i<8;i++){
 				spr.sprite=imgs[i];
-				float dd=(i%2)*0.5f;
 				yield return wait_2;
 			}
 			}

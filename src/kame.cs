@@ -145,8 +145,6 @@ public class kame :MonoBehaviour {
 		while (true) {
 			for (int i=0;i<5;i++){
 
-				float iii=(-1+2*i)*0.1f;
-
 				spr.sprite=sss[i+hab];
 
 				yield return wait;
