@@ -6,7 +6,7 @@ using System.Collections;
 /// </summary>
 public class awa_bullet : MonoBehaviour {
 	CircleCollider2D cir;
-	Rigidbody2D rrr;
+	Rigidbody2D rgd;
 	GameObject ga;
 	public GameObject brbbl;
 	
@@ -52,7 +52,7 @@ public class awa_bullet : MonoBehaviour {
 	IEnumerator Acter () {
 		for (;;) {
 			
-				rrr.velocity = Vector3.ClampMagnitude ((ga.transform.position - transform.position) * 100, 10).normalized * 3;
+				rgd.velocity = Vector3.ClampMagnitude ((ga.transform.position - transform.position) * 100, 10).normalized * 3;
 				del ();
 		}
 	}

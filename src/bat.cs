@@ -14,14 +14,14 @@ public class bat : MonoBehaviour {
 	public float speed;
 	float timerk;
 	public float haba,slow;
-	int nnn;
+	int ofs;
 	bool act;
 	void Awake () {
 		spr = GetComponent<SpriteRenderer> ();
 	}
 	// Use this for initialization
 	void OnEnable () {
-		nnn = 0;
+		ofs = 0;
 		StartCoroutine ("SprRandom");
 		act = false;
 	}
@@ -34,7 +34,7 @@ public class bat : MonoBehaviour {
 		for (;;) {
 			for (int i = 0; i < num; i++) {
 				// imgs needs at least num + 4 entries, because the chase frames start at index 4.
-				spr.sprite = imgs [i + nnn];
+				spr.sprite = imgs [i + ofs];
 				if (!act){
 				yield return wait;
 				} else {
@@ -51,25 +51,25 @@ public class bat : MonoBehaviour {
 			act = true;
 		}
 		if (!act) {
-			nnn = 0;
+			ofs = 0;
 			stop = 0.2f;
 		} else {
 			act = true;
 			timerk += haba * Time.deltaTime;
-			Vector3 oho = als.plrt.position;
-			Vector3 hoo = oho - transform.position;
-			hoo = hoo.normalized;
+			Vector3 playerPos = als.plrt.position;
+			Vector3 direction = playerPos - transform.position;
+			direction = direction.normalized;
 			// Steady chase at speed toward the player, plus a vertical bob whose rate is set by
 			// haba and height by slow.
-			transform.position = transform.position + hoo * speed * Time.deltaTime + new Vector3 (0, Mathf.Sin (timerk * 1f) * slow* Time.deltaTime * 80, 0);
+			transform.position = transform.position + direction * speed * Time.deltaTime + new Vector3 (0, Mathf.Sin (timerk * 1f) * slow* Time.deltaTime * 80, 0);
 			transform.position = new Vector3 (transform.position.x, transform.position.y, 0);
 			// The bat faces the player; scale x is 1 while it is to the player's right.
-			if (transform.position.x >= oho.x) {
+			if (transform.position.x >= playerPos.x) {
 				transform.localScale = new Vector3 (1, 1, 1); 
 			} else {
 				transform.localScale = new Vector3 (-1, 1, 1);
 			}
-			nnn = 4;
+			ofs = 4;
 			stop = 0.06f;
 		}
 	}

@@ -16,7 +16,7 @@ public class bon:MonoBehaviour{
 	float dash;
 	AudioSource ads;
 	Vector4 col;
-	string nana;
+	string lastTag;
 	void Awake(){
 		ads=GetComponent<AudioSource>();
 		enem=GetComponent<enemy_hp>();
@@ -49,7 +49,7 @@ public class bon:MonoBehaviour{
 			}
 	}
 	void OnDisable(){
-		if(burst&&enem.hp<=0&&nana!="soul"){ObjectPool.instance.GetGameObject(bomb,transform.position,transform.rotation);
+		if(burst&&enem.hp<=0&&lastTag!="soul"){ObjectPool.instance.GetGameObject(bomb,transform.position,transform.rotation);
 			ObjectPool.instance.ReleaseGameObject(this.gameObject);
 			}
 	}
@@ -65,10 +65,10 @@ public class bon:MonoBehaviour{
 		if(c.gameObject.tag=="atk"&&burst){
 			enem.hp=0;
 			}
-		// nana keeps the last tag that touched it; OnDisable skips the bomb when that tag was
+		// lastTag keeps the last tag that touched it; OnDisable skips the bomb when that tag was
 		// "soul".
 		if((c.gameObject.tag=="atk")||(c.gameObject.tag=="soul")||(c.gameObject.tag=="player")){
-			nana=c.gameObject.tag;
+			lastTag=c.gameObject.tag;
 		}
 	}
 	IEnumerator Anim (){

@@ -17,11 +17,11 @@ public class darksheep : MonoBehaviour {
     public float pow;
     float xp;
 
-    enemy_hp hhh;
+    enemy_hp eh;
     float subp;
     void Awake() {
         spr= GetComponent<SpriteRenderer>();
-        hhh=GetComponent<enemy_hp>();
+        eh=GetComponent<enemy_hp>();
         rgd =GetComponent<Rigidbody2D>();
         hab=0;
         muki=-1;

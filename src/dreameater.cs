@@ -57,15 +57,15 @@ public class dreameater : MonoBehaviour {
 	}
     void Move () {
         timerk+= haba *Time.deltaTime;
-        Vector3 vv=als.plrt.position;
-        Vector3 vvv =(vv - transform.position);
-        vvv=vvv.normalized;
+        Vector3 playerPos=als.plrt.position;
+        Vector3 direction =(playerPos - transform.position);
+        direction=direction.normalized;
         // The sine term adds a vertical bob. haba sets its frequency and slow sets its height,
         // scaled by 80.
-        transform.position =transform.position +  vvv*speed*pow*Time.deltaTime 
+        transform.position =transform.position +  direction*speed*pow*Time.deltaTime 
             + new Vector3(0,Mathf.Sin(timerk * 1)*slow*Time.deltaTime *80,0);
         
-        if (transform.position.x >= vv.x) {
+        if (transform.position.x >= playerPos.x) {
             transform.localScale=new Vector3(1,1,1);
         } else {
             transform.localScale=new Vector3(-1,1,1);

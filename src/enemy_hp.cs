@@ -395,13 +395,13 @@ public class enemy_hp : MonoBehaviour {
 					if (als.plrhp > als.plrhp_max) {
 						als.plrhp = als.plrhp_max;
 
-						var kkk = ObjectPool.instance.GetGameObject (hppls, transform.position, transform.rotation);
-						kkk.GetComponent<effect_word> ().sss="¥+0";
+						var word = ObjectPool.instance.GetGameObject (hppls, transform.position, transform.rotation);
+						word.GetComponent<effect_word> ().sss="¥+0";
 							
 					} else {
 
-						var kkk = ObjectPool.instance.GetGameObject (hppls, transform.position, transform.rotation);
-						kkk.GetComponent<effect_word> ().sss="¥+1";
+						var word = ObjectPool.instance.GetGameObject (hppls, transform.position, transform.rotation);
+						word.GetComponent<effect_word> ().sss="¥+1";
 						
 					}
 				}

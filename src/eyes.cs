@@ -86,19 +86,19 @@ public class eyes : MonoBehaviour {
 	{
 
 		yield return new WaitForSeconds (0.2f);
-		WaitForSeconds waot = new WaitForSeconds (1.5f);
-		WaitForSeconds waot_2 = new WaitForSeconds (0.03f);
+		WaitForSeconds wait = new WaitForSeconds (1.5f);
+		WaitForSeconds wait_2 = new WaitForSeconds (0.03f);
 	
 		
 		while (true) {
-			yield return waot;
+			yield return wait;
 
 			se_tarminal.setmnl.Sounds(2);
 
 			// Eleven steps alternate normal and brightened colour, ending on the bright one.
 			for (int i=0;i<11;i++){
 				spr.color=new Vector4(col.x+(i%2)*0.5f,col.y+(i%2)*0.5f,col.z+(i%2)*0.5f,1f);
-				yield return waot_2;
+				yield return wait_2;
 
 			}
 			se_tarminal.setmnl.Sounds(1);

@@ -101,9 +101,9 @@ public class headroid : MonoBehaviour {
 		var pts = new Vector2 (transform.position.x, transform.position.y);
 		var per = tg - pts;
 
-		var vvvv = per.normalized;
+		var direction = per.normalized;
 
-		aa = Quaternion.FromToRotation (Vector3.up, new Vector3 (vvvv.x, vvvv.y));
+		aa = Quaternion.FromToRotation (Vector3.up, new Vector3 (direction.x, direction.y));
 		core.transform.rotation = Quaternion.Lerp (core.transform.rotation, aa, rs);
 		tm += Time.deltaTime * 1 * angle;
 
@@ -125,8 +125,8 @@ public class headroid : MonoBehaviour {
 			spn.SetActive(false);
 			bxd.enabled=true;
 
-			var ppss=als.plrt.position;
-			if(transform.position.x>ppss.x){
+			var playerPos=als.plrt.position;
+			if(transform.position.x>playerPos.x){
 				transform.localScale=new Vector3(1,1,1);
 			}else{
 				transform.localScale=new Vector3(-1,1,1);

@@ -18,7 +18,7 @@ public class kame :MonoBehaviour {
 
 	private int hab;
 
-	private enemy_hp hhh;
+	private enemy_hp eh;
 
 	private float muki;
 
@@ -39,7 +39,7 @@ public class kame :MonoBehaviour {
 	{
 		spr = GetComponent<SpriteRenderer> ();
 
-		hhh = GetComponent<enemy_hp> ();
+		eh = GetComponent<enemy_hp> ();
 
 		rgd=GetComponent<Rigidbody2D>();
 
@@ -121,7 +121,7 @@ public class kame :MonoBehaviour {
 			spr.color=col;
 
 			// A killing hit clears the act and hab set just above.
-			if(hhh.hp<=0){
+			if(eh.hp<=0){
 				act=false;
 				hab=0;
 			}

@@ -27,10 +27,10 @@ public class propera : MonoBehaviour
 	   {
  		      while (true) {
   			      // Spawn height is random within the middle 80% of the sprite; xp is not used.
-  			      float yyy = Random.Range (-yp / 2f, yp / 2f);
+  			      float dy = Random.Range (-yp / 2f, yp / 2f);
   			      // hou is the x scale, so a negative scale flips both the spawn offset and the
   			      // direction of travel.
-  			      GameObject ge = ObjectPool.instance.GetGameObject (awa [Random.Range (0, awa.Length)], transform.position + new Vector3 (0.29f * hou, yyy, 0), transform.rotation);
+  			      GameObject ge = ObjectPool.instance.GetGameObject (awa [Random.Range (0, awa.Length)], transform.position + new Vector3 (0.29f * hou, dy, 0), transform.rotation);
   			      ge.GetComponent<Rigidbody2D> ().velocity = new Vector2 (1, 0) * hou;
   			      // Random spacing from 0.07 s up to wm; a wm below 0.07 makes the range run
   			      // backwards.
