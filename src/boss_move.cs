@@ -603,9 +603,9 @@ public class boss_move : MonoBehaviour {
     {
         for (int i = 0; i < 4; i++)
         {
-            // min alternates between 1 and -1 so the explosions fall on either side of the body.
-            int min = -1 + (2 - (i % 2 * 2));
-            ObjectPool.instance.GetGameObject(bossbreak, hontai.transform.position + new Vector3(0.32f * 0.75f * min + Random.Range(-5, 6) * 0.01f, -0.01f * 3 + Random.Range(-5, 6) * 0.01f), this.transform.rotation);
+            // muki alternates between 1 and -1 so the explosions fall on either side of the body.
+            int muki = -1 + (2 - (i % 2 * 2));
+            ObjectPool.instance.GetGameObject(bossbreak, hontai.transform.position + new Vector3(0.32f * 0.75f * muki + Random.Range(-5, 6) * 0.01f, -0.01f * 3 + Random.Range(-5, 6) * 0.01f), this.transform.rotation);
             // The arm-hand switch and the second body sprite happen once, on the second explosion
             // only.
             if(i >= 1 && i < 2)
@@ -1037,18 +1037,18 @@ public class boss_move : MonoBehaviour {
                         ptn = 0;
                         kaku = hontai.transform.localPosition.x;
                         tm = 0;
-                        float ffff = 0;
+                        float muki = 0;
                         if (als.plrt.position.x >= hontai.transform.position.x)
                         {
-                            ffff = 1f;
+                            muki = 1f;
                         }
                         else
                         {
-                            ffff = -1f;
+                            muki = -1f;
                         }
                         // The dash target is 3 or 4 tiles of 0.32 toward the player, clamped to
                         // ±0.85, the arms' x positions.
-                        hxp = Random.Range(3,5) * 0.32f * ffff + kaku;
+                        hxp = Random.Range(3,5) * 0.32f * muki + kaku;
                         if (hxp >= 0.85f)
                         {
                             hxp = 0.85f;

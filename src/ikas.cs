@@ -10,21 +10,21 @@ public class ikas : MonoBehaviour {
 	public float min;
 	public float max;
 	public float stop;
-	private float yp;
+	private float xp;
 	private float posi;
 	private float muki;
-	private float yg;
-	private float ununl;
+	private float xg;
+	private float px;
 
 	private float tm;
 
 	private void OnEnable()
 	{
-		yg = transform.position.x;
-		yp = 0;
+		xg = transform.position.x;
+		xp = 0;
 		posi = 0;
 		tm = 0;
-		ununl = 0;
+		px = 0;
 
 		StartCoroutine ("SprRandom");
 
@@ -39,10 +39,10 @@ public class ikas : MonoBehaviour {
 	{
 		StopCoroutine ("SprRandom");
 
-		yg = 0;
-		yp = 0;
+		xg = 0;
+		xp = 0;
 		posi = 0;
-		ununl = 0;
+		px = 0;
 	}
 
 	private void Update()
@@ -50,9 +50,9 @@ public class ikas : MonoBehaviour {
 		tm+=Time.deltaTime;
 
 		// tm restarts at 0 each step, so SmoothStep covers the move in about one second.
-		ununl = Mathf.SmoothStep (yg, yg + yp, tm);
+		px = Mathf.SmoothStep (xg, xg + xp, tm);
 
-		transform.position=new Vector2(ununl , transform.position.y);
+		transform.position=new Vector2(px , transform.position.y);
 	}
 	IEnumerator SprRandom()
 	{
@@ -62,9 +62,9 @@ public class ikas : MonoBehaviour {
 
 			posi=Random.Range(min,max);
 
-			yg=transform.position.x;
+			xg=transform.position.x;
 			// Each step moves min to max units against muki.
-			yp=-posi*muki;
+			xp=-posi*muki;
 
 			for(int i=0;i<num;i++){
 				yield return new WaitForSeconds(stop);

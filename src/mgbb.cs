@@ -6,14 +6,14 @@ public class mgbb : MonoBehaviour
     public float speed;
     public GameObject guard;
     float gp;
-    int min;    //移動方向決める
+    int muki;    //移動方向決める
     void OnEnable()
     {
         // Bullets drift toward the centre: spawned on the left they move right, otherwise left.
         if(transform.position.x < 0){
-            min = 1;
+            muki = 1;
         }else{
-            min = -1;
+            muki = -1;
         }
         gp = 0;
     }
@@ -27,7 +27,7 @@ public class mgbb : MonoBehaviour
             //かけ算で二乗にする
             gp -= Time.deltaTime * .008f;
             // gp is the fall per 1/60 s, so the fall is the same at any frame rate.
-            transform.position += new Vector3(speed * Time.deltaTime * .16f * min, gp * Time.deltaTime * 60);
+            transform.position += new Vector3(speed * Time.deltaTime * .16f * muki, gp * Time.deltaTime * 60);
         }
     }
     void OnTriggerEnter2D(Collider2D c){

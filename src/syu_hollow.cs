@@ -28,9 +28,9 @@ public class syu_hollow : MonoBehaviour
 
     private void OnEnable()
     {
-        Vector2 yp = new Vector2(als.plrt.position.x, als.plrt.position.y) - new Vector2(transform.position.x, transform.position.y);
-        yp = yp.normalized;
-        core.transform.rotation = Quaternion.FromToRotation(Vector3.up, yp);
+        Vector2 from = new Vector2(als.plrt.position.x, als.plrt.position.y) - new Vector2(transform.position.x, transform.position.y);
+        from = from.normalized;
+        core.transform.rotation = Quaternion.FromToRotation(Vector3.up, from);
         kai = -1;
         tm = 0;
         int rand = Random.Range(0, 100);
@@ -101,11 +101,11 @@ public class syu_hollow : MonoBehaviour
         {
             return;
         }
-        Vector2 rr = new Vector2(als.plrt.position.x, als.plrt.position.y) - new Vector2(transform.position.x, transform.position.y);
-        rr = rr.normalized;
+        Vector2 to = new Vector2(als.plrt.position.x, als.plrt.position.y) - new Vector2(transform.position.x, transform.position.y);
+        to = to.normalized;
         
 
-        aa = Quaternion.FromToRotation(Vector3.up, rr);
+        aa = Quaternion.FromToRotation(Vector3.up, to);
 
         // rs is the fraction of the way turned toward the player each frame, so turn speed depends
         // on frame rate.

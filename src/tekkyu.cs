@@ -9,7 +9,7 @@ public class tekkyu : MonoBehaviour
     [SerializeField] float hou;
     [SerializeField] float atai;
     [SerializeField] float wait;
-    float min;
+    float muki;
     int ptn;
     float plrx;
     float tm;
@@ -23,7 +23,7 @@ public class tekkyu : MonoBehaviour
     private void OnEnable()
     {
         tm = 0;
-        min = 1;
+        muki = 1;
         StartCoroutine("Moving");
     }
 
@@ -52,9 +52,9 @@ public class tekkyu : MonoBehaviour
     private void FixedUpdate()
     {
 
-        // Force accumulates into velocity; min flips sign on each wall contact to mirror
+        // Force accumulates into velocity; muki flips sign on each wall contact to mirror
         // horizontal pushes.
-        rgd.velocity += new Vector2(hou * min, pow)*Time.fixedDeltaTime;
+        rgd.velocity += new Vector2(hou * muki, pow)*Time.fixedDeltaTime;
         rgd.position = new Vector3(rgd.position.x, rgd.position.y, 0);
     }
 
@@ -63,7 +63,7 @@ public class tekkyu : MonoBehaviour
     {
         if (c.gameObject.tag == "wall")
         {
-            min *= -1;
+            muki *= -1;
         }
     }
 
@@ -90,7 +90,7 @@ public class tekkyu : MonoBehaviour
             hou = 0;
             pow = 0;
             rgd.velocity = Vector2.zero;
-            min = 1;
+            muki = 1;
             int rand = Random.Range(0, 100);
             // Pushes toward the player's side three times in four, away otherwise.
             if (plrx > transform.position.x)
