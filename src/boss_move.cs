@@ -153,13 +153,13 @@ public class boss_move : MonoBehaviour {
         public GameObject am;
         public ParticleSystem alpl;
         public GameObject line_2;
-        public arms(GameObject g,GameObject aa,ParticleSystem n,GameObject ar,ParticleSystem ss,GameObject lala){
-            this.obj = g;
-            this.line = aa;
-            this.slpl = n;
-            this.am = ar;
-            this.alpl = ss;
-            this.line_2 = lala;
+        public arms(GameObject obj,GameObject line,ParticleSystem slpl,GameObject am,ParticleSystem alpl,GameObject line_2){
+            this.obj = obj;
+            this.line = line;
+            this.slpl = slpl;
+            this.am = am;
+            this.alpl = alpl;
+            this.line_2 = line_2;
         }
     }
     private void Awake(){
@@ -819,10 +819,10 @@ public class boss_move : MonoBehaviour {
                                 }
                                 adsc.PlayOneShot(adc[5]);
                                 seta.Sounds(12);
-                                var appp = ObjectPool.instance.GetGameObject(bullet,
+                                var spawned = ObjectPool.instance.GetGameObject(bullet,
                                     cano[canoptn].transform.position + new Vector3(0.36f * (-1 + (2 - canoptn * 2)), (i % 3) * 0.07f - 0.07f, 0), transform.rotation);
-                                appp.GetComponent<Rigidbody2D>().velocity = new Vector2(1 * (-1 + (2 - canoptn * 2)), Random.Range(-0.1f, 0.1f));
-                                appp.transform.localScale = new Vector3(-1 * (-1 + (2 - canoptn * 2)), 1, 1);
+                                spawned.GetComponent<Rigidbody2D>().velocity = new Vector2(1 * (-1 + (2 - canoptn * 2)), Random.Range(-0.1f, 0.1f));
+                                spawned.transform.localScale = new Vector3(-1 * (-1 + (2 - canoptn * 2)), 1, 1);
                             }
                             yield return null;
                             // The wind-down runs the same frames with the delays in reverse order,
@@ -909,8 +909,8 @@ public class boss_move : MonoBehaviour {
                 tm = 0;
                 for (int q = 0; q < 1; q++)
                 {
-                    var appp = ObjectPool.instance.GetGameObject(db_spr, cge.transform.position, transform.rotation);
-                    appp.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 1.2f);
+                    var spawned = ObjectPool.instance.GetGameObject(db_spr, cge.transform.position, transform.rotation);
+                    spawned.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 1.2f);
                 }
                 yield return null;
                 kaku = hontai.transform.localPosition.x;
@@ -1070,8 +1070,8 @@ public class boss_move : MonoBehaviour {
                         }
                         for (int w = 0; w < 3; w++)
                         {
-                            var appp = ObjectPool.instance.GetGameObject(dekablt, cge.transform.position, transform.rotation);
-                            appp.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 3.2f);
+                            var spawned = ObjectPool.instance.GetGameObject(dekablt, cge.transform.position, transform.rotation);
+                            spawned.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 3.2f);
                             for (int i = 0; i < cgefct.Length - 5; i++)
                             {
                                 _cge.sprite = cgefct[i];
@@ -1251,8 +1251,8 @@ public class boss_move : MonoBehaviour {
     /// </summary>
     private void enemypopper(int enemynum, float xp)
     {
-        var appp = ObjectPool.instance.GetGameObject(ene_pop, transform.position + new Vector3(xp, -0.32f*2, 0), transform.rotation);
-        ep = appp.GetComponent<eb_insty>();
+        var spawned = ObjectPool.instance.GetGameObject(ene_pop, transform.position + new Vector3(xp, -0.32f*2, 0), transform.rotation);
+        ep = spawned.GetComponent<eb_insty>();
         ep.Generated(enemynum);
     }
 }
