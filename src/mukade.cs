@@ -14,7 +14,7 @@ public class mukade : MonoBehaviour {
     float[] p;
     float[] mi;
     float[] ma;
-    float[] fff;
+    float[] phase;
     Rigidbody2D[] rgd;
 
     [Range(1,5)]
@@ -34,7 +34,7 @@ public class mukade : MonoBehaviour {
         p = new float[6];
         mi = new float[6];
         ma = new float[6];
-        fff = new float[6];
+        phase = new float[6];
         sprs = new SpriteRenderer[6];
         rgd = new Rigidbody2D[6];
         for (int i = 0; i < 5; i++)
@@ -44,7 +44,7 @@ public class mukade : MonoBehaviour {
             sprs[i] = ts[i].gameObject.GetComponent<SpriteRenderer>();
             rgd[i] = ts[i].GetComponent<Rigidbody2D>();
             ts[i].SetActive(false);
-            fff[i] = (0.05f) * i;
+            phase[i] = (0.05f) * i;
         }
         ts[5] = gameObject;
     }
@@ -57,7 +57,7 @@ public class mukade : MonoBehaviour {
             ts[i].SetActive(true);
             // Staggers each segment's sway phase by 0.2 so the column waves instead of moving in
             // step.
-            fff[i] = (0.2f) * i;
+            phase[i] = (0.2f) * i;
             mi[i] = 0;
             ma[i] = 1;
             tm[i] = 0;
@@ -71,7 +71,7 @@ public class mukade : MonoBehaviour {
                 sprs[i].sprite = sss[0];
             }
         }
-        fff[5] = ( 0.1f );
+        phase[5] = ( 0.1f );
         mi[5] = 0;
         ma[5] = 1;
         tm[5] = 0;
@@ -83,25 +83,25 @@ public class mukade : MonoBehaviour {
 
         direction = direction.normalized;
         transform.position += direction * speed * Time.deltaTime;
-            tamamove(0, fff[0]);
-            tamamove(1, fff[1]);
-            tamamove(2, fff[2]);
-            tamamove(3, fff[3]);
-            tamamove(4, fff[4]);
+            tamamove(0, phase[0]);
+            tamamove(1, phase[1]);
+            tamamove(2, phase[2]);
+            tamamove(3, phase[3]);
+            tamamove(4, phase[4]);
 
         p[5] = Mathf.SmoothStep(mi[5], ma[5], tm[5]);
         // Reverses the sway when SmoothStep reaches an end, so p runs 0 to 1 and back once per
         // second.
         if (p[5] == 0)
         {
-            fff[5] = 0;
+            phase[5] = 0;
             mi[5] = 0;
             ma[5] = 1;
             tm[5] = 0;
         }
         else if (p[5] == 1)
         {
-            fff[5] = 0;
+            phase[5] = 0;
             mi[5] = 1;
             ma[5] = 0;
             tm[5] = 0;
@@ -140,14 +140,14 @@ public class mukade : MonoBehaviour {
         p[number] = Mathf.SmoothStep(mi[number], ma[number], tm[number] + f);
         if (p[number] == 0)
         {
-            fff[number] = 0;
+            phase[number] = 0;
             mi[number] = 0;
             ma[number] = 1;
             tm[number] = 0;
         }
         else if (p[number] == 1)
         {
-            fff[number] = 0;
+            phase[number] = 0;
             mi[number] = 1;
             ma[number] = 0;
             tm[number] = 0;

@@ -15,7 +15,7 @@ public class mukade2 : MonoBehaviour
     float[] p;
     float[] mi;
     float[] ma;
-    float[] fff;
+    float[] phase;
     Rigidbody2D[] rgd;
 
     [Range(1, 5)]
@@ -42,7 +42,7 @@ public class mukade2 : MonoBehaviour
         p = new float[6];
         mi = new float[6];
         ma = new float[6];
-        fff = new float[6];
+        phase = new float[6];
         sprs = new SpriteRenderer[6];
         rgd = new Rigidbody2D[6];
         // Only five segments are created; slot 5 is the head, so num must stay at or below 5.
@@ -53,7 +53,7 @@ public class mukade2 : MonoBehaviour
             sprs[i] = ts[i].gameObject.GetComponent<SpriteRenderer>();
             rgd[i] = ts[i].GetComponent<Rigidbody2D>();
             ts[i].SetActive(false);
-            fff[i] = (0.05f) * i;
+            phase[i] = (0.05f) * i;
         }
         ts[5] = gameObject;
     }
@@ -62,7 +62,7 @@ public class mukade2 : MonoBehaviour
         for (int i = 0; i < num; i++)
         {
             ts[i].SetActive(true);
-            fff[i] = (0.2f) * i;
+            phase[i] = (0.2f) * i;
             mi[i] = 0;
             ma[i] = 1;
             tm[i] = 0;
@@ -75,7 +75,7 @@ public class mukade2 : MonoBehaviour
                 sprs[i].sprite = sss[0];
             }
         }
-        fff[5] = (0.1f);
+        phase[5] = (0.1f);
         mi[5] = 0;
         ma[5] = 1;
         tm[5] = 0;
@@ -91,11 +91,11 @@ public class mukade2 : MonoBehaviour
         // below.
         direction = direction.normalized + new Vector3(0,2,0);
         transform.position += direction * speed * Time.deltaTime;
-        tamamove(0, fff[0]);
-        tamamove(1, fff[1]);
-        tamamove(2, fff[2]);
-        tamamove(3, fff[3]);
-        tamamove(4, fff[4]);
+        tamamove(0, phase[0]);
+        tamamove(1, phase[1]);
+        tamamove(2, phase[2]);
+        tamamove(3, phase[3]);
+        tamamove(4, phase[4]);
         timerk += haba * Time.deltaTime;
         transform.position = transform.position + new Vector3(Mathf.Sin(timerk) * slow * 40 * Time.deltaTime, 0, 0);
     }
