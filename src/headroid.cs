@@ -32,7 +32,7 @@ public class headroid : MonoBehaviour {
 
 	public GameObject core;
 
-	private Quaternion aa;
+	private Quaternion rot;
 
 	public float angle;
 
@@ -103,8 +103,8 @@ public class headroid : MonoBehaviour {
 
 		var direction = per.normalized;
 
-		aa = Quaternion.FromToRotation (Vector3.up, new Vector3 (direction.x, direction.y));
-		core.transform.rotation = Quaternion.Lerp (core.transform.rotation, aa, rs);
+		rot = Quaternion.FromToRotation (Vector3.up, new Vector3 (direction.x, direction.y));
+		core.transform.rotation = Quaternion.Lerp (core.transform.rotation, rot, rs);
 		tm += Time.deltaTime * 1 * angle;
 
 	}

@@ -24,7 +24,7 @@ public class miniika : MonoBehaviour
     [SerializeField]
     float wait;
     WaitForSeconds wa;
-    Quaternion aa;
+    Quaternion rot;
 
     bool act;
 
@@ -157,8 +157,8 @@ public class miniika : MonoBehaviour
             return;
         }
         Vector2 to = (new Vector2(als.plrt.position.x, als.plrt.position.y) - new Vector2(this.transform.position.x, this.transform.position.y)).normalized;
-        aa = Quaternion.FromToRotation(Vector3.up, to);
-        core.transform.rotation = Quaternion.Lerp(core.transform.rotation, aa, rs);
+        rot = Quaternion.FromToRotation(Vector3.up, to);
+        core.transform.rotation = Quaternion.Lerp(core.transform.rotation, rot, rs);
         tm += (Time.deltaTime * 1) * angle;
     }
 

@@ -16,7 +16,7 @@ public class syu_hollow : MonoBehaviour
     int kaku;
     float kai;
     float tm;
-    Quaternion aa;
+    Quaternion rot;
 
     private void Awake()
     {
@@ -105,11 +105,11 @@ public class syu_hollow : MonoBehaviour
         to = to.normalized;
         
 
-        aa = Quaternion.FromToRotation(Vector3.up, to);
+        rot = Quaternion.FromToRotation(Vector3.up, to);
 
         // rs is the fraction of the way turned toward the player each frame, so turn speed depends
         // on frame rate.
-        core.transform.rotation = Quaternion.Lerp(core.transform.rotation, aa, rs);
+        core.transform.rotation = Quaternion.Lerp(core.transform.rotation, rot, rs);
 
         tm += Time.deltaTime * 1 * angle;
         
