@@ -259,8 +259,8 @@ public class enemy_hp : MonoBehaviour {
 					als.eatnum += 3+(int)als.skl_n [18];
 					als.eattime = als.ep;
 
-					var ss = ObjectPool.instance.GetGameObject (eatup, c.transform.position, Quaternion.Euler (0, 0, 0));
-					ss.GetComponent<effect_word> ().sss="&+"+(3+(int)als.skl_n [18]);
+					var word = ObjectPool.instance.GetGameObject (eatup, c.transform.position, Quaternion.Euler (0, 0, 0));
+					word.GetComponent<effect_word> ().sss="&+"+(3+(int)als.skl_n [18]);
 					ObjectPool.instance.GetGameObject (del_e, c.transform.position, Quaternion.Euler (0, 0, 0));
 					adkr += 3;
 
@@ -270,8 +270,8 @@ public class enemy_hp : MonoBehaviour {
 
 					als.eattime =als.ep;
 					als.eatnum++;
-					var ff = ObjectPool.instance.GetGameObject (eatup, transform.position, Quaternion.Euler (0, 0, 0));
-					ff.GetComponent<effect_word> ().sss="&+"+1;
+					var word = ObjectPool.instance.GetGameObject (eatup, transform.position, Quaternion.Euler (0, 0, 0));
+					word.GetComponent<effect_word> ().sss="&+"+1;
 
 					ObjectPool.instance.GetGameObject (del_e, transform.position, Quaternion.Euler (0, 0, 0));
 
@@ -284,8 +284,8 @@ public class enemy_hp : MonoBehaviour {
 					als.eattime = als.ep;
 					als.eatnum+=1+(int)als.skl_n [18];
 
-					var ss = ObjectPool.instance.GetGameObject (eatup, transform.position, Quaternion.Euler (0, 0, 0));
-					ss.GetComponent<effect_word> ().sss="&+"+(1+(int)als.skl_n [18]);
+					var word = ObjectPool.instance.GetGameObject (eatup, transform.position, Quaternion.Euler (0, 0, 0));
+					word.GetComponent<effect_word> ().sss="&+"+(1+(int)als.skl_n [18]);
 
 					ObjectPool.instance.GetGameObject (del_e, transform.position, Quaternion.Euler (0, 0, 0));
 
@@ -296,8 +296,8 @@ public class enemy_hp : MonoBehaviour {
 					als.eattime = als.ep;
 					als.eatnum=als.eatnum;
 
-					var ss = ObjectPool.instance.GetGameObject (eatup, transform.position, Quaternion.Euler (0, 0, 0));
-					ss.GetComponent<effect_word> ().sss="&+0";
+					var word = ObjectPool.instance.GetGameObject (eatup, transform.position, Quaternion.Euler (0, 0, 0));
+					word.GetComponent<effect_word> ().sss="&+0";
 					ObjectPool.instance.GetGameObject (del_e, transform.position, Quaternion.Euler (0, 0, 0));
 
 					@record.bites++;
