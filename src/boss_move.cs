@@ -153,13 +153,13 @@ public class boss_move : MonoBehaviour {
         public GameObject am;
         public ParticleSystem alpl;
         public GameObject line_2;
-        public arms(GameObject g,GameObject aa,ParticleSystem n,GameObject ar,ParticleSystem ss,GameObject lala){
-            this.obj = g;
-            this.line = aa;
-            this.slpl = n;
-            this.am = ar;
-            this.alpl = ss;
-            this.line_2 = lala;
+        public arms(GameObject obj,GameObject line,ParticleSystem slpl,GameObject am,ParticleSystem alpl,GameObject line_2){
+            this.obj = obj;
+            this.line = line;
+            this.slpl = slpl;
+            this.am = am;
+            this.alpl = alpl;
+            this.line_2 = line_2;
         }
     }
     private void Awake(){
@@ -205,11 +205,9 @@ public class boss_move : MonoBehaviour {
         hitter = false;
         //アーム座標
         for (int k = 0; k < 2; k++) {
-            GameObject obj = (GameObject)Instantiate(tl, transform.position, transform.rotation);
-            var obj1 = obj.GetComponent<ParticleSystem>();
-            GameObject obj2 = (GameObject)Instantiate(tl, transform.position, transform.rotation);
-            var obj3 = obj2.GetComponent<ParticleSystem>();
-            ams.Add(new arms(chain[k], obj, obj1,arm[k], obj3,obj2));
+            GameObject obj = Instantiate(tl, transform.position, transform.rotation);
+            GameObject obj2 = Instantiate(tl, transform.position, transform.rotation);
+            ams.Add(new arms(chain[k], obj, obj.GetComponent<ParticleSystem>(),arm[k], obj2.GetComponent<ParticleSystem>(),obj2));
             argd[k] = arm[k].GetComponent<Rigidbody2D>();
             crgd[k] = chain[k].GetComponent<Rigidbody2D>();
         }
@@ -605,9 +603,9 @@ public class boss_move : MonoBehaviour {
     {
         for (int i = 0; i < 4; i++)
         {
-            // min alternates between 1 and -1 so the explosions fall on either side of the body.
-            int min = -1 + (2 - (i % 2 * 2));
-            ObjectPool.instance.GetGameObject(bossbreak, hontai.transform.position + new Vector3(0.32f * 0.75f * min + Random.Range(-5, 6) * 0.01f, -0.01f * 3 + Random.Range(-5, 6) * 0.01f), this.transform.rotation);
+            // muki alternates between 1 and -1 so the explosions fall on either side of the body.
+            int muki = -1 + (2 - (i % 2 * 2));
+            ObjectPool.instance.GetGameObject(bossbreak, hontai.transform.position + new Vector3(0.32f * 0.75f * muki + Random.Range(-5, 6) * 0.01f, -0.01f * 3 + Random.Range(-5, 6) * 0.01f), this.transform.rotation);
             // The arm-hand switch and the second body sprite happen once, on the second explosion
             // only.
             if(i >= 1 && i < 2)
@@ -821,10 +819,10 @@ public class boss_move : MonoBehaviour {
                                 }
                                 adsc.PlayOneShot(adc[5]);
                                 seta.Sounds(12);
-                                var appp = ObjectPool.instance.GetGameObject(bullet,
+                                var spawned = ObjectPool.instance.GetGameObject(bullet,
                                     cano[canoptn].transform.position + new Vector3(0.36f * (-1 + (2 - canoptn * 2)), (i % 3) * 0.07f - 0.07f, 0), transform.rotation);
-                                appp.GetComponent<Rigidbody2D>().velocity = new Vector2(1 * (-1 + (2 - canoptn * 2)), Random.Range(-0.1f, 0.1f));
-                                appp.transform.localScale = new Vector3(-1 * (-1 + (2 - canoptn * 2)), 1, 1);
+                                spawned.GetComponent<Rigidbody2D>().velocity = new Vector2(1 * (-1 + (2 - canoptn * 2)), Random.Range(-0.1f, 0.1f));
+                                spawned.transform.localScale = new Vector3(-1 * (-1 + (2 - canoptn * 2)), 1, 1);
                             }
                             yield return null;
                             // The wind-down runs the same frames with the delays in reverse order,
@@ -911,8 +909,8 @@ public class boss_move : MonoBehaviour {
                 tm = 0;
                 for (int q = 0; q < 1; q++)
                 {
-                    var appp = ObjectPool.instance.GetGameObject(db_spr, cge.transform.position, transform.rotation);
-                    appp.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 1.2f);
+                    var spawned = ObjectPool.instance.GetGameObject(db_spr, cge.transform.position, transform.rotation);
+                    spawned.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 1.2f);
                 }
                 yield return null;
                 kaku = hontai.transform.localPosition.x;
@@ -1039,18 +1037,18 @@ public class boss_move : MonoBehaviour {
                         ptn = 0;
                         kaku = hontai.transform.localPosition.x;
                         tm = 0;
-                        float ffff = 0;
+                        float muki = 0;
                         if (als.plrt.position.x >= hontai.transform.position.x)
                         {
-                            ffff = 1f;
+                            muki = 1f;
                         }
                         else
                         {
-                            ffff = -1f;
+                            muki = -1f;
                         }
                         // The dash target is 3 or 4 tiles of 0.32 toward the player, clamped to
                         // ±0.85, the arms' x positions.
-                        hxp = Random.Range(3,5) * 0.32f * ffff + kaku;
+                        hxp = Random.Range(3,5) * 0.32f * muki + kaku;
                         if (hxp >= 0.85f)
                         {
                             hxp = 0.85f;
@@ -1072,8 +1070,8 @@ public class boss_move : MonoBehaviour {
                         }
                         for (int w = 0; w < 3; w++)
                         {
-                            var appp = ObjectPool.instance.GetGameObject(dekablt, cge.transform.position, transform.rotation);
-                            appp.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 3.2f);
+                            var spawned = ObjectPool.instance.GetGameObject(dekablt, cge.transform.position, transform.rotation);
+                            spawned.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 3.2f);
                             for (int i = 0; i < cgefct.Length - 5; i++)
                             {
                                 _cge.sprite = cgefct[i];
@@ -1253,8 +1251,8 @@ public class boss_move : MonoBehaviour {
     /// </summary>
     private void enemypopper(int enemynum, float xp)
     {
-        var appp = ObjectPool.instance.GetGameObject(ene_pop, transform.position + new Vector3(xp, -0.32f*2, 0), transform.rotation);
-        ep = appp.GetComponent<eb_insty>();
+        var spawned = ObjectPool.instance.GetGameObject(ene_pop, transform.position + new Vector3(xp, -0.32f*2, 0), transform.rotation);
+        ep = spawned.GetComponent<eb_insty>();
         ep.Generated(enemynum);
     }
 }

@@ -161,7 +161,7 @@ public class enemy_hp : MonoBehaviour {
 					if (hp > 0) {
 						// The ice block is spawned only if the enemy is still alive; the iced flag
 						// is set either way.
-						ob = Instantiate (ice_block, transform.position, Quaternion.Euler (0, 0, 0)) as GameObject;
+						ob = Instantiate (ice_block, transform.position, Quaternion.Euler (0, 0, 0));
 						var idble = ob.GetComponent<ice_block> ();
 					
 						idble.trs = gameObject.transform;
@@ -259,8 +259,8 @@ public class enemy_hp : MonoBehaviour {
 					als.eatnum += 3+(int)als.skl_n [18];
 					als.eattime = als.ep;
 
-					var ss = ObjectPool.instance.GetGameObject (eatup, c.transform.position, Quaternion.Euler (0, 0, 0));
-					ss.GetComponent<effect_word> ().sss="&+"+(3+(int)als.skl_n [18]);
+					var word = ObjectPool.instance.GetGameObject (eatup, c.transform.position, Quaternion.Euler (0, 0, 0));
+					word.GetComponent<effect_word> ().sss="&+"+(3+(int)als.skl_n [18]);
 					ObjectPool.instance.GetGameObject (del_e, c.transform.position, Quaternion.Euler (0, 0, 0));
 					adkr += 3;
 
@@ -270,8 +270,8 @@ public class enemy_hp : MonoBehaviour {
 
 					als.eattime =als.ep;
 					als.eatnum++;
-					var ff = ObjectPool.instance.GetGameObject (eatup, transform.position, Quaternion.Euler (0, 0, 0));
-					ff.GetComponent<effect_word> ().sss="&+"+1;
+					var word = ObjectPool.instance.GetGameObject (eatup, transform.position, Quaternion.Euler (0, 0, 0));
+					word.GetComponent<effect_word> ().sss="&+"+1;
 
 					ObjectPool.instance.GetGameObject (del_e, transform.position, Quaternion.Euler (0, 0, 0));
 
@@ -284,8 +284,8 @@ public class enemy_hp : MonoBehaviour {
 					als.eattime = als.ep;
 					als.eatnum+=1+(int)als.skl_n [18];
 
-					var ss = ObjectPool.instance.GetGameObject (eatup, transform.position, Quaternion.Euler (0, 0, 0));
-					ss.GetComponent<effect_word> ().sss="&+"+(1+(int)als.skl_n [18]);
+					var word = ObjectPool.instance.GetGameObject (eatup, transform.position, Quaternion.Euler (0, 0, 0));
+					word.GetComponent<effect_word> ().sss="&+"+(1+(int)als.skl_n [18]);
 
 					ObjectPool.instance.GetGameObject (del_e, transform.position, Quaternion.Euler (0, 0, 0));
 
@@ -296,8 +296,8 @@ public class enemy_hp : MonoBehaviour {
 					als.eattime = als.ep;
 					als.eatnum=als.eatnum;
 
-					var ss = ObjectPool.instance.GetGameObject (eatup, transform.position, Quaternion.Euler (0, 0, 0));
-					ss.GetComponent<effect_word> ().sss="&+0";
+					var word = ObjectPool.instance.GetGameObject (eatup, transform.position, Quaternion.Euler (0, 0, 0));
+					word.GetComponent<effect_word> ().sss="&+0";
 					ObjectPool.instance.GetGameObject (del_e, transform.position, Quaternion.Euler (0, 0, 0));
 
 					@record.bites++;
@@ -395,13 +395,13 @@ public class enemy_hp : MonoBehaviour {
 					if (als.plrhp > als.plrhp_max) {
 						als.plrhp = als.plrhp_max;
 
-						var kkk = ObjectPool.instance.GetGameObject (hppls, transform.position, transform.rotation);
-						kkk.GetComponent<effect_word> ().sss="¥+0";
+						var word = ObjectPool.instance.GetGameObject (hppls, transform.position, transform.rotation);
+						word.GetComponent<effect_word> ().sss="¥+0";
 							
 					} else {
 
-						var kkk = ObjectPool.instance.GetGameObject (hppls, transform.position, transform.rotation);
-						kkk.GetComponent<effect_word> ().sss="¥+1";
+						var word = ObjectPool.instance.GetGameObject (hppls, transform.position, transform.rotation);
+						word.GetComponent<effect_word> ().sss="¥+1";
 						
 					}
 				}
