@@ -93,9 +93,9 @@ public class boxer:MonoBehaviour{
 		yield return new WaitForSeconds(0.03f);}
 		se_tarminal.setmnl.Sounds(0);
 		GameObject ta=ObjectPool.instance.GetGameObject(tama,transform.position,transform.rotation);
-		Rigidbody2D rrr=ta.gameObject.GetComponent<Rigidbody2D>();
+		Rigidbody2D trgd=ta.gameObject.GetComponent<Rigidbody2D>();
 		// The shot flies at 2 units per second toward the facing side.
-		rrr.velocity=new Vector3(ff*2,0,0);
+		trgd.velocity=new Vector3(ff*2,0,0);
 		ta.transform.localScale=new Vector3(ff,1,1);
 		spr.sprite=ss[6];yield return wait;
 		spr.sprite=ss[7];yield return wait_2;

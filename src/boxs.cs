@@ -80,8 +80,8 @@ public class boxs : MonoBehaviour {
 	{
 		while (true) {
 			for (int i = 0; i <2; i++) {
-				float iii = (-1 + 2 * i) * 0.05f;
-				spr.color = new Vector4 (iii, iii, iii, 1) + defc;
+				float shade = (-1 + 2 * i) * 0.05f;
+				spr.color = new Vector4 (shade, shade, shade, 1) + defc;
 				yield return new WaitForSeconds (0.1f);
 			}
 		}

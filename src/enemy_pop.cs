@@ -40,12 +40,12 @@ public class enemy_pop : MonoBehaviour {
 		}
 	}
 
-	public void Generated(int enemynum,int kaisuu,int tateyoko,Vector3 vetcorer)
+	public void Generated(int enemynum,int kaisuu,int tateyoko,Vector3 vector)
 	{
 		actn = enemynum;
 		kaisu = kaisuu;
 		tayo = tateyoko;
-		vec = vetcorer;
+		vec = vector;
 	}
 
 	IEnumerator Gene()

@@ -120,10 +120,10 @@ public class enemy_room : MonoBehaviour {
 	/// <summary>
 	/// Ignored unless idle, so a fight can't restart while one is running.
 	/// </summary>
-	public void RoomActiver(int i,Transform gege)
+	public void RoomActiver(int i,Transform spot)
 	{
 		if (act == 0) {
-			posi = gege;
+			posi = spot;
 			actnum = i;
 			act = 1;
 			gauge.SetActive (true);
@@ -168,8 +168,8 @@ public class enemy_room : MonoBehaviour {
 			als.spmax += shdb.sd[itmn].ste * 0.01f;
 		}
 
-		GameObject ttt = ObjectPool.instance.GetGameObject (bnsefc, als.plrt.position, transform.rotation);
-		effect_word ew = ttt.GetComponent<effect_word> ();
+		GameObject efc = ObjectPool.instance.GetGameObject (bnsefc, als.plrt.position, transform.rotation);
+		effect_word ew = efc.GetComponent<effect_word> ();
 		ew.sss = shdb.sd [itmn].ja_fr;
 
 		ObjectPool.instance.ReleaseGameObject (g_n);

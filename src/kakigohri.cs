@@ -4,7 +4,7 @@ public class kakigohri : MonoBehaviour {
 
 	private float tm;
 	private float yposi;
-	private spranim sss;
+	private spranim anim;
 	private int act;
 	public float speed;
 	public GameObject core;
@@ -12,7 +12,7 @@ public class kakigohri : MonoBehaviour {
 	private bool once;
 
 	void Awake(){
-		sss = core.GetComponent<spranim>();
+		anim = core.GetComponent<spranim>();
 	}
 	void OnEnable(){
 		once = false;
@@ -20,7 +20,7 @@ public class kakigohri : MonoBehaviour {
 		act = 0;
 		core.SetActive (true);
 		wall.SetActive (true);
-		sss.enabled = false;
+		anim.enabled = false;
 		core.transform.localPosition = new Vector2(0, 0.64f);
 	}
 
@@ -51,7 +51,7 @@ public class kakigohri : MonoBehaviour {
 			once = true;
 			tm = 0;
 			se_tarminal.setmnl.Sounds (3);
-			sss.enabled = true;
+			anim.enabled = true;
 		}
 	}
 }

@@ -24,7 +24,7 @@ public class lgt_turtle : MonoBehaviour
 
     private int hab;//スプライト配列の基準
 
-    private enemy_hp hhh;//敵HPスクリプトの格納
+    private enemy_hp ehp;//敵HPスクリプトの格納
 
     private float muki;//移動方向判定
 
@@ -45,7 +45,7 @@ public class lgt_turtle : MonoBehaviour
     void Awake()
     {
         spr = GetComponent<SpriteRenderer>();
-        hhh = GetComponent<enemy_hp>();
+        ehp = GetComponent<enemy_hp>();
         rgd = GetComponent<Rigidbody2D>();
         col = spr.color;
         act = false;
@@ -93,7 +93,7 @@ public class lgt_turtle : MonoBehaviour
         isHit = Physics2D.Raycast(this.transform.position, (this.transform.right * muki), 0.18f, mask);
         if (isHit)
         {
-            float xxxp = 0;
+            float snapx = 0;
             // The hit object must carry a BoxCollider2D, or box is null and the next line throws.
             BoxCollider2D box = isHit.collider.gameObject.GetComponent<BoxCollider2D>();
             if (box.transform.position.x > this.transform.position.x)
@@ -101,15 +101,15 @@ public class lgt_turtle : MonoBehaviour
                 muki = -1;
                 // Snaps to the wall's near edge so the turtle cannot sink into it before
                 // reversing.
-                xxxp = isHit.collider.gameObject.transform.position.x - (box.size.x / 2) + box.offset.x;
+                snapx = isHit.collider.gameObject.transform.position.x - (box.size.x / 2) + box.offset.x;
             }
             else
             {
                 muki = 1;
-                xxxp = isHit.collider.gameObject.transform.position.x + (box.size.x / 2) + box.offset.x;
+                snapx = isHit.collider.gameObject.transform.position.x + (box.size.x / 2) + box.offset.x;
             }
             this.transform.localScale = new Vector3(muki, 1, 1);
-            this.transform.position = new Vector3(xxxp, this.transform.position.y);
+            this.transform.position = new Vector3(snapx, this.transform.position.y);
             // A second wall hit within 0.1 s of the last is treated as being wedged, so the turtle
             // is lifted by half the wall's height.
             if (fujyou <= 0.1f)
@@ -141,7 +141,7 @@ public class lgt_turtle : MonoBehaviour
             hab = 5;
             spr.color = col;
             // A hit that leaves hp at zero or below drops back to the unlit frames.
-            if (hhh.hp <= 0)
+            if (ehp.hp <= 0)
             {
                 act = false;
                 hab = 0;

@@ -33,7 +33,7 @@ public class line_spark : MonoBehaviour {
 	private float level;
 	private bool pa;
 	private bool once;
-	private Vector4 ccc;
+	private Vector4 defc;
 
 
 	private float nega;
@@ -42,7 +42,7 @@ public class line_spark : MonoBehaviour {
 		act = false;
 		pa = false;
 		once = false;
-		ccc = tama [0].color;
+		defc = tama [0].color;
 		// Five receivers are owned by this object and destroyed with it. tama must hold at least
 		// six slots, since slot 0 is its own.
 		res = new GameObject[5];
@@ -124,9 +124,9 @@ public class line_spark : MonoBehaviour {
 			spark.SetActive (true);
 			yield return wa_2;
 			pa = false;
-			tama [0].color = ccc;
+			tama [0].color = defc;
 			if (ptn == 1) {
-				tama [(int)trc / 2].color = ccc;
+				tama [(int)trc / 2].color = defc;
 			}
 			spark.SetActive (false);
 			yield return wa_3;
@@ -197,7 +197,7 @@ public class line_spark : MonoBehaviour {
 				g.SetActive (false);
 			}
 			foreach (SpriteRenderer sp in tama) {
-				sp.color = ccc;
+				sp.color = defc;
 			}
 			act = false;
 			pa = false;

@@ -41,8 +41,8 @@ public class posimover : MonoBehaviour {
 		}
 	}
 	void SpriteSss(){
-		int _four = UnityEngine.Random.Range(0,sc[nm].sss.Length);
-		spr.sprite = sc[nm].sss[_four];
+		int _idx = UnityEngine.Random.Range(0,sc[nm].sss.Length);
+		spr.sprite = sc[nm].sss[_idx];
 	}
 
 }

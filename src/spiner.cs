@@ -13,10 +13,10 @@ public class spiner : MonoBehaviour
         public GameObject line;
 
 
-        public Spinel(GameObject g, GameObject aa, ParticleSystem n)
+        public Spinel(GameObject g, GameObject ln, ParticleSystem n)
         {
             obj = g;
-            line = aa;
+            line = ln;
             slpl = n;
         }
     }

@@ -53,8 +53,8 @@ public class stone_big : MonoBehaviour {
 			for(int i=0;i<2;i++){
 			// Alternates the colour 0.1 darker and 0.1 brighter than the original every 0.06
 			// seconds.
-			float _upori = (-1 + 2*i)*0.1f;
-				spr.color = new Vector4(_upori,_upori,_upori,1f) + defc;
+			float shade = (-1 + 2*i)*0.1f;
+				spr.color = new Vector4(shade,shade,shade,1f) + defc;
 				yield return new WaitForSeconds(0.06f);
 			}
 		}

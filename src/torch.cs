@@ -85,8 +85,8 @@ public class torch : MonoBehaviour
                 for (int i = 0; i < 2; i++)
                 {
                     // An unlit torch flashes between the default colour minus 0.1 and plus 0.1.
-                    float iii = (-1 + 2 * i) * 0.1f;
-                    tor.color = new Vector4(iii, iii, iii, 1) + defc;
+                    float shade = (-1 + 2 * i) * 0.1f;
+                    tor.color = new Vector4(shade, shade, shade, 1) + defc;
                     yield return wait;
                 }
             }

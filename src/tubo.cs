@@ -54,14 +54,14 @@ public class tubo : MonoBehaviour
 
     IEnumerator Looper()
     {
-	    WaitForSeconds ait =new WaitForSeconds(0.06f);
-	    WaitForSeconds ait_2 =new WaitForSeconds(2f);
-	    Vector3 colo = new Vector3(0, 0.16f);
+	    WaitForSeconds wait =new WaitForSeconds(0.06f);
+	    WaitForSeconds wait_2 =new WaitForSeconds(2f);
+	    Vector3 ofs = new Vector3(0, 0.16f);
     while (true)
     {
         if (!act)
         {
-            yield return ait;
+            yield return wait;
         }
         else
         {
@@ -75,16 +75,16 @@ public class tubo : MonoBehaviour
                 for (int i = 0; i < 4; i++)
                 {
                     spr.sprite = sss[i];
-                    yield return ait;
+                    yield return wait;
                 }
                 spr.sprite = sss[0];
-                ObjectPool.instance.GetGameObject(obj, transform.position + colo, transform.rotation);
+                ObjectPool.instance.GetGameObject(obj, transform.position + ofs, transform.rotation);
 
             }
             yield return null;
             spr.sprite = sss[0];
             // A 2 s pause separates bursts.
-            yield return ait_2;
+            yield return wait_2;
         }
     }
     }
