@@ -524,16 +524,16 @@ public class wall_eta : MonoBehaviour
                     {
                         int cvb = Random.Range(0, 100);
                         int randa = Random.Range(0, 150);
-                        int aza = 0;
+                        int enemynum = 0;
                         if (cvb < 50)
                         {
-                            aza = 4;
+                            enemynum = 4;
                         }
                         else
                         {
-                            aza = 7;
+                            enemynum = 7;
                         }
-                        Ep_box(aza,5, 2, new Vector3(3f,5f));
+                        Ep_box(enemynum,5, 2, new Vector3(3f,5f));
                         yield return null;
                     }
                     else
@@ -725,26 +725,26 @@ public class wall_eta : MonoBehaviour
         }
         else
         {
-            int hoo = Random.Range(0, 190);
-            if (hoo < 65)
+            int pick = Random.Range(0, 190);
+            if (pick < 65)
             {
                 StartCoroutine(TrapToge(0.8f));
             }
-            else if (hoo >= 65 && hoo < 130)
+            else if (pick >= 65 && pick < 130)
             {
                 StartCoroutine(TrapNoko(4));
             }
-            else if (hoo >= 130 && hoo < 145)
+            else if (pick >= 130 && pick < 145)
             {
                 StartCoroutine(TogeSide(false, 0.8f));
             }
-            else if (hoo >= 145 && hoo < 160)
+            else if (pick >= 145 && pick < 160)
             {
                 TrapProp();
                 e_gene(Random.Range(0, enen.Length));
 
             }
-            else if (hoo >= 160 && hoo < 180)
+            else if (pick >= 160 && pick < 180)
             {
                 StartCoroutine(TrapPress());
             }
@@ -802,21 +802,21 @@ public class wall_eta : MonoBehaviour
         }
         else
         {
-            int hoo = Random.Range(0,280);
+            int pick = Random.Range(0,280);
             if (ptn_ == 0)
             {
                 ptn_++;
-                if (hoo < 40)
+                if (pick < 40)
                 {
                     StartCoroutine(TogeSide(false, 0.8f));
                 }
-                else if (hoo >= 40  && hoo < 100)
+                else if (pick >= 40  && pick < 100)
                 {
                     StartCoroutine(TrapNoko(3));
                 }
-                else if(hoo >= 100 && hoo < 130)
+                else if(pick >= 100 && pick < 130)
                 {
-                    if (hoo > 110)
+                    if (pick > 110)
                     {
                         StartCoroutine(WallThin(0));
                         ObjectPool.instance.GetGameObject(edb.ene[(int)enemy_type.weirdDarkness].prf, transform.position + new Vector3(xp + (0.34f * (lmvn + 0.5f)) + 0.02f, -0.64f * (nps - 1f) + yp, 0f), Quaternion.Euler(0f, 0f, 90f));
@@ -828,11 +828,11 @@ public class wall_eta : MonoBehaviour
                         TrapLine();
                     }
                 }
-                else if (hoo >= 130 && hoo < 190)
+                else if (pick >= 130 && pick < 190)
                 {
                     TrapKakigo(0);
                 }
-                else if(hoo >= 190 && hoo <250)
+                else if(pick >= 190 && pick <250)
                 {
                     TrapTokabe(3);
                 }
@@ -843,17 +843,17 @@ public class wall_eta : MonoBehaviour
             }
             else
             {
-                if (hoo < 40)
+                if (pick < 40)
                 {
                     StartCoroutine(TogeSide(false, 0.8f));
                 }
-                else if (hoo >= 40 && hoo < 100)
+                else if (pick >= 40 && pick < 100)
                 {
                     StartCoroutine(TrapNoko(3));
                 }
-                else if (hoo >= 100 && hoo < 130)
+                else if (pick >= 100 && pick < 130)
                 {
-                    if (hoo > 110)
+                    if (pick > 110)
                     {
                         StartCoroutine(WallThin(0));
                         ObjectPool.instance.GetGameObject(edb.ene[(int)enemy_type.weirdDarkness].prf, transform.position + new Vector3(xp + (0.34f * (lmvn + 0.5f)) + 0.02f, -0.64f * (nps - 1f) + yp, 0f), Quaternion.Euler(0f, 0f, 90f));
@@ -865,11 +865,11 @@ public class wall_eta : MonoBehaviour
                         TrapLine();
                     }
                 }
-                else if (hoo >= 130 && hoo < 190)
+                else if (pick >= 130 && pick < 190)
                 {
                     StartCoroutine(TrapPunch());
                 }
-                else if (hoo >= 190 && hoo < 250)
+                else if (pick >= 190 && pick < 250)
                 {
                     TrapBlzPanel(0);
                 }
@@ -935,13 +935,13 @@ public class wall_eta : MonoBehaviour
             }
 
 
-            int era = Random.Range(0, 100);
-            if (era <= 60)
+            int rad = Random.Range(0, 100);
+            if (rad <= 60)
             {
                 e_gene(Random.Range(0, enen.Length));
                 LivedGene(Random.Range(0, 3));
             }
-            else if (era >= 90)
+            else if (rad >= 90)
             {
                 for (int i = 0; i < Random.Range(1, 3); i++)
                 {
@@ -954,8 +954,8 @@ public class wall_eta : MonoBehaviour
         }
         else
         {
-            int hoe = Random.Range(0, 145);
-            lv3_ptn(hoe);
+            int pick = Random.Range(0, 145);
+            lv3_ptn(pick);
             if (rand <= 40)
             {
                 e_gene(Random.Range(0, enen.Length));
@@ -1088,12 +1088,12 @@ public class wall_eta : MonoBehaviour
             else if (rand >= 50 && rand < 100)
             {
                 StartCoroutine(togechibi());
-                int era = Random.Range(0, 100);
-                if (era <= 70)
+                int rad = Random.Range(0, 100);
+                if (rad <= 70)
                 {
                     e_gene(Random.Range(0, enen.Length));
                 }
-                else if (era >= 90)
+                else if (rad >= 90)
                 {
                     for (int i = 0; i < Random.Range(1, 1); i++)
                     {
@@ -1108,8 +1108,8 @@ public class wall_eta : MonoBehaviour
 
             int patto = Random.Range(0, 2);
 
-            int rabb = Random.Range(0, 220);
-            lv4_ptn(rabb, Random.Range(0, 2));
+            int pick = Random.Range(0, 220);
+            lv4_ptn(pick, Random.Range(0, 2));
             if (rand <= 50)
             {
                 e_gene(Random.Range(0, enen.Length));
@@ -1172,14 +1172,14 @@ public class wall_eta : MonoBehaviour
                     {
                         int rrr = Random.Range(0, 100);
                         int rrrr = Random.Range(0, 150);
-                        int raznp = 0;
+                        int enemynum = 0;
                         if (rrr < 50)
                         {
-                            raznp = 4;
+                            enemynum = 4;
                         }
                         else
                         {
-                            raznp = 7;
+                            enemynum = 7;
                         }
                         // A 3-wide passage at a random column before the enemy box room.
                         movin = Random.Range(-3, 2);
@@ -1187,7 +1187,7 @@ public class wall_eta : MonoBehaviour
                         lmvn = movin - 3;
                         MiniWall();
                         WallCore(0);
-                        Ep_box(raznp, 5, 2, new Vector3(3f, 5f));
+                        Ep_box(enemynum, 5, 2, new Vector3(3f, 5f));
 
                         float tare = xp + (0.34f * (movin - 3.5f));
                         if (rrrr < 50) { Togekuru(0, 4, 2f, 0.8f, -tare, 1.76f, -1, 0f); }
@@ -1935,14 +1935,14 @@ public class wall_eta : MonoBehaviour
     IEnumerator TogeSide(bool pow, float nagasa)
     {
         cantgo = true;
-        int papa = 0;
+        int extra = 0;
         if (pow == false)
         {
-            papa = 0;
+            extra = 0;
         }
         else
         {
-            papa = Random.Range(0, chngcnt + 1);
+            extra = Random.Range(0, chngcnt + 1);
         }
         int ran = Random.Range(0, 50);
         movin = Random.Range(-1, 3) + wp;
@@ -1965,13 +1965,13 @@ public class wall_eta : MonoBehaviour
         if (ran < 50)
         {
             int rr = -1 + (2 - ((Random.Range(0, 2)) * 2));
-            Togekuru(0, 3 + papa, 2f, nagasa, -0.17f, 0.24f * rr, -1, 0f);
-            Togekuru(0, 3 + papa, 2f, nagasa, 1.19f, -0.24f * rr, -1, 180f);
+            Togekuru(0, 3 + extra, 2f, nagasa, -0.17f, 0.24f * rr, -1, 0f);
+            Togekuru(0, 3 + extra, 2f, nagasa, 1.19f, -0.24f * rr, -1, 180f);
         }
         else
         {
-            Togekuru(0, 3 + papa, 2f, nagasa, -0.17f, 0f, -1, 0f);
-            Togekuru(0, 3 + papa, 2f, nagasa, 1.19f, 0f, -1, 180f);
+            Togekuru(0, 3 + extra, 2f, nagasa, -0.17f, 0f, -1, 0f);
+            Togekuru(0, 3 + extra, 2f, nagasa, 1.19f, 0f, -1, 180f);
         }
 
         for (int i = 0; i < 4; i++)
@@ -2055,9 +2055,9 @@ public class wall_eta : MonoBehaviour
         WallCore(0);
         yield return null;
 
-        // bbb cancels the 0.34 * (movin - 3.5) that Togekuru adds. Offsets built as 0.34 * column
-        // - bbb therefore land at that absolute column.
-        float bbb = 0.34f * (movin - 3.5f);
+        // shift cancels the 0.34 * (movin - 3.5) that Togekuru adds. Offsets built as 0.34 * column
+        // - shift therefore land at that absolute column.
+        float shift = 0.34f * (movin - 3.5f);
 
         if (ran < 25)
         {//トゲ分の箱生成
@@ -2077,21 +2077,21 @@ public class wall_eta : MonoBehaviour
         }
         else if (ran >= 75 && ran < 100)
         {
-            Togekuru(0, 6, 2f, 0.2f, (0.34f * (movin - 1.4f)) - bbb, 0f, -1, 0f);
-            Togekuru(0, 6, 2f, 0.2f, (0.34f * (lmvn + 1.4f)) - bbb, 0f, -1, 180f);
+            Togekuru(0, 6, 2f, 0.2f, (0.34f * (movin - 1.4f)) - shift, 0f, -1, 0f);
+            Togekuru(0, 6, 2f, 0.2f, (0.34f * (lmvn + 1.4f)) - shift, 0f, -1, 180f);
         }
         else if (ran >= 100 && ran < 125)
         {
-            Togekuru(0, 6, 2f, 0.2f, (0.34f * (movin - 1.4f)) - bbb, 0.24f, -1, 0f);
-            Togekuru(0, 6, 2f, 0.2f, (0.34f * (lmvn + 1.4f)) - bbb, 0.24f, -1, 180f);
-            Togekuru(0, 6, 2f, 0.2f, (0.34f * (movin - ((movin - lmvn) / 2f))) - bbb, -0.48f, -1, 180f);
+            Togekuru(0, 6, 2f, 0.2f, (0.34f * (movin - 1.4f)) - shift, 0.24f, -1, 0f);
+            Togekuru(0, 6, 2f, 0.2f, (0.34f * (lmvn + 1.4f)) - shift, 0.24f, -1, 180f);
+            Togekuru(0, 6, 2f, 0.2f, (0.34f * (movin - ((movin - lmvn) / 2f))) - shift, -0.48f, -1, 180f);
         }
         else//縦三列
         {
-            Togekuru(0, 6, 2f, 0.2f, (0.34f * ((movin - ((movin - lmvn) / 2)) + 0.16f)) - bbb, 0.16f, -1, 0f);
-            Togekuru(0, 6, 2f, 0.2f, (0.34f * ((lmvn + ((movin - lmvn) / 2)) - 0.16f)) - bbb, 0.16f, -1, 180f);
-            Togekuru(0, 6, 2f, 0.2f, (0.34f * ((movin - ((movin - lmvn) / 2)) + 0.16f)) - bbb, -0.16f, -1, 0f);
-            Togekuru(0, 6, 2f, 0.2f, (0.34f * ((lmvn + ((movin - lmvn) / 2)) - 0.16f)) - bbb, -0.16f, -1, 180f);
+            Togekuru(0, 6, 2f, 0.2f, (0.34f * ((movin - ((movin - lmvn) / 2)) + 0.16f)) - shift, 0.16f, -1, 0f);
+            Togekuru(0, 6, 2f, 0.2f, (0.34f * ((lmvn + ((movin - lmvn) / 2)) - 0.16f)) - shift, 0.16f, -1, 180f);
+            Togekuru(0, 6, 2f, 0.2f, (0.34f * ((movin - ((movin - lmvn) / 2)) + 0.16f)) - shift, -0.16f, -1, 0f);
+            Togekuru(0, 6, 2f, 0.2f, (0.34f * ((lmvn + ((movin - lmvn) / 2)) - 0.16f)) - shift, -0.16f, -1, 180f);
         }
         for (int i = 0; i < 7; i++)
         {
@@ -2107,8 +2107,8 @@ public class wall_eta : MonoBehaviour
         cantgo = true;
         int ran = Random.Range(0, 100);
 
-        int rara = Random.Range(0, 100);
-        if (rara < 50)
+        int side = Random.Range(0, 100);
+        if (side < 50)
         {
             movin = Random.Range(0, 3);
             lmvn = movin - 4;
@@ -2325,9 +2325,9 @@ transform.position + new Vector3(xp + (0.34f * (movin - 1.5f)), -0.64f * (nps + 
         {
             for (int j = 0; j < yoko + 1; j++)
             {
-                GameObject flower = ObjectPool.instance.GetGameObject(blzpnl,
+                GameObject panel = ObjectPool.instance.GetGameObject(blzpnl,
                 transform.position + new Vector3(xp + (0.34f * (movin - 1.5f - 2 * j)), -0.64f * (nps + 1) + yp, 2f), transform.rotation);
-                bp = flower.GetComponent<blaze_panel>();
+                bp = panel.GetComponent<blaze_panel>();
                 bp.delay = (i + j) * 0.2f;
             }
             WallCore(0);
@@ -2385,7 +2385,7 @@ transform.position + new Vector3(xp + (0.34f * (movin - 1.5f)), -0.64f * (nps + 
     private IEnumerator HakoFloor(int ptn, int haba)
     {
         cantgo = true;
-        int popo = Random.Range(3, 6);
+        int takasa = Random.Range(3, 6);
         movin = Random.Range(-1, 3) + wp;
         if (movin >= 3)
         {
@@ -2400,10 +2400,10 @@ transform.position + new Vector3(xp + (0.34f * (movin - 1.5f)), -0.64f * (nps + 
         yield return null;
         if (ptn == 0)
         {
-            for (int l = 0; l < popo; l++)
+            for (int l = 0; l < takasa; l++)
             {
                 // The first and last rows stay free of boxes, so entry and exit are always open.
-                if (l > 0 && l < popo - 1)
+                if (l > 0 && l < takasa - 1)
                 {
                     for (int i = 0; i < Mathf.Abs(movin - lmvn) - 3; i++)
                     {
@@ -2422,9 +2422,9 @@ transform.position + new Vector3(xp + (0.34f * (movin - 1.5f)), -0.64f * (nps + 
         }
         else if (ptn == 1)
         {
-            for (int l = 0; l < popo; l++)
+            for (int l = 0; l < takasa; l++)
             {
-                if (l > 0 && l < popo - 1)
+                if (l > 0 && l < takasa - 1)
                 {
                     for (int i = 0; i < Random.Range(0, 2); i++)
                     {
@@ -2453,9 +2453,9 @@ transform.position + new Vector3(xp + (0.34f * (movin - 1.5f)), -0.64f * (nps + 
         else if (ptn == 2)
         {
             int kijyun = Random.Range(-2, 3);
-            for (int l = 0; l < popo; l++)
+            for (int l = 0; l < takasa; l++)
             {
-                if (l > 0 && l < popo - 1)
+                if (l > 0 && l < takasa - 1)
                 {
                     // rp boxes come from the right and up to the rest from the left, so the two
                     // sides together never fill the whole width.
@@ -3410,10 +3410,10 @@ transform.position + new Vector3(xp + 0.34f * (posi),
     /// </summary>
     public void Corecore()
     {
-        int dwa = movin;
-        int che = lmvn;
+        int mov = movin;
+        int lmv = lmvn;
         ObjectPool.instance.GetGameObject(prb2,
-transform.position + new Vector3(xp + (0.34f * (dwa)), -0.64f * (nps + 1) + yp, 1.2f), transform.rotation);
+transform.position + new Vector3(xp + (0.34f * (mov)), -0.64f * (nps + 1) + yp, 1.2f), transform.rotation);
         // oc counts consecutive rows where the right wall stayed in the same column, and dc counts
         // consecutive rows where it moved. Which pair is nonzero decides whether a bottom cap is
         // added under the old column as well as a top cap on the new one.
@@ -3423,7 +3423,7 @@ transform.position + new Vector3(xp + (0.34f * (dwa)), -0.64f * (nps + 1) + yp, 
             if (dc > 0 && oc == 0)
             {
                 ObjectPool.instance.GetGameObject(prb,
-                transform.position + new Vector3(xp + (0.34f * (dwa))
+                transform.position + new Vector3(xp + (0.34f * (mov))
                 , -0.64f * (nps) + yp, 1.2f), transform.rotation);
                 ObjectPool.instance.GetGameObject(prb3,
    transform.position + new Vector3(xp + (0.34f * (wp)),
@@ -3432,13 +3432,13 @@ transform.position + new Vector3(xp + (0.34f * (dwa)), -0.64f * (nps + 1) + yp, 
             else if (dc <= 0 && oc == 0)
             {
                 ObjectPool.instance.GetGameObject(prb,
-                transform.position + new Vector3(xp + (0.34f * (dwa))
+                transform.position + new Vector3(xp + (0.34f * (mov))
                 , -0.64f * (nps) + yp, 1.2f), transform.rotation);
             }
             else if (oc > 0)
             {
                 ObjectPool.instance.GetGameObject(prb,
-                transform.position + new Vector3(xp + (0.34f * (dwa))
+                transform.position + new Vector3(xp + (0.34f * (mov))
                 , -0.64f * (nps) + yp, 1.2f), transform.rotation);
                 ObjectPool.instance.GetGameObject(prb3,
    transform.position + new Vector3(xp + (0.34f * (wp)),
@@ -3453,10 +3453,10 @@ transform.position + new Vector3(xp + (0.34f * (dwa)), -0.64f * (nps + 1) + yp, 
             dc = 0;
         }
         // Recorded after the cap logic so that the next row compares against this one.
-        wp = dwa;
+        wp = mov;
 
         ObjectPool.instance.GetGameObject(prb2,
-transform.position + new Vector3(xp + (0.34f * (che)), -0.64f * (nps + 1) + yp, 1.2f), transform.rotation);
+transform.position + new Vector3(xp + (0.34f * (lmv)), -0.64f * (nps + 1) + yp, 1.2f), transform.rotation);
 
         if (lmvn != lwp)
         {
@@ -3464,7 +3464,7 @@ transform.position + new Vector3(xp + (0.34f * (che)), -0.64f * (nps + 1) + yp, 
             if (l_dc > 0 && l_oc == 0)
             {
                 ObjectPool.instance.GetGameObject(prb,
-                transform.position + new Vector3(xp + (0.34f * (che))
+                transform.position + new Vector3(xp + (0.34f * (lmv))
                 , -0.64f * (nps) + yp, 1.2f), transform.rotation);
                 ObjectPool.instance.GetGameObject(prb3,
    transform.position + new Vector3(xp + (0.34f * (lwp)),
@@ -3473,13 +3473,13 @@ transform.position + new Vector3(xp + (0.34f * (che)), -0.64f * (nps + 1) + yp, 
             else if (l_dc <= 0 && l_oc == 0)
             {
                 ObjectPool.instance.GetGameObject(prb,
-                transform.position + new Vector3(xp + (0.34f * (che))
+                transform.position + new Vector3(xp + (0.34f * (lmv))
                 , -0.64f * (nps) + yp, 1.2f), transform.rotation);
             }
             else if (l_oc > 0)
             {
                 ObjectPool.instance.GetGameObject(prb,
-                transform.position + new Vector3(xp + (0.34f * (che))
+                transform.position + new Vector3(xp + (0.34f * (lmv))
                 , -0.64f * (nps) + yp, 1.2f), transform.rotation);
                 ObjectPool.instance.GetGameObject(prb3,
    transform.position + new Vector3(xp + (0.34f * (lwp)),
@@ -3493,7 +3493,7 @@ transform.position + new Vector3(xp + (0.34f * (che)), -0.64f * (nps + 1) + yp, 
             l_oc++;
             l_dc = 0;
         }
-        lwp = che;
+        lwp = lmv;
         // nps is the row cursor for everything else in this class. Any helper that places objects
         // at nps + k must be called before this increment if it belongs to the current row.
         nps++;
@@ -3505,12 +3505,12 @@ transform.position + new Vector3(xp + (0.34f * (che)), -0.64f * (nps + 1) + yp, 
     }
 
     /// <summary>
-    /// Places 0 or 1 copy of gaga (Random.Range(0, 2)) on a random column between the previous and
+    /// Places 0 or 1 copy of piece (Random.Range(0, 2)) on a random column between the previous and
     /// the new wall position, half a row up. docer false works on the right wall and true on the
     /// left wall. The chance of running is 66% on the right (ranpow &lt;= 65) and 54% on the left
     /// (ranpow &gt; 45).
     /// </summary>
-    void kowashiGene(int ka, bool docer, GameObject gaga)
+    void kowashiGene(int ka, bool docer, GameObject piece)
     {
 
         if (ka == 0)
@@ -3529,7 +3529,7 @@ transform.position + new Vector3(xp + (0.34f * (che)), -0.64f * (nps + 1) + yp, 
                 float beb = Random.Range(wp + rr, movin);
                 for (int i = 0; i < rand; i++)
                 {
-                    ObjectPool.instance.GetGameObject(gaga,
+                    ObjectPool.instance.GetGameObject(piece,
                     transform.position + new Vector3(xp + 0.34f * (1f * beb),
                     -0.64f * (nps + 0.5f) + yp + 0.04f, 1.2f), transform.rotation);
                 }
@@ -3545,7 +3545,7 @@ transform.position + new Vector3(xp + (0.34f * (che)), -0.64f * (nps + 1) + yp, 
                 float beb = Random.Range(lwp + rr, lmvn);
                 for (int i = 0; i < rand; i++)
                 {
-                    ObjectPool.instance.GetGameObject(gaga,
+                    ObjectPool.instance.GetGameObject(piece,
                 transform.position + new Vector3(xp + 0.34f * (1f * beb),
                 -0.64f * (nps + 0.5f) + yp + 0.04f, 1.2f), transform.rotation);
                 }
