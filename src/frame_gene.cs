@@ -47,7 +47,7 @@ public class frame_gene : MonoBehaviour
         // Spawns only when als.dstc is zero or less, and act limits it to one frame per reset.
         if (als.dstc <= 0 && act)
         {
-            var frc = ObjectPool.instance.GetGameObject(frames[0], transform.position, transform.rotation);
+            ObjectPool.instance.GetGameObject(frames[0], transform.position, transform.rotation);
             act = false;
         }
 

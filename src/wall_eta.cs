@@ -3311,7 +3311,7 @@ transform.position + new Vector3(xp + (0.34f * (movin - 1.5f)), -0.64f * (nps + 
     {
         // The switch is placed at x, not offset by xp, so callers pass a shift from the shaft's
         // origin.
-        GameObject int_1 = ObjectPool.instance.GetGameObject(press_obj, transform.position + new Vector3(x, -0.64f * (nps + 1) + yp + y, 1.2f), transform.rotation);
+        ObjectPool.instance.GetGameObject(press_obj, transform.position + new Vector3(x, -0.64f * (nps + 1) + yp + y, 1.2f), transform.rotation);
     }
     void WallSide(int posi)//横壁プール用
     {
@@ -3738,8 +3738,7 @@ transform.position + new Vector3(xp + 0.34f * (lmvn + (1.5f + (i - 1) * 2)),
         {
             return;
         }
-        int brg = lvp;
-        bgg.GetComponent<SpriteRenderer>().sprite = stgnmbg[brg];
+        bgg.GetComponent<SpriteRenderer>().sprite = stgnmbg[lvp];
         bgact = true;
         return;
 
