@@ -3004,22 +3004,22 @@ transform.position + new Vector3(xp + (0.34f * (movin - 1.5f)), -0.64f * (nps + 
     /// </summary>
     private void KaidanDA()
     {
-        int Amo = movin;
-        int Pmo = lmvn;
+        int nmov = movin;
+        int nlmv = lmvn;
         if (wp >= 0)
         {
             for (int i = 0; i < 3; i++)
             {
-                Amo = movin + 1;
-                Pmo = Amo - 4;
-                if (Amo >= 2)
+                nmov = movin + 1;
+                nlmv = nmov - 4;
+                if (nmov >= 2)
                 {
                     break;
                 }
                 else
                 {
-                    movin = Amo;
-                    lmvn = Pmo;
+                    movin = nmov;
+                    lmvn = nlmv;
                     MiniWall();
                     WallCore(0);
                 }
@@ -3029,16 +3029,16 @@ transform.position + new Vector3(xp + (0.34f * (movin - 1.5f)), -0.64f * (nps + 
         {
             for (int i = 0; i < 3; i++)
             {
-                Pmo = lmvn - 1;
-                Amo = Pmo + 3;
+                nlmv = lmvn - 1;
+                nmov = nlmv + 3;
                 if (lmvn <= -5)
                 {
                     break;
                 }
                 else
                 {
-                    movin = Amo;
-                    lmvn = Pmo;
+                    movin = nmov;
+                    lmvn = nlmv;
                     MiniWall();
                     WallCore(0);
                 }
@@ -3526,11 +3526,11 @@ transform.position + new Vector3(xp + (0.34f * (lmv)), -0.64f * (nps + 1) + yp, 
                 // rr is a one-column offset from the old column in the direction of the move, so
                 // the piece is never placed exactly on the old wall.
                 float rr = wp > movin && (Mathf.Abs(movin - wp) != 0) ? -1 : 1;
-                float beb = Random.Range(wp + rr, movin);
+                float col = Random.Range(wp + rr, movin);
                 for (int i = 0; i < rand; i++)
                 {
                     ObjectPool.instance.GetGameObject(piece,
-                    transform.position + new Vector3(xp + 0.34f * (1f * beb),
+                    transform.position + new Vector3(xp + 0.34f * (1f * col),
                     -0.64f * (nps + 0.5f) + yp + 0.04f, 1.2f), transform.rotation);
                 }
 
@@ -3542,11 +3542,11 @@ transform.position + new Vector3(xp + (0.34f * (lmv)), -0.64f * (nps + 1) + yp, 
             {
                 int rand = Random.Range(0, 2);
                 float rr = lwp > lmvn && (Mathf.Abs(lmvn - lwp) != 0) ? -1 : 1;
-                float beb = Random.Range(lwp + rr, lmvn);
+                float col = Random.Range(lwp + rr, lmvn);
                 for (int i = 0; i < rand; i++)
                 {
                     ObjectPool.instance.GetGameObject(piece,
-                transform.position + new Vector3(xp + 0.34f * (1f * beb),
+                transform.position + new Vector3(xp + 0.34f * (1f * col),
                 -0.64f * (nps + 0.5f) + yp + 0.04f, 1.2f), transform.rotation);
                 }
 
